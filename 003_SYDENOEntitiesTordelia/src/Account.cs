@@ -1,0 +1,16 @@
+using System.Data.OleDb;
+using ObviNix.Core.Entities.Base;
+
+namespace SYDENO.Entities.Tordelia
+{
+    /// <summary>
+    /// Entity for the "Banken" table; the class name and table name differ.
+    /// </summary>
+    public class Account : EntityBase
+    {
+        public Account()
+            : base("Banken")
+        {
+        }
+    }
+}

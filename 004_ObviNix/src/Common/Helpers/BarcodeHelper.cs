@@ -1,0 +1,70 @@
+using BarcodeLib;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+
+namespace ObviNix.Common.Helpers
+{
+    public static class BarcodeHelper
+    {
+        #region Public Static Methods
+
+        /// <summary>
+        /// The label under the bars is drawn with the barcode encoded by BarcodeLib, centred in the
+        /// given size.
+        /// </summary>
+        public static Image GetBarcodeImage(TYPE tipo, string codigo, int width, int height)
+        {
+            var barcode = new Barcode()
+            {
+                Alignment = AlignmentPositions.CENTER,
+                IncludeLabel = true
+            };
+
+            var barcodeImage = barcode.Encode(tipo, codigo, width, height);
+
+            return barcodeImage;
+        }
+
+        public static Image GetBarcodeImageWithoutLabel(TYPE tipo, string codigo, int width, int height)
+        {
+            var barcode = new Barcode()
+            {
+                Alignment = AlignmentPositions.CENTER,
+                IncludeLabel = false
+            };
+
+            var barcodeImage = barcode.Encode(tipo, codigo, width, height);
+
+            return barcodeImage;
+        }
+
+        /// <summary>
+        /// The caller keeps ownership of the image; it is not disposed here.
+        /// </summary>
+        public static string ImageToBase64(Image image, ImageFormat format)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                image.Save(ms, format);
+
+                return System.Convert.ToBase64String(ms.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The intermediate barcode image is never disposed.
+        /// </summary>
+        public static string GetBarcodeBase64(TYPE tipo, string codigo, int width, int height, ImageFormat format)
+        {
+            return ImageToBase64(GetBarcodeImage(tipo, codigo, width, height), format);
+        }
+
+        public static string GetBarcodeBase64WithouLabel(TYPE tipo, string codigo, int width, int height, ImageFormat format)
+        {
+            return ImageToBase64(GetBarcodeImageWithoutLabel(tipo, codigo, width, height), format);
+        }
+
+        #endregion Public Static Methods
+    }
+}

@@ -1,0 +1,48 @@
+using ObviNix.Entities;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Reflection;
+
+namespace ObviNix.Core.Entities.Base
+{
+    /// <summary>
+    /// Common base for entities: a numeric ID and an active flag.
+    /// </summary>
+    [Serializable]
+    public class EntityBase : IEntityBase
+    {
+        public virtual long EntityID { get; set; }
+        public virtual bool Active { get; set; }
+
+        /// <summary>
+        /// Returns property name to message for each failed DataAnnotations attribute. An empty
+        /// dictionary means the entity is valid.
+        /// </summary>
+        public virtual Dictionary<string, string> IsValid()
+        {
+            Dictionary<string, string> invalidProperties = new Dictionary<string, string>();
+
+            var props = GetType().GetProperties();
+            foreach (var prop in props)
+            {
+                foreach (var attribute in prop.GetCustomAttributes(typeof(ValidationAttribute), true))
+                {
+                    var validationAttribute = (attribute as ValidationAttribute);
+                    if (!validationAttribute.IsValid(prop.GetValue(this, BindingFlags.GetProperty, null, null, null)))
+                    {
+                        // Add throws if one property fails two attributes, because the property
+                        // name is the key.
+                        invalidProperties.Add(
+                            prop.Name,
+                            (validationAttribute is RequiredAttribute) ?
+                                string.Format(validationAttribute.ErrorMessage, prop.Name) :
+                                validationAttribute.ErrorMessage);
+                    }
+                }
+            }
+
+            return invalidProperties;
+        }
+    }
+}

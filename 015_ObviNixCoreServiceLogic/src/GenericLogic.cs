@@ -1,0 +1,66 @@
+using ObviNix.Core.Common.Context;
+using ObviNix.Core.Entities;
+using ObviNix.Core.Entities.Base;
+using ObviNix.Core.Entities.Interfaces.Business;
+using ObviNix.Core.Service.Dalc;
+using ObviNix.Core.Entities.Entities;
+
+namespace ObviNix.Core.Service.Logic
+{
+    /// <summary>
+    /// Shorthand that fixes the response types to the standard single, multiple and long-keyed
+    /// entity responses.
+    /// </summary>
+    public abstract class GenericLogic<EN, RE> : GenericLogic<EN, RE, SingleDataResponse<EN>, MultipleDataResponse<EN>, EntityResponse<long>>
+        where EN : class, IEntityBase
+        where RE : IRepository<EN>, new()
+    {
+    }
+
+    public abstract partial class GenericLogic<EN, RE, SD, MD, ER> : IGenericLogic<EN>
+        where EN : class, IEntityBase
+        where RE : IRepository<EN>, new()
+        where SD : ISingleDataResponse<EN>, new()
+        where MD : IMultipleDataResponse<EN>, new()
+        where ER : IEntityResponse<long>, new()
+
+    {
+
+         /// <summary>
+         /// Created once per logic instance, so each logic holds its own repository.
+         /// </summary>
+         protected  RE  Repository;
+        
+         public GenericLogic()
+        {
+            Repository = new RE();
+        }
+
+         /// <summary>
+         /// Shared application context, read on each access rather than stored.
+         /// </summary>
+         protected IApplicationContextCore Context
+         {
+             get {
+                 return ApplicationContextCoreContainer.Instance;
+             }
+         }
+
+
+
+        /// <summary>
+        /// Returns a fresh response of type MD each call, filled with the whole repository list.
+        /// </summary>
+        public virtual IMultipleDataResponse<EN>   GetAll()
+        {
+            MD multipleDataResponse = new MD();
+
+            multipleDataResponse.ListResult = Repository.GetAll();
+            return multipleDataResponse;
+        }
+
+    }
+
+
+  
+}

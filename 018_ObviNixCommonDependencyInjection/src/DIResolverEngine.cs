@@ -1,0 +1,27 @@
+using Autofac;
+using System;
+
+namespace ObviNix.Common.DependencyInjection
+{
+    public class DIResolverEngine
+    {
+        private static readonly DIResolverEngine instance = new DIResolverEngine();
+
+        public static DIResolverEngine Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>
+        /// Looks only in the manual map and throws when T has no entry.
+        /// </summary>
+        public T Resolve<T>()
+        {
+            if (!DIContainer.Instance.ManualIoCContainer.ContainsKey(typeof(T)))
+                throw new Exception(string.Format("No existe un contenedor DI para resolver la instanciacion de {0}.", typeof(T).ToString()));
+
+            // Activator needs a public parameterless constructor on the mapped class.
+            return (T)Activator.CreateInstance(DIContainer.Instance.ManualIoCContainer[typeof(T)]);
+        }
+    }
+}
