@@ -1,7 +1,6 @@
 using ObviNix.Common.Helpers;
 using ObviNix.Core.Presentation.WinForm.Updater.Helper;
 using ObviNix.Core.Presentation.WinForm.Updater.Server;
-using ObviNix.Core.SerializeHandlers.InputStream.FileCopy;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
@@ -16,6 +15,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Context
         /// </summary>
         const int RETRY_TO_SERVER_MSWAITTIME_VALUE = 5000;
         const int UPDATE_VERSION_MAX_ERROR_COUNT = 3;
+        const int MAX_SERVER_ERROR_COUNT = 3;
 
         private string environmentServerURL;
         private long? environmentID;
@@ -67,7 +67,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Context
         }
         public int ServerErrorCount { get; set; }
 
-        public int MaxServerErrorCount { get; set; }
+        public int MaxServerErrorCount { get; set; } = MAX_SERVER_ERROR_COUNT;
 
         public string ExeFileName
         {

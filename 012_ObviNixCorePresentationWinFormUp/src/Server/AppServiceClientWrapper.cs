@@ -73,7 +73,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Server
                                 ? TELTANIA_SSL_CERT_2021_PASS
                                 : DateTime.Now.Date >= new DateTime(2022, 9, 10) && DateTime.Now.Date < new DateTime(2023, 8, 17)
                                     ? TELTANIA_SSL_CERT_2022_PASS
-                                    : DateTime.Now.Date >= new DateTime(2023, 8, 18) && DateTime.Now.Date < new DateTime(2023, 11, 16)
+                                    : DateTime.Now.Date >= new DateTime(2023, 8, 17) && DateTime.Now.Date < new DateTime(2023, 11, 16)
                                         ? TELTANIA_SSL_CERT_2023_PASS
                                         : TELTANIA_SSL_CERT_2022_PASS,
             "tenant-c.example" => DateTime.Now.Date >= new DateTime(2022, 5, 5) && DateTime.Now.Date < new DateTime(2023, 6, 5)

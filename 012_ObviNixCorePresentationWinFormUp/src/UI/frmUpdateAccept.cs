@@ -8,6 +8,7 @@ using ObviNix.Core.Presentation.WinForm.Updater.Helper;
 using ObviNix.Core.Presentation.WinForm.Updater.Processes;
 using ObviNix.Core.Presentation.WinForm.Updater.Context;
 using ObviNix.Core.Presentation.WinForm.Updater.Properties;
+using ObviNix.Exceptions;
 
 namespace ObviNix.Core.Presentation.WinForm.Updater.UI
 {
@@ -25,6 +26,9 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.UI
             GetAppUpdateInfoRequestVM request = new GetAppUpdateInfoRequestVM();
             request.CurrentApplicationVersion = DataHelper.GetInstalledVersion();
             AppServiceEntityContainer<GetAppUpdateInfoRequestVM, GetAppUpdateInfoResponseVM> result = ws.GetAppUpdateInfo(request);
+            // A call that still failed (server down, retries used up) reaches the user through Program.Main.
+            if (result.Response.Errors.Count > 0)
+                throw new GenericException(result.Response.Errors[0].Code, result.Response.Errors[0].UserMessage);
             // Reset before filling, so the download form sees only versions from this reply. It
             // stays empty on the ExecuteUpdaterCopy path.
             UpdaterApplicationContext.Instance.AppInfo = new List<VersionItem>();

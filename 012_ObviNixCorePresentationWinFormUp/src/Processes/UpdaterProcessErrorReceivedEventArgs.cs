@@ -1,0 +1,9 @@
+using System;
+
+namespace ObviNix.Core.Presentation.WinForm.Updater.Processes
+{
+    public class UpdaterProcessErrorReceivedEventArgs : EventArgs
+    {
+        public string ErrorMessage { get; set; }
+    }
+}
