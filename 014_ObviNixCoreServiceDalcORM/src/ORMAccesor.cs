@@ -131,7 +131,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
             {
                 // NHibernate LINQ accepts more expression shapes than QueryOver, such as calls on
                 // nested properties, which is what sets this overload apart.
-                entities = NHibernate.Linq.LinqExtensionMethods.Query<T>(ORMManagerContainer.Instance.Session).Where(criteria).ToList();
+                entities = ORMManagerContainer.Instance.Session.Query<T>().Where(criteria).ToList();
             }
             catch (Exception e)
             {
@@ -148,7 +148,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
 
             try
             {
-                entities = NHibernate.Linq.LinqExtensionMethods.Query<T>(ORMManagerContainer.Instance.Session).Where(criteria).Take(count).ToList();
+                entities = ORMManagerContainer.Instance.Session.Query<T>().Where(criteria).Take(count).ToList();
             }
             catch (Exception e)
             {
@@ -184,7 +184,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
 
             try
             {
-                entity = NHibernate.Linq.LinqExtensionMethods.Query<T>(ORMManagerContainer.Instance.Session).Where(criteria).SingleOrDefault();
+                entity = ORMManagerContainer.Instance.Session.Query<T>().Where(criteria).SingleOrDefault();
             }
             catch (Exception e)
             {

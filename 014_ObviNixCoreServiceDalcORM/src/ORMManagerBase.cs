@@ -76,7 +76,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
             where T : IDbConnection
         {
             // Does not bind, so it throws when no session is bound on this context.
-            return (T)this.SessionFactory.GetCurrentSession().Connection;
+            return (T)(IDbConnection)this.SessionFactory.GetCurrentSession().Connection;
         }
 
         public void BindSession()

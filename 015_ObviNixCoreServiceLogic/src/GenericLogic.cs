@@ -59,6 +59,59 @@ namespace ObviNix.Core.Service.Logic
             return multipleDataResponse;
         }
 
+        /// <summary>
+        /// The Entity of the response is null when no row has that ID.
+        /// </summary>
+        public virtual ISingleDataResponse<EN> GetByID(ISingleDataRequest request)
+        {
+            SD singleDataResponse = new SD();
+
+            singleDataResponse.Entity = Repository.GetByID(request.ID);
+            return singleDataResponse;
+        }
+
+        /// <summary>
+        /// Pages only when the request gives both Count and Offset.
+        /// </summary>
+        public virtual IMultipleDataResponse<EN> GetByCriteria(IMultipleDataRequest<EN> request)
+        {
+            MD multipleDataResponse = new MD();
+
+            if (request.Count.HasValue && request.Offset.HasValue)
+                multipleDataResponse.ListResult = Repository.GetByCriteria(request.Criteria, request.Count.Value, request.Offset.Value);
+            else
+                multipleDataResponse.ListResult = Repository.GetByCriteria(request.Criteria);
+            return multipleDataResponse;
+        }
+
+        /// <summary>
+        /// Marks the entity active before saving, as LogicBase does; the Result is the new ID.
+        /// </summary>
+        public virtual IEntityResponse<long> Add(IEntityRequest<EN> request)
+        {
+            ER entityResponse = new ER();
+
+            request.Entity.Active = true;
+            entityResponse.Result = Repository.Add(request.Entity);
+            return entityResponse;
+        }
+
+        public virtual IEntityResponse<long> Update(IEntityRequest<EN> request)
+        {
+            ER entityResponse = new ER();
+
+            entityResponse.Result = Repository.Update(request.Entity);
+            return entityResponse;
+        }
+
+        public virtual IEntityResponse<long> Delete(ISingleDataRequest request)
+        {
+            ER entityResponse = new ER();
+
+            entityResponse.Result = Repository.Remove(request.ID);
+            return entityResponse;
+        }
+
     }
 
 

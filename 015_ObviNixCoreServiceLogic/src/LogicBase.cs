@@ -80,6 +80,14 @@ namespace ObviNix.Core.Service.Logic
         }
 
         /// <summary>
+        /// The entity passed in carries the ID to look for.
+        /// </summary>
+        public virtual T GetByID(T entity)
+        {
+            return Repository.GetByID(entity.EntityID);
+        }
+
+        /// <summary>
         /// Marks the entity active before saving, overwriting whatever the caller set.
         /// </summary>
         public virtual T Add(T entity)

@@ -7,7 +7,7 @@ namespace ObviNix.Exceptions
     /// </summary>
     public class FunctionalException : GenericException
     {
-        public FunctionalException(string code, string message) : base(message, code)
+        public FunctionalException(string code, string message) : base(code, message)
         {
         }
 

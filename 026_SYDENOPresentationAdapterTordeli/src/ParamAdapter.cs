@@ -9,6 +9,7 @@ namespace SYDENO.Presentation.Adapter.Tordelia
 	using SYDENO.Entities.Tordelia;
 	using SYDENO.Service.Dalc.Logic.Tordelia;
 	using SYDENO.ViewModels.Tordelia;
+	using Param = SYDENO.Entities.Tordelia.Param;
 
 	/// <summary>
 	/// Uses ParamLogic from the Dalc logic namespace, unlike the other adapters.

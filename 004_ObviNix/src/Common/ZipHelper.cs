@@ -1,4 +1,3 @@
-using ObviNix.Common.Configuration;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;

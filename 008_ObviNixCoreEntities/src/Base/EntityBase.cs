@@ -12,6 +12,20 @@ namespace ObviNix.Core.Entities.Base
     [Serializable]
     public class EntityBase : IEntityBase
     {
+        public EntityBase()
+        {
+        }
+
+        /// <summary>
+        /// Names the table the entity is stored in, when it differs from the class name.
+        /// </summary>
+        public EntityBase(string tableName)
+        {
+            TableName = tableName;
+        }
+
+        public virtual string TableName { get; protected set; }
+
         public virtual long EntityID { get; set; }
         public virtual bool Active { get; set; }
 

@@ -102,6 +102,35 @@ namespace ObviNix.Core.Presentation.Adapter.Base
 
         #endregion
 
+        #region IAdapterVM
+
+        public virtual IAdapterResponseVM<VM> Add(VM entity)
+        {
+            return ExecuteAction<T, T, VM, VM>(logic.Add, entity);
+        }
+
+        public virtual IAdapterResponseVM<VM> Update(VM entity)
+        {
+            return ExecuteAction<T, T, VM, VM>(logic.Update, entity);
+        }
+
+        public virtual IAdapterResponseVM<VM> GetByID(VM IdVM)
+        {
+            return ExecuteAction<T, T, VM, VM>(logic.GetByID, IdVM);
+        }
+
+        public virtual IAdapterResponseListVM<VM> GetAll()
+        {
+            return ExecuteActionReturnList<T, VM>(logic.GetAll);
+        }
+
+        public virtual IAdapterResponseVM<VM> Delete(VM IdVM)
+        {
+            return ExecuteAction<T, T, VM, VM>(logic.Delete, IdVM);
+        }
+
+        #endregion
+
         #region Common Actions
 
         public AdapterResponseVM<TResVM> ExecuteAction<TReqEN, TResEN, TReqVM, TResVM>(Func<TReqEN, TResEN> logicFunc, TReqVM ViewModel)

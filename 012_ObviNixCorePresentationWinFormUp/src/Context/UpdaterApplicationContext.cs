@@ -1,7 +1,6 @@
 using ObviNix.Common.Helpers;
 using ObviNix.Core.Presentation.WinForm.Updater.Helper;
 using ObviNix.Core.Presentation.WinForm.Updater.Server;
-using ObviNix.Core.SerializeHandlers.InputStream.FileCopy;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ObviNix.Core.Presentation.WinForm.Updater.Server.Job;
 using ObviNix.Core.Presentation.WinForm.Updater.AppServWCF;
 using ObviNix.Core.Presentation.WinForm.Updater.Processes;
 using ObviNix.Core.Presentation.WinForm.Updater.Helper;

@@ -1,4 +1,3 @@
-using ObviNix.Common.Logging;
 using ObviNix.Common.Context;
 using System.Collections.Generic;
 using ObviNix.Core.Entities.Base;

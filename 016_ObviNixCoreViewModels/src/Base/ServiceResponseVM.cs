@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using ObviNix.Common.Context;
 using ObviNix.Core.Entities;
-using ObviNix.Core.Entities.Exceptions;
-using ObviNix.Common.Logging;
 
 
 namespace ObviNix.Core.ViewModels.Base

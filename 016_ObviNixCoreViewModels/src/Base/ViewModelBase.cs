@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using ObviNix.Common.Context;
 using ObviNix.Core.Entities;
-using ObviNix.Common.Logging;
 using ObviNix.ViewModels;
 
 

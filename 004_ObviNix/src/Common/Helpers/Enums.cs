@@ -88,7 +88,7 @@ namespace ObviNix.Common.Helpers
             return (descriptionAttributes.Length > 0) ? descriptionAttributes[0].Name : value.ToString();
         }
 
-        public static string GetAdditionalStringValue(Enum e)
+        public static string GetAdditionalStringValue(this Enum e)
         {
             // Falls back to the member name when the attribute is missing. A combined flags value
             // that names no field throws on the null member.

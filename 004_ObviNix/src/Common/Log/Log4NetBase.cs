@@ -1,4 +1,3 @@
-using ObviNix.Common.Commons;
 using log4net;
 using log4net.Appender;
 using log4net.Config;

@@ -8,6 +8,8 @@ namespace ObviNix.Common.Log
         Info,
         Warn,
         Error,
-        Fatal
+        Fatal,
+        General,
+        Printing
     }
 }

@@ -11,6 +11,7 @@ namespace ObviNix.Common.Validations
         /// <summary>
         /// All is 7, covering every message type. Enum.IsDefined accepts it as a named value.
         /// </summary>
-        All = Error | Warning | Succcess
+        All = Error | Warning | Succcess,
+        Success = Succcess
     }
 }

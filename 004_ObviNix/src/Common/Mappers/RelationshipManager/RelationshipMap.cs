@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using ObviNix.Common.Commons;
 using System;
 using System.Reflection;
 

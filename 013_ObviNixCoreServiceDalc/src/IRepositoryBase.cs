@@ -1,0 +1,9 @@
+namespace ObviNix.Core.Service.Dalc
+{
+    /// <summary>
+    /// Any repository, whatever entity it stores.
+    /// </summary>
+    public interface IRepository
+    {
+    }
+}

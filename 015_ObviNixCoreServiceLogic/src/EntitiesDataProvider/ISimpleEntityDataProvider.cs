@@ -1,0 +1,9 @@
+namespace ObviNix.Core.Service.Logic.EntitiesDataProvider
+{
+    /// <summary>
+    /// Any entity data provider, whatever entity it serves.
+    /// </summary>
+    public interface ISimpleEntityDataProvider
+    {
+    }
+}
