@@ -10,7 +10,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Properties
     {
         internal static string frmUpdateAcceptCaption => "{0} - Actualización disponible";
         internal static string lblNewVersion => "Nueva versión: {0}";
-        internal static string lblLegend => "¿Desea descargarla e instalarla ahora?";
+        internal static string lblLegend => "¿Descargar e instalar ahora?";
         internal static string frmUpdateDownload => "{0} - Actualizando";
         internal static string msgError => "Error";
         internal static string msgDownloading => "Descargando {0} de {1} ({2}%)";
