@@ -21,12 +21,15 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Processes
 
         private Thread thread;
         private volatile bool cancelled;
+        /// <summary>The caller's (UI) context, where the application is started once the work is done.</summary>
+        private SynchronizationContext callerContext;
 
         public event EventHandler ProcessChange;
         public event EventHandler ErrorReceived;
 
         public void Execute()
         {
+            callerContext = SynchronizationContext.Current ?? new SynchronizationContext();
             thread = new Thread(Run) { IsBackground = true };
             thread.Start();
         }
@@ -75,7 +78,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Processes
                         ws.SetAppVersion(new SetAppVersionRequestVM { VersionNumber = item.VersionInfo.VersionNumber });
                 }
                 if (!cancelled)
-                    ExecuteAppExe();
+                    callerContext.Post(state => ExecuteAppExe(), null);
             }
             catch (Exception ex)
             {
