@@ -150,13 +150,17 @@ namespace ObviNix.Tests.Updater
         }
 
         [Fact]
-        public void U3_NothingListeningIsServiceDownWithoutRetry()
+        public void U3_WithTheServerDownTheAcceptFormThrowsServiceDownForMainToShow()
         {
-            using (var ws = new AppServiceClientWrapper { URL = "http://127.0.0.1:8749/SydenoAppService" })
+            fixture.Server.Stop();
+            try
             {
-                var result = ws.GetAppUpdateInfo(new GetAppUpdateInfoRequestVM { CurrentApplicationVersion = "1.0.0.0" });
-                Assert.Equal("SERVICE_DOWN", result.Response.Errors.Single().Code);
-                Assert.Equal(0, result.RetryNumber);
+                var ex = Assert.Throws<GenericException>(() => new frmUpdateAccept());
+                Assert.Equal("SERVICE_DOWN", ex.Code);
+            }
+            finally
+            {
+                fixture.Server.Start();
             }
         }
 
