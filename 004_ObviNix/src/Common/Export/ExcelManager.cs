@@ -466,7 +466,7 @@ namespace ObviNix.Common.Export
                     dt.Columns.Add();
                 }
             }
-            rowCount++;//va por la siguiente fila
+            if (hasHeader) rowCount++;//va por la siguiente fila; sin encabezado la primera fila es de datos
 
 
             //FILAS DE DATOS
@@ -474,9 +474,9 @@ namespace ObviNix.Common.Export
             while (curRow != null)
             {
                 var dr = dt.NewRow();
-                // Cells.Count counts only existing cells, so sparse rows can stop before the last
-                // columns; an index past the header count throws.
-                for (var j = 0; j < curRow.Cells.Count ; j++)
+                // LastCellNum runs to the last cell present, so gaps in sparse rows stay DBNull; an
+                // index past the header count throws.
+                for (var j = 0; j < curRow.LastCellNum ; j++)
                 {
                     var cell = curRow.GetCell(j);
 

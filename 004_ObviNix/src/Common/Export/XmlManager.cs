@@ -11,8 +11,8 @@ namespace ObviNix.Common.Export
         public const string ContentType = @"text/xml";
 
         /// <summary>
-        /// Serializes without namespace declarations; the writer declares UTF-8, but the bytes are
-        /// ASCII, so characters beyond ASCII become "?".
+        /// Serializes without namespace declarations; the writer declares UTF-8 and the bytes are
+        /// UTF-8 (without a byte order mark).
         /// </summary>
         public static byte[] Export<T>(T obj)
         {
@@ -31,7 +31,7 @@ namespace ObviNix.Common.Export
                     xml = sww.ToString();
                 }
             }
-            return Encoding.ASCII.GetBytes(xml);
+            return Encoding.UTF8.GetBytes(xml);
         }
     }
 

@@ -5,15 +5,14 @@ namespace ObviNix.Common.Helpers
     public static class DateTimeHelpers
     {
         /// <summary>
-        /// The result counts from today to the weekday of from; both the dayOfWeek argument and the
-        /// time of from are ignored. The result is between 0 and 6 days ahead.
+        /// The next dayOfWeek counted from from (from itself when it falls on that day), keeping the
+        /// time of from. The result is between 0 and 6 days ahead.
         /// </summary>
         public static DateTime GetNext(DateTime from, DayOfWeek dayOfWeek)
         {
-            var target = from.DayOfWeek;
-            var today = DateTime.Today;
-            var daysToAdd = ((int)target - (int)today.DayOfWeek + 7) % 7;
-            return today.AddDays(daysToAdd);
+            var target = dayOfWeek;
+            var daysToAdd = ((int)target - (int)from.DayOfWeek + 7) % 7;
+            return from.AddDays(daysToAdd);
         }
 
         public static int GetMillisecondsFromSeconds(int Seconds)
