@@ -25,8 +25,8 @@ namespace ObviNix.Common.DependencyInjection
         }
 
         /// <summary>
-        /// Registers in the Autofac container, not the manual map, so DIResolverEngine.Resolve does
-        /// not find this mapping.
+        /// Registers in the Autofac container, not the manual map; DIResolverEngine.Resolve falls
+        /// back to that container.
         /// </summary>
         public void RegisterType(Type typeFrom, Type typeTo)
         {

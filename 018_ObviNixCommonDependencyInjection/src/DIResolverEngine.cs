@@ -13,10 +13,13 @@ namespace ObviNix.Common.DependencyInjection
         }
 
         /// <summary>
-        /// Looks only in the manual map and throws when T has no entry.
+        /// Looks in the manual map first, then in the Autofac container, and throws when neither
+        /// has T.
         /// </summary>
         public T Resolve<T>()
         {
+            if (!DIContainer.Instance.ManualIoCContainer.ContainsKey(typeof(T)) && DIContainer.Instance.Exists && DIContainer.Instance.Container.IsRegistered<T>())
+                return DIContainer.Instance.Container.Resolve<T>();
             if (!DIContainer.Instance.ManualIoCContainer.ContainsKey(typeof(T)))
                 throw new Exception(string.Format("No existe un contenedor DI para resolver la instanciacion de {0}.", typeof(T).ToString()));
 

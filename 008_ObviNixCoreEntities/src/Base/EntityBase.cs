@@ -49,9 +49,7 @@ namespace ObviNix.Core.Entities.Base
                         // name is the key.
                         invalidProperties.Add(
                             prop.Name,
-                            (validationAttribute is RequiredAttribute) ?
-                                string.Format(validationAttribute.ErrorMessage, prop.Name) :
-                                validationAttribute.ErrorMessage);
+                            validationAttribute.FormatErrorMessage(prop.Name));
                     }
                 }
             }

@@ -94,39 +94,39 @@ namespace ObviNix.Common.Log
         }
 
         /// <summary>
-        /// Same as LogRequest but with a "(Response)" label, so a request and its response for one
-        /// queue id can be paired by label suffix.
+        /// Same as LogRequest but recorded as a response, with a "(Response)" label, so a request
+        /// and its response for one queue id can be paired by label suffix.
         /// </summary>
         public static void LogResponse(this ILogger logHelper, object response, string caller, Int64 windowServiceTerminalID, RequestType rType, Int64? queueID = null)
         {
             switch (rType)
             {
                 case RequestType.Recarga:
-                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Vender (Response)", caller);
+                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Vender (Response)", caller);
                     break;
 
                 case RequestType.ConsultaTransaccion:
-                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "ConsultaTransaccion (Response)", caller);
+                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "ConsultaTransaccion (Response)", caller);
                     break;
 
                 case RequestType.Reversa:
-                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Reversa (Response)", caller);
+                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Reversa (Response)", caller);
                     break;
 
                 case RequestType.ConsultarSaldo:
-                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "ConsultarSaldo (Response)", caller);
+                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "ConsultarSaldo (Response)", caller);
                     break;
 
                 case RequestType.CobroFactura:
-                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "CobroFactura (Response)", caller);
+                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "CobroFactura (Response)", caller);
                     break;
 
                 case RequestType.Validacion:
-                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Validacion (Response)", caller);
+                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Validacion (Response)", caller);
                     break;
 
                 case RequestType.Operativa:
-                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Operativa (Response)", caller);
+                    logHelper.AddLog(XmlManager.GetXMLFromEntity(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Operativa (Response)", caller);
                     break;
             }
         }
@@ -140,31 +140,31 @@ namespace ObviNix.Common.Log
             switch (rType)
             {
                 case RequestType.Recarga:
-                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Vender (Response)", caller);
+                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Vender (Response)", caller);
                     break;
 
                 case RequestType.ConsultaTransaccion:
-                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "ConsultaTransaccion (Response)", caller);
+                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "ConsultaTransaccion (Response)", caller);
                     break;
 
                 case RequestType.Reversa:
-                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Reversa (Response)", caller);
+                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Reversa (Response)", caller);
                     break;
 
                 case RequestType.ConsultarSaldo:
-                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "ConsultarSaldo (Response)", caller);
+                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "ConsultarSaldo (Response)", caller);
                     break;
 
                 case RequestType.CobroFactura:
-                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "CobroFactura (Response)", caller);
+                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "CobroFactura (Response)", caller);
                     break;
 
                 case RequestType.Validacion:
-                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Validacion (Response)", caller);
+                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Validacion (Response)", caller);
                     break;
 
                 case RequestType.Operativa:
-                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, true, "Operativa (Response)", caller);
+                    logHelper.AddLog(JSONSerializerHelper<T>.Serialize(response), LogType.Info, USER_NAME, windowServiceTerminalID, queueID, rType, false, "Operativa (Response)", caller);
                     break;
             }
         }
