@@ -69,10 +69,10 @@ namespace ObviNix.Tests.Framework
         public override string GetString(string key) { return businessMessages.ResourceManager.GetString(key); }
     }
 
-    /// <summary>Settings stored in the database, loaded once through the ORM accessor.</summary>
+    /// <summary>Settings stored in the database (parameters with a category), loaded once through the ORM accessor.</summary>
     public class FwConfigProvider : ConfigProviderBase
     {
-        public FwConfigProvider() { parameterList = ORMAccesorContainer.Instance.GetAll<Param>(); }
+        public FwConfigProvider() { parameterList = ORMAccesorContainer.Instance.GetByCriteria<Param>(p => p.Category != null); }
 
         public override ObviNix.Core.Entities.Module GetCurrentModule(IUser user, string controllerActionRoute, int moduleTypeAction, int moduleTypeMenuAction)
         {
