@@ -280,9 +280,8 @@ namespace ObviNix.Devices
 
             lock (lockObject)
             {
-                // A null length means the whole array. Note that the write always starts at index
-                // 0; offset is not applied.
-                length = length ?? bytes.Length;
+                // A null length means the rest of the array from offset.
+                length = length ?? bytes.Length - offset;
 
                 // Expecting a response resets the accumulated data and the expected length, so
                 // stale bytes from an earlier message are not merged into the reply.
@@ -304,7 +303,7 @@ namespace ObviNix.Devices
 
                 // Accessing SerialPortConnection creates the port if needed, but does not open it.
                 // Writing to a port that was never opened throws.
-                SerialPortConnection.Write(bytes, 0, length.Value);
+                SerialPortConnection.Write(bytes, offset, length.Value);
             }
         }
 

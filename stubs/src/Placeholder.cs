@@ -1,1 +1,0 @@
-// Empty until the stand-ins land; the stub library's replacements live beside this file.
