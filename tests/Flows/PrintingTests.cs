@@ -93,7 +93,7 @@ namespace ObviNix.Tests.Flows
         [Fact]
         public void Drawn_page_reaches_the_cups_pdf_queue()
         {
-            var output = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            var output = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             Directory.CreateDirectory(output);
             int before = Directory.GetFiles(output, "*.pdf").Length;
 
