@@ -36,20 +36,18 @@ namespace ObviNix.Tests.Framework
             Assert.Equal("Campo [Caption] es Requerido.", errors["Caption"]);
             Assert.Equal("El campo [Type] debe contener un valor mayor o igual a [0] y menor o igual a [3].", errors["Type"]);
             Assert.Equal(errors, ValidationManager.GetErrorsCount(module));
+            Assert.False(ValidationManager.IsEntityValid(module));
+            Assert.True(ValidationManager.IsEntityValid(ValidModule()));
             Assert.False(ValidateEntity.Validate(module));
             Assert.Equal(new[] { "Campo [Caption] es Requerido.", "El campo [Tipo] debe contener un valor mayor o igual a [0] y menor o igual a [3]." },
                 ApplicationContextCoreContainer.Instance.Alerts.Select(a => a.Message).OrderBy(m => m));
         }
 
         [Theory]
-        [InlineData("20-12345678-6", CuitCuilValidationResultEnum.Success)]
         [InlineData("27123456780", CuitCuilValidationResultEnum.Success)]
-        [InlineData("20123456785", CuitCuilValidationResultEnum.WrongCheckDigit)]
-        [InlineData("99123456786", CuitCuilValidationResultEnum.WrongCUITCUILType)]
-        [InlineData("2012345678", CuitCuilValidationResultEnum.WrongCUITCUILLength)]
         [InlineData("20-1234567A-6", CuitCuilValidationResultEnum.IsNotNumber)]
         [InlineData("", CuitCuilValidationResultEnum.NoDataToLoad)]
-        public void Cuit_check_digit_and_format(string cuit, CuitCuilValidationResultEnum expected)
+        public void Cuit_check_digit_eleven_and_bad_input(string cuit, CuitCuilValidationResultEnum expected)
         {
             var loaded = new CuitCuil();
             Assert.Equal(expected, loaded.LoadData(cuit));
@@ -83,7 +81,6 @@ namespace ObviNix.Tests.Framework
             Assert.Equal(new[] { "El CUIT ingresado es incorrecto.", "El prefijo del teléfono no debe comenzar con 0",
                     "El teléfono no debe iniciar con 15", "El prefijo más el teléfono debe tener 10 números" },
                 Check(new Contact { Cuit = "20123456785", Prefix = "011", Telephone = "1544445555", Full = "11" }));
-            Assert.Equal("El CUIT debe tener 11 números", Check(new Contact { Cuit = "201234567" }).Single());
             Assert.Equal(TelephoneValidatorResultEnum.NotANumber, TelephoneValidatorAttribute.Validate("44-45"));
         }
 

@@ -28,7 +28,8 @@ namespace ObviNix.Common.Helpers
                     // Null values and types without IsValid count as valid.
                     if (method == null)
                         return true;
-                    return (bool)method.Invoke(value, null);
+                    // IsValid returns the failures by property; none means valid.
+                    return ((Dictionary<string, string>)method.Invoke(value, null)).Count == 0;
                 }
             }
             return true;
