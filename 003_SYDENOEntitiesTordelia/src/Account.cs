@@ -12,5 +12,11 @@ namespace SYDENO.Entities.Tordelia
             : base("Banken")
         {
         }
+
+        public virtual string AccountName { get; set; }
+        public virtual string CityName { get; set; }
+        public virtual string StateName { get; set; }
+        public virtual string AddressStreetName { get; set; }
+        public virtual string AddressNumber { get; set; }
     }
 }

@@ -13,5 +13,13 @@ namespace SYDENO.Entities.Tordelia
         {
         }
 
+        public virtual bool ShouldPersistTerminal { get; set; }
+        public virtual long TerminalID { get; set; }
+        public virtual string TerminalName { get; set; }
+        public virtual string TerminalCode { get; set; }
+        public virtual long UserID { get; set; }
+        public virtual string UserName { get; set; }
+        public virtual long AccountID { get; set; }
+        public virtual string AccountName { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Data.OleDb;
 using ObviNix.Core.Entities.Base;
 
@@ -12,5 +13,9 @@ namespace SYDENO.Entities.Tordelia
             : base("Tanimlar")
         {
         }
+
+        public virtual string Key { get; set; }
+        public virtual string Value { get; set; }
+        public virtual DateTime TimeStamp { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using ObviNix.Core.Entities.Base;
 
@@ -12,5 +13,26 @@ namespace SYDENO.Entities.Tordelia
             : base("WaitCheque")
         {
         }
+
+        public virtual string TicketGlobalNumber { get; set; }
+        public virtual long? LGID { get; set; }
+        public virtual string CardID { get; set; }
+        public virtual long SequentialCardNumber { get; set; }
+        public virtual string CardIssuer { get; set; }
+        public virtual string PurseID { get; set; }
+        public virtual long PurseTransactionCounter { get; set; }
+        public virtual decimal PurseBalance { get; set; }
+        public virtual decimal Amount { get; set; }
+        public virtual decimal PreviousBalance { get; set; }
+        public virtual int State { get; set; }
+        public virtual bool ShouldSynchronize { get; set; }
+        public virtual int QueueType { get; set; }
+        public virtual Terminal Terminal { get; set; }
+        public virtual User User { get; set; }
+        public virtual Account Account { get; set; }
+        public virtual string TransactionNumber { get; set; }
+        public virtual DateTime CreationDateTime { get; set; }
+        public virtual DateTime ModifyDateTime { get; set; }
+        public virtual string POSID { get; set; }
     }
 }

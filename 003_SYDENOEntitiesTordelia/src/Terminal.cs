@@ -11,5 +11,9 @@ namespace SYDENO.Entities.Tordelia
             : base("Terminal")
         {
         }
+
+        public virtual string TerminalCode { get; set; }
+        public virtual string TerminalName { get; set; }
+        public virtual bool IsDefault { get; set; }
     }
 }

@@ -11,5 +11,7 @@ namespace SYDENO.Entities.Tordelia
             : base("Users")
         {
         }
+
+        public virtual string UserName { get; set; }
     }
 }

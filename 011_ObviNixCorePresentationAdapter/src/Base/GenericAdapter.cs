@@ -7,6 +7,8 @@ using ObviNix.Common.Validations;
 using ObviNix.Common.ViewModels;
 using ObviNix.Core.Entities;
 using ObviNix.Core.Entities.Base;
+using ObviNix.Core.Entities.Entities;
+using ObviNix.Core.Entities.Interfaces.Business;
 using ObviNix.Core.Service.Dalc.ORM;
 using ObviNix.Core.Service.Logic;
 using ObviNix.Core.ViewModels;
@@ -23,7 +25,7 @@ namespace ObviNix.Core.Presentation.Adapter.Base
     /// <summary>
     /// Adapter for container-style requests, with separate, overridable mappers for each direction.
     /// </summary>
-    public abstract class GenericAdapter<VM, EN, L> 
+    public abstract class GenericAdapter<VM, EN, L> : IGenericAdapter<VM>
         where EN : class, IEntityBase
         where VM : class, IViewModelBase
         where L : IGenericLogic<EN>, new()     
@@ -147,6 +149,40 @@ namespace ObviNix.Core.Presentation.Adapter.Base
 
             return responseVM;
         }
+        #endregion
+
+        #region IGenericAdapter
+
+        public virtual ISingleDataResponseVM<VM> GetByID(ISingleDataRequestVM request)
+        {
+            return ExecuteAction<ISingleDataResponse<EN>, ISingleDataRequest, ISingleDataRequestVM, SingleDataRequest, SingleDataResponse<EN>, SingleDataResponseVM<VM>>(Logic.GetByID, request);
+        }
+
+        public virtual IMultipleDataResponseVM<VM> GetAll()
+        {
+            return ExecuteAction<IMultipleDataResponse<EN>, MultipleDataResponse<EN>, MultipleDataResponseVM<VM>>(Logic.GetAll);
+        }
+
+        public virtual IMultipleDataResponseVM<VM> GetByCriteria(IMultipleDataRequestVM<VM> request)
+        {
+            return ExecuteAction<IMultipleDataResponse<EN>, IMultipleDataRequest<EN>, IMultipleDataRequestVM<VM>, MultipleDataRequest<EN>, MultipleDataResponse<EN>, MultipleDataResponseVM<VM>>(Logic.GetByCriteria, request);
+        }
+
+        public virtual IResponseVM<long> Add(IRequestVM<VM> request)
+        {
+            return ExecuteAction<IEntityResponse<long>, IEntityRequest<EN>, IRequestVM<VM>, EntityRequest<EN>, EntityResponse<long>, ResponseVM<long>>(Logic.Add, request);
+        }
+
+        public virtual IResponseVM<long> Update(IRequestVM<VM> request)
+        {
+            return ExecuteAction<IEntityResponse<long>, IEntityRequest<EN>, IRequestVM<VM>, EntityRequest<EN>, EntityResponse<long>, ResponseVM<long>>(Logic.Update, request);
+        }
+
+        public virtual IResponseVM<long> Delete(ISingleDataRequestVM request)
+        {
+            return ExecuteAction<IEntityResponse<long>, ISingleDataRequest, ISingleDataRequestVM, SingleDataRequest, EntityResponse<long>, ResponseVM<long>>(Logic.Delete, request);
+        }
+
         #endregion
     }
 }

@@ -106,7 +106,7 @@ namespace SYDENO.Service.Dalc.Logic.Tordelia
             // number; each deletion is logged at error level with its id and amount.
             foreach (Queue queue in queueDalc.GetByCriteria(e => (e.CardID == null || (e.TicketGlobalNumber == null && e.QueueType == (int)QueueType.Charge))))
             {
-                ObviNix.Common.Log.LoggerContainer.Instance.AddLog(string.Format("Queue eliminada por ser antigua y no haber sido enviada al LG: QueueID={0}, Importe={1}", queue.EntityID.ToString(), queue.Amount.ToString()), logLevel: ObviNix.Common.Log.LogLevel.Error);
+                ObviNix.Common.Log.LoggerContainer.Instance.AddLog(string.Format("Queue eliminada por ser antigua y no haber sido enviada al LG: QueueID={0}, Importe={1}", queue.EntityID.ToString(), queue.Amount.ToString()), logLvl: ObviNix.Common.Log.LogLevel.Error);
                 queueDalc.Remove(queue.EntityID);
             }
 
