@@ -16,13 +16,13 @@ namespace ObviNix.Mappers
     public class DefaultMapper : IMapperGeneric
     {
         /// <summary>
-        /// Con true los nombres de propiedad se comparan sin distinguir mayusculas.
+        /// Con false un valor null del origen no pisa el valor del destino.
         /// </summary>
-        private readonly bool ignoreCase;
+        private readonly bool mapNullValues;
 
-        public DefaultMapper(bool ignoreCase)
+        public DefaultMapper(bool mapNullValues)
         {
-            this.ignoreCase = ignoreCase;
+            this.mapNullValues = mapNullValues;
             TypeEquivalences = new Dictionary<Type, Type>();
         }
 
@@ -67,7 +67,6 @@ namespace ObviNix.Mappers
         private void MapProperties(object source, object destiny, Dictionary<object, object> mapped)
         {
             mapped[source] = destiny;
-            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
             var sourceProperties = source.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanRead && p.GetIndexParameters().Length == 0).ToList();
 
@@ -77,10 +76,11 @@ namespace ObviNix.Mappers
                 {
                     continue;
                 }
-                var sourceProperty = sourceProperties.FirstOrDefault(p => string.Equals(p.Name, destinyProperty.Name, comparison));
-                if (sourceProperty != null)
+                var sourceProperty = sourceProperties.FirstOrDefault(p => p.Name == destinyProperty.Name);
+                var value = sourceProperty == null ? null : sourceProperty.GetValue(source);
+                if (sourceProperty != null && (value != null || mapNullValues))
                 {
-                    destinyProperty.SetValue(destiny, MapValue(sourceProperty.GetValue(source), destinyProperty.PropertyType, mapped));
+                    destinyProperty.SetValue(destiny, MapValue(value, destinyProperty.PropertyType, mapped));
                 }
             }
         }

@@ -9,6 +9,7 @@ using SYDENO.AbstractEntities.Tordelia;
 using SYDENO.Entities.Tordelia;
 using SYDENO.Service.Dalc.Tordelia;
 using SYDENO.Service.Logic.Tordelia;
+using Param = SYDENO.Entities.Tordelia.Param;
 
 namespace SYDENO.Service.Dalc.Logic.Tordelia
 {
