@@ -26,7 +26,7 @@ namespace SydenoStoreExample
             DIRegistratorEngine.Instance.RegisterType<IORMManager, TordeliaORMManager>();
             DIRegistratorEngine.Instance.RegisterType<IORMAccesor, ORMPortableAccesor>();
             DIRegistratorEngine.Instance.RegisterType<ILogger, FileLogger>();
-            LoggerContainer.Instance.SetConfiguracion(new LogConfig() { LogPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "store", "logs") });
+            LoggerContainer.Instance.SetConfiguracion(new LogConfig() { LogPath = Path.Combine(Path.GetTempPath(), "SydenoStoreExample", "logs") });
 
             // S1: abre o crea el almacen cifrado, actualiza el esquema y purga la cola vieja
             var paramAdapter = new ParamAdapter();
@@ -55,7 +55,7 @@ namespace SydenoStoreExample
             var user = new UserAdapter().GetByID(new SingleDataRequestVM() { ID = 3 }).Entity;
             var account = new AccountAdapter().GetByID(new SingleDataRequestVM() { ID = 9 }).Entity;
             long chargeID = queueAdapter.Add(new RequestVM<QueueVM>() { Entity = new QueueVM() { Terminal = terminal, User = user, Account = account, CardID = "04A1B2C3", POSID = "0001E240", Amount = 150.75m, QueueType = (int)QueueType.Charge, State = 1 } }).Result;
-            queueAdapter.Add(new RequestVM<QueueVM>() { Entity = new QueueVM() { Terminal = terminal, User = user, CardID = "04A1B2C3", Amount = 20m, QueueType = (int)QueueType.Annulement, State = 1 } });
+            long annulID = queueAdapter.Add(new RequestVM<QueueVM>() { Entity = new QueueVM() { Terminal = terminal, User = user, CardID = "04A1B2C3", Amount = 20m, QueueType = (int)QueueType.Annulement, State = 1 } }).Result;
             var charge = queueAdapter.GetByID(new SingleDataRequestVM() { ID = chargeID }).Entity;
             Console.WriteLine("S4 queued charge {0}: amount {1}, transaction {2}, ticket {3}", charge.EntityID, charge.Amount, charge.TransactionNumber, charge.TicketGlobalNumber);
             charge.State = 2;
@@ -73,11 +73,10 @@ namespace SydenoStoreExample
             Console.WriteLine("S6 accounts: {0}", string.Join(", ", accountAdapter.GetAll().ListResult.Select(a => a.EntityID + " " + a.AccountName + " (" + a.CityName + ")")));
             Console.WriteLine("S6 users: {0}", string.Join(", ", new UserAdapter().GetAll().ListResult.Select(u => u.EntityID + " " + u.UserName)));
             Console.WriteLine("S6 settings: {0}", string.Join(", ", paramAdapter.GetAll().ListResult.Select(p => p.Key + "=" + p.Value)));
-            var page = queueAdapter.GetByCriteria(new MultipleDataRequestVM<QueueVM>() { Criteria = q => q.Terminal.EntityID == terminal.EntityID, Count = 1, Offset = 1 });
-            Console.WriteLine("S6 queue rows of terminal {0}, second page of 1: {1}", terminal.EntityID, string.Join(", ", page.ListResult.Select(q => q.EntityID + " type " + q.QueueType)));
-            var voided = page.ListResult.Single();
-            queueAdapter.Delete(new SingleDataRequestVM() { ID = voided.EntityID });
-            Console.WriteLine("S6 deleted queue row {0}; rows left: {1}", voided.EntityID, queueAdapter.GetAll().ListResult.Count);
+            var page = queueAdapter.GetByCriteria(new MultipleDataRequestVM<QueueVM>() { Criteria = q => q.Terminal.EntityID == terminal.EntityID && q.EntityID >= chargeID, Count = 1, Offset = 1 });
+            Console.WriteLine("S6 queue rows of terminal {0} from {1}, second page of 1: {2}", terminal.EntityID, chargeID, string.Join(", ", page.ListResult.Select(q => q.EntityID + " type " + q.QueueType)));
+            queueAdapter.Delete(new SingleDataRequestVM() { ID = annulID });
+            Console.WriteLine("S6 deleted queue row {0}; rows left: {1}", annulID, queueAdapter.GetAll().ListResult.Count);
             return 0;
         }
     }

@@ -44,6 +44,10 @@ namespace ObviNix.Core.Service.Dalc.ORM
                     .ConnectionString(GetConnectionString())
                     .IsolationLevel(IsolationLevel.ReadCommitted))
                 .Mappings(m => m.FluentMappings.AddFromAssembly(GetAssemblyMappings()))
+                // The session keeps one SQLite connection, which joins the ambient transaction itself
+                // (UnitOfWork enlists it).
+                .ExposeConfiguration(c => c.SetProperty(NHibernate.Cfg.Environment.TransactionStrategy, typeof(NHibernate.Transaction.AdoNetTransactionFactory).AssemblyQualifiedName)
+                    .SetProperty(NHibernate.Cfg.Environment.ReleaseConnections, "on_close"))
                 .ExposeConfiguration(BuildSchema)
                 .BuildConfiguration();
 
