@@ -3,9 +3,11 @@ using System.IO;
 using System.Data.SQLite;
 using System.Linq;
 using System.Text;
+using ObviNix.Common.Context;
 using ObviNix.Common.DependencyInjection;
 using ObviNix.Common.Log;
 using ObviNix.Core.Common;
+using ObviNix.Core.Common.Context;
 using ObviNix.Core.Logger;
 using ObviNix.Core.Service.Dalc.ORM;
 using ObviNix.Core.ViewModels;
@@ -17,6 +19,13 @@ using SYDENO.ViewModels.Tordelia;
 namespace SydenoStoreExample
 {
     /// <summary>
+    /// Contexto de aplicacion del programa (alertas de las respuestas, usuario de los logs).
+    /// </summary>
+    public class StoreContext : ApplicationContextBase
+    {
+    }
+
+    /// <summary>
     /// Uso del almacen local SYDENO: registra sus dependencias y recorre S1-S6 imprimiendo lo que vuelve.
     /// </summary>
     public static class Program
@@ -26,6 +35,7 @@ namespace SydenoStoreExample
             DIRegistratorEngine.Instance.RegisterType<IORMManager, TordeliaORMManager>();
             DIRegistratorEngine.Instance.RegisterType<IORMAccesor, ORMPortableAccesor>();
             DIRegistratorEngine.Instance.RegisterType<ILogger, FileLogger>();
+            DIRegistratorEngine.Instance.RegisterType<IApplicationContextGeneric, StoreContext>();
             LoggerContainer.Instance.SetConfiguracion(new LogConfig() { LogPath = Path.Combine(Path.GetTempPath(), "SydenoStoreExample", "logs") });
 
             // S1: abre o crea el almacen cifrado, actualiza el esquema y purga la cola vieja

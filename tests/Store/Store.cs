@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using ObviNix.Common.Context;
 using ObviNix.Common.DependencyInjection;
 using ObviNix.Common.Log;
 using ObviNix.Core.Common;
+using ObviNix.Core.Common.Context;
 using ObviNix.Core.Logger;
 using ObviNix.Core.Service.Dalc.ORM;
 using SYDENO.Presentation.Adapter.Tordelia;
@@ -29,6 +31,7 @@ namespace ObviNix.Tests.Store
                 Register<IORMManager, TordeliaORMManager>();
                 Register<IORMAccesor, ORMPortableAccesor>();
                 Register<ILogger, FileLogger>();
+                Register<IApplicationContextGeneric, StoreContext>();
                 LoggerContainer.Instance.SetConfiguracion(new LogConfig() { LogPath = Path.Combine(Folder, "logs") });
                 new ParamAdapter().UpdateRepositorySchema();
                 ready = true;
@@ -40,6 +43,10 @@ namespace ObviNix.Tests.Store
             try { DIRegistratorEngine.Instance.RegisterType<TFrom, TTo>(); }
             catch (ArgumentException) { } // already registered by another test class of this run
         }
+    }
+
+    public class StoreContext : ApplicationContextBase
+    {
     }
 
     [CollectionDefinition("Store", DisableParallelization = true)]
