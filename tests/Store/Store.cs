@@ -1,7 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using ObviNix.Common.Context;
-using ObviNix.Common.DependencyInjection;
 using ObviNix.Common.Log;
 using ObviNix.Core.Common;
 using ObviNix.Core.Common.Context;
@@ -14,34 +15,40 @@ using Xunit;
 namespace ObviNix.Tests.Store
 {
     /// <summary>
-    /// Registers the store as the example does, on a fresh store in /tmp/SydenoStoreTests (tests/App.config).
+    /// A fresh store in /tmp/SydenoStoreTests (tests/App.config) behind the process-wide containers, which
+    /// the store holds while its collection runs (alone) and hands back afterwards; the example shows
+    /// the same joining through DIRegistratorEngine.
     /// </summary>
-    public static class Store
+    public class StoreFixture : IDisposable
     {
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "SydenoStoreTests");
-        private static readonly object gate = new object();
-        private static bool ready;
+        private static readonly Type[] containers = { typeof(ORMManagerContainer), typeof(ORMAccesorContainer), typeof(LoggerContainer), typeof(ApplicationContextContainerGeneric) };
+        private readonly object[] previous;
 
-        public static void Open()
+        public StoreFixture()
         {
-            lock (gate)
-            {
-                if (ready) return;
-                if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
-                Register<IORMManager, TordeliaORMManager>();
-                Register<IORMAccesor, ORMPortableAccesor>();
-                Register<ILogger, FileLogger>();
-                Register<IApplicationContextGeneric, StoreContext>();
-                LoggerContainer.Instance.SetConfiguracion(new LogConfig() { LogPath = Path.Combine(Folder, "logs") });
-                new ParamAdapter().UpdateRepositorySchema();
-                ready = true;
-            }
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+            previous = containers.Select(c => Field(c).GetValue(null)).ToArray();
+            var logger = new FileLogger();
+            logger.SetConfiguracion(new LogConfig() { LogPath = Path.Combine(Folder, "logs") });
+            Hold(new TordeliaORMManager(), new ORMPortableAccesor(), logger, new StoreContext());
+            new ParamAdapter().UpdateRepositorySchema();
         }
 
-        private static void Register<TFrom, TTo>() where TTo : TFrom where TFrom : class
+        public void Dispose()
         {
-            try { DIRegistratorEngine.Instance.RegisterType<TFrom, TTo>(); }
-            catch (ArgumentException) { } // already registered by another test class of this run
+            ORMManagerContainer.Instance.CloseSession();
+            Hold(previous);
+        }
+
+        private static void Hold(params object[] instances)
+        {
+            for (int n = 0; n < containers.Length; n++) Field(containers[n]).SetValue(null, instances[n]);
+        }
+
+        private static FieldInfo Field(Type container)
+        {
+            return container.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
         }
     }
 
@@ -50,7 +57,7 @@ namespace ObviNix.Tests.Store
     }
 
     [CollectionDefinition("Store", DisableParallelization = true)]
-    public class StoreCollection
+    public class StoreCollection : ICollectionFixture<StoreFixture>
     {
     }
 }

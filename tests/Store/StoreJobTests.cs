@@ -16,11 +16,6 @@ namespace ObviNix.Tests.Store
     [Collection("Store")]
     public class StoreJobTests
     {
-        public StoreJobTests()
-        {
-            Store.Open();
-        }
-
         internal static TerminalVM LogOn(long terminalID, string code, long userID = 1, long accountID = 1)
         {
             new LogOnAdapter().Add(new RequestVM<LogOnVM>() { Entity = new LogOnVM() { ShouldPersistTerminal = true, TerminalID = terminalID, TerminalCode = code, TerminalName = "T" + terminalID, UserID = userID, UserName = "user" + userID, AccountID = accountID, AccountName = "account" + accountID } });
@@ -38,7 +33,7 @@ namespace ObviNix.Tests.Store
         [Fact]
         public void S1_TheStoreIsCreatedEncryptedAndItsSchemaAnswers()
         {
-            var file = Path.Combine(Store.Folder, "sydeno.db");
+            var file = Path.Combine(StoreFixture.Folder, "sydeno.db");
             var head = new byte[16];
             using (var stream = File.OpenRead(file)) { stream.Read(head, 0, head.Length); }
             Assert.DoesNotContain("SQLite format 3", Encoding.ASCII.GetString(head));

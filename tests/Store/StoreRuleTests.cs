@@ -23,11 +23,6 @@ namespace ObviNix.Tests.Store
     {
         private const string DIGITS = "0123456789ABCDEFGHJKLMNPQRSTUVWXYZ";
 
-        public StoreRuleTests()
-        {
-            Store.Open();
-        }
-
         [Fact]
         public void TheTicketNumberEncodesTimeDayPosAmountAndIdWithACheckDigit()
         {
@@ -115,7 +110,7 @@ namespace ObviNix.Tests.Store
 
             Func<QueueVM, bool> stays = q => queueAdapter.GetByID(new SingleDataRequestVM() { ID = q.EntityID }).Entity != null;
             Assert.Equal(new[] { false, false, true, true }, new[] { noCard, noTicket, voided, charge }.Select(stays));
-            Func<string> log = () => string.Concat(Directory.GetFiles(Path.Combine(Store.Folder, "logs")).Select(File.ReadAllText));
+            Func<string> log = () => string.Concat(Directory.GetFiles(Path.Combine(StoreFixture.Folder, "logs")).Select(File.ReadAllText));
             Assert.True(SpinWait.SpinUntil(() => log().Contains("QueueID=" + noTicket.EntityID + ", Importe=2"), 5000));
         }
 
