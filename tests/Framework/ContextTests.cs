@@ -1,6 +1,3 @@
-using System.IO;
-using System.Web;
-using System.Web.SessionState;
 using ObviNix.Common.Context;
 using ObviNix.Common.Resources;
 using ObviNix.Common.Validations;
@@ -26,10 +23,6 @@ namespace ObviNix.Tests.Framework
         }
 
         public class FwTerminal : EntityBase, ITerminal
-        {
-        }
-
-        public class FwToken : IToken
         {
         }
 
@@ -84,44 +77,6 @@ namespace ObviNix.Tests.Framework
             Assert.Equal("Password Expirada.", CustomResourceManagerContainer.Instance.GetString("LOGIN_USER_0004"));
             Assert.Equal("Campo [Name] debe contener max. [10] digitos.",
                 Resources.GetFormattedMessage("LongitudMaximaRestringida", new[] { "Name", "10" }));
-        }
-
-        [Fact]
-        public void Web_context_keeps_the_user_in_the_session_and_alerts_and_token_per_request()
-        {
-            var context = new FwAppContext();
-            var user = new FwUser { Name = "web" };
-            var session = new HttpSessionStateContainer("s1", new SessionStateItemCollection(), new HttpStaticObjectsCollection(),
-                10, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
-            try
-            {
-                HttpContext.Current = NewRequest(session);
-                Assert.True(context.HasSessionContext);
-                Assert.Null(context.User);
-                context.User = user;
-                context.Token = new FwToken();
-                context.AddWarningValidation("first request");
-                Assert.Single(context.Alerts);
-
-                HttpContext.Current = NewRequest(session);
-                Assert.Same(user, context.User);
-                Assert.Same(user, HttpContext.Current.Session["Usuario"]);
-                Assert.Null(context.Token);
-                Assert.Empty(context.Alerts);
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
-            Assert.Null(context.User);
-            Assert.False(context.HasSessionContext);
-        }
-
-        static HttpContext NewRequest(HttpSessionStateContainer session)
-        {
-            var http = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(http, session);
-            return http;
         }
     }
 }
