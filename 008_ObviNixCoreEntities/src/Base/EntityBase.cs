@@ -12,6 +12,20 @@ namespace ObviNix.Core.Entities.Base
     [Serializable]
     public class EntityBase : IEntityBase
     {
+        public EntityBase()
+        {
+        }
+
+        /// <summary>
+        /// Names the table the entity is stored in, when it differs from the class name.
+        /// </summary>
+        public EntityBase(string tableName)
+        {
+            TableName = tableName;
+        }
+
+        public virtual string TableName { get; protected set; }
+
         public virtual long EntityID { get; set; }
         public virtual bool Active { get; set; }
 
@@ -35,9 +49,7 @@ namespace ObviNix.Core.Entities.Base
                         // name is the key.
                         invalidProperties.Add(
                             prop.Name,
-                            (validationAttribute is RequiredAttribute) ?
-                                string.Format(validationAttribute.ErrorMessage, prop.Name) :
-                                validationAttribute.ErrorMessage);
+                            validationAttribute.FormatErrorMessage(prop.Name));
                     }
                 }
             }
