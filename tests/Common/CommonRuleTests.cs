@@ -1,0 +1,168 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Text;
+using NPOI.HSSF.UserModel;
+using ObviNix.Common.Export;
+using ObviNix.Common.Extensions;
+using ObviNix.Common.Fields;
+using ObviNix.Common.Helpers;
+using Xunit;
+
+namespace ObviNix.Tests.Common
+{
+    /// <summary>A caller's fixed-width record: a 4-digit code padded with zeros and a 6-character name.</summary>
+    public class FixedRecord : AdditionalDataGeneric<FixedRecord>
+    {
+        public FixedRecord() { }
+        public FixedRecord(string data) : base(data) { }
+
+        public int Code { get; set; }
+        public string Name { get; set; }
+
+        protected override void ConfigureDataProperties()
+        {
+            BuildField("code", r => r.Code, 4, FieldDataAlignEnum.Right, filler: '0');
+            BuildField("name", r => r.Name, 6, shouldBeFillerStringIfNull: true);
+        }
+    }
+
+    public enum Channel
+    {
+        [EnumMember(Value = "WEB"), AdditionalEnumValue("W1")] Web,
+        [EnumMember(Value = "POS")] Counter,
+        Phone
+    }
+
+    public class CommonRuleTests
+    {
+        [Fact]
+        public void Xls_without_header_keeps_its_first_row_and_the_gaps_of_sparse_rows()
+        {
+            var book = new HSSFWorkbook();
+            var sheet = book.CreateSheet("Hoja");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("descartada");
+            var first = sheet.CreateRow(1);
+            first.CreateCell(0).SetCellValue("a");
+            first.CreateCell(1).SetCellValue(1.5);
+            first.CreateCell(2).SetCellValue("c");
+            var sparse = sheet.CreateRow(2);
+            sparse.CreateCell(0).SetCellValue("d");
+            sparse.CreateCell(2).SetCellValue("f");
+            var path = Servers.Temp("datos.xls");
+            using (var file = File.Create(path)) book.Write(file);
+
+            var table = ExcelManager.GetDataTableFromExcel(path, false, 1);
+
+            Assert.Equal(3, table.Columns.Count);
+            Assert.Equal(new object[] { "a", "1.5", "c" }, table.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "d", DBNull.Value, "f" }, table.Rows[1].ItemArray);
+        }
+
+        [Fact]
+        public void Text_files_parse_by_separator_or_fixed_widths()
+        {
+            var path = Servers.Temp("datos.txt");
+            File.WriteAllText(path, "cabecera\nId;Nombre\n1;Ñandú\n;\n2;\n", Encoding.GetEncoding("iso-8859-1"));
+
+            var delimited = ExcelManager.ParseToDataTable(path, ";", null, 1, true);
+
+            Assert.Equal(new[] { "Id", "Nombre" }, delimited.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(2, delimited.Rows.Count);
+            Assert.Equal("Ñandú", delimited.Rows[0]["Nombre"]);
+            Assert.Equal(DBNull.Value, delimited.Rows[1]["Nombre"]);
+
+            File.WriteAllText(path, "001Ana  X\n002Bo\n");
+            var fixedWidth = ExcelManager.ParseToDataTable(path, null, new System.Collections.Generic.List<int> { 3, 5, 1 }, 0, false);
+
+            Assert.Equal(new object[] { "001", "Ana", "X" }, fixedWidth.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "002", "Bo", DBNull.Value }, fixedWidth.Rows[1].ItemArray);
+        }
+
+        [Theory]
+        [InlineData(1, "A")]
+        [InlineData(26, "Z")]
+        [InlineData(27, "AA")]
+        [InlineData(30, "AD")]
+        [InlineData(702, "ZZ")]
+        public void Excel_column_letters(int column, string letters)
+        {
+            Assert.Equal(letters, new ExcelExportManager<Person>().GetLettersIndexColumn(column));
+        }
+
+        [Fact]
+        public void Fixed_width_fields_pad_cut_and_check_the_length()
+        {
+            var record = new FixedRecord { Code = 7, Name = "Bartolomé" };
+            Assert.Equal("100007Bartol", record.ToString());
+
+            record = new FixedRecord { Code = 12345 };
+            Assert.Equal("101234      ", record.ToString());
+
+            Assert.Equal("Campo AdditionalData invalido", Assert.Throws<Exception>(() => new FixedRecord("100042Ana")).Message);
+            Assert.Equal(0, new FixedRecord("100000      ").Code);
+        }
+
+        [Theory]
+        [InlineData(null, null)]
+        [InlineData("", "")]
+        [InlineData("abc", "abc")]
+        [InlineData("=QYhVmJ", "=QYhVmJ")]
+        public void Moonwalk_decoding_leaves_empty_and_odd_length_input_as_it_is(string input, string output)
+        {
+            Assert.Equal(output, Encoding.UTF8.DecodeMoonWalkBase64(input));
+        }
+
+        [Theory]
+        [InlineData("www.example.com.ar", "www", "example.com.ar")]
+        [InlineData("api-v2.my-site.org", "api-v2", "my-site.org")]
+        [InlineData("localhost", null, null)]
+        public void Url_parts(string domain, string subdomain, string withoutSubdomain)
+        {
+            Assert.Equal(subdomain, UrlHelper.GetSubDomain(domain));
+            Assert.Equal(withoutSubdomain, UrlHelper.GetWithoutSubDomain(domain));
+        }
+
+        [Theory]
+        [InlineData("https://a.b/c", true, "a.b")]
+        [InlineData("http://a.b:8080/c", false, "a.b")]
+        [InlineData("ftp://a.b/c", false, null)]
+        [InlineData("", false, null)]
+        public void Url_scheme_and_domain(string url, bool https, string domain)
+        {
+            Assert.Equal(https, UrlHelper.IsHttps(url));
+            Assert.Equal(domain, UrlHelper.GetDomainFromUrl(url));
+        }
+
+        [Theory]
+        [InlineData(Channel.Web, "WEB", "W1")]
+        [InlineData(Channel.Counter, "POS", "Counter")]
+        [InlineData(Channel.Phone, "Phone", "Phone")]
+        public void Enum_codes_map_both_ways(Channel channel, string member, string additional)
+        {
+            Assert.Equal(member, Enums.ToEnumValueString(channel));
+            Assert.Equal(channel, Enums.GetEnumValueByEnumMemberString<Channel>(member));
+            Assert.Equal(additional, channel.GetAdditionalStringValue());
+            Assert.Equal(channel, Enums.GetAdditionalEnumValue<Channel>(additional));
+        }
+
+        [Fact]
+        public void Unknown_enum_codes_give_null()
+        {
+            Assert.Null(Enums.GetEnumValueByEnumMemberString<Channel>("web"));
+            Assert.Null(Enums.GetAdditionalEnumValue<Channel>("W2"));
+            Assert.Throws<InvalidOperationException>(() => Enums.ToEnumString(Channel.Phone));
+        }
+
+        [Theory]
+        [InlineData("2024-01-08", DayOfWeek.Monday, "2024-01-08")]
+        [InlineData("2024-01-07", DayOfWeek.Saturday, "2024-01-13")]
+        [InlineData("2024-12-30", DayOfWeek.Wednesday, "2025-01-01")]
+        public void Next_weekday_counts_from_the_given_date(string from, DayOfWeek day, string next)
+        {
+            Assert.Equal(DateTime.Parse(next), DateTimeHelpers.GetNext(DateTime.Parse(from), day));
+        }
+    }
+}
