@@ -30,6 +30,8 @@ namespace ObviNix.Tests.Updater
 
         public UpdateServerFixture()
         {
+            // The forms must not leave their synchronization context on xunit's threads, where other tests run next.
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
             foreach (var version in new[] { "0.9.0", "1.1.0", "1.10.0", "1.9.0" })
                 AddPackage(1, version, ZipHelper.ZipFile(new Dictionary<string, byte[]> { { "version.txt", System.Text.Encoding.UTF8.GetBytes(version) } }));
             AddPackage(2, "0.9.0", ZipHelper.ZipFile(new Dictionary<string, byte[]>()));
@@ -57,9 +59,16 @@ namespace ObviNix.Tests.Updater
         }
     }
 
+    /// <summary>Runs alone, after the parallel tests, so its forms and its half-minute of retries leave their threads be.</summary>
+    [CollectionDefinition("Updater", DisableParallelization = true)]
+    public class UpdaterCollection
+    {
+    }
+
     /// <summary>
     /// U1-U3 against the stand-in server. The forms need a display (xvfb-run where there is none).
     /// </summary>
+    [Collection("Updater")]
     public class UpdaterTests : IClassFixture<UpdateServerFixture>
     {
         private readonly UpdateServerFixture fixture;
