@@ -10,6 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using ObviNix.Common;
 using ObviNix.Common.Export;
@@ -189,20 +190,33 @@ namespace ObviNix.Tests.Common
         [Fact]
         public void F12_two_way_socket_message_and_reply_on_loopback()
         {
-            // The peer reads the message and sends its reply to the channel's listener on a new connection.
+            // The peer reads the message and sends its reply to the channel's listener on a new connection,
+            // trying again until that listener, which binds on a pool thread, is up.
+            ThreadPool.SetMinThreads(16, 16);
             var peer = new TcpListener(IPAddress.Loopback, 47311);
             peer.Start();
-            var peerTask = Task.Run(() =>
+            var peerTask = Task.Factory.StartNew(() =>
             {
                 using (var incoming = peer.AcceptTcpClient())
                 {
                     var buffer = new byte[64];
                     var message = Encoding.ASCII.GetString(buffer, 0, incoming.GetStream().Read(buffer, 0, buffer.Length));
-                    using (var reply = new TcpClient("127.0.0.1", 47312))
-                        reply.GetStream().Write(Encoding.ASCII.GetBytes(message + "|OK"), 0, message.Length + 3);
+                    for (int tries = 0; ; tries++)
+                    {
+                        try
+                        {
+                            using (var reply = new TcpClient("127.0.0.1", 47312))
+                                reply.GetStream().Write(Encoding.ASCII.GetBytes(message + "|OK"), 0, message.Length + 3);
+                            break;
+                        }
+                        catch (SocketException) when (tries < 50)
+                        {
+                            Thread.Sleep(100);
+                        }
+                    }
                 }
                 peer.Stop();
-            });
+            }, TaskCreationOptions.LongRunning);
             var received = new TaskCompletionSource<string>();
             EchoChannel channel = null;
             channel = new EchoChannel(ar => received.TrySetResult(channel.GetMessageData(ar)),
