@@ -192,7 +192,6 @@ namespace ObviNix.Tests.Common
         {
             // The peer reads the message and sends its reply to the channel's listener on a new connection,
             // trying again until that listener, which binds on a pool thread, is up.
-            ThreadPool.SetMinThreads(16, 16);
             var peer = new TcpListener(IPAddress.Loopback, 47311);
             peer.Start();
             var peerTask = Task.Factory.StartNew(() =>
