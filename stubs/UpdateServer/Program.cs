@@ -1,9 +1,9 @@
 // Stand-in for the update server that the updater calls (ISydenoAppService over WCF, on 127.0.0.1): it answers from
-// a folder of version packages, <folder>/<AppID>/<version>.zip, serves them for download and records SetAppVersion.
+// a folder of version packages, <folder>/<AppID>/<version>.zip, serves them for download and records each SetAppVersion
+// in <folder>/installed.log.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using System.Threading;
@@ -12,7 +12,7 @@ using ObviNix.Core.Presentation.WinForm.Updater.AppServWCF;
 namespace UpdateServer
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
-    public class UpdateServer : ISydenoAppService
+    class UpdateServer : ISydenoAppService
     {
         private readonly string folder;
         private readonly Uri url;
@@ -20,18 +20,15 @@ namespace UpdateServer
         private ServiceHost host;
         private HttpListener listener;
 
-        /// <summary>Each SetAppVersion received: terminal, application and version.</summary>
-        public readonly List<SetAppVersionRequestVM> Installed = new List<SetAppVersionRequestVM>();
-
         /// <summary>Packages are downloaded from the next port up, under /packages/.</summary>
-        public UpdateServer(string folder, string url)
+        UpdateServer(string folder, string url)
         {
             this.folder = Path.GetFullPath(folder);
             this.url = new Uri(url);
             downloadURL = string.Format("http://{0}:{1}/packages/", this.url.Host, this.url.Port + 1);
         }
 
-        public void Start()
+        void Start()
         {
             host = new ServiceHost(this, url);
             host.AddServiceEndpoint(typeof(ISydenoAppService), new WSHttpBinding(SecurityMode.None), "");
@@ -40,12 +37,6 @@ namespace UpdateServer
             listener.Prefixes.Add(downloadURL);
             listener.Start();
             new Thread(ServePackages) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            listener.Close();
-            host.Close();
         }
 
         private void ServePackages()
@@ -93,9 +84,9 @@ namespace UpdateServer
 
         public SetAppVersionResponseVM SetAppVersion(SetAppVersionRequestVM requestVM)
         {
-            lock (Installed)
-                Installed.Add(requestVM);
-            Console.WriteLine("SetAppVersion: terminal {0}, application {1}, version {2}", requestVM.TerminalID, requestVM.AppID, requestVM.VersionNumber);
+            var record = string.Format("terminal {0}, application {1}, version {2}", requestVM.TerminalID, requestVM.AppID, requestVM.VersionNumber);
+            File.AppendAllText(Path.Combine(folder, "installed.log"), record + Environment.NewLine);
+            Console.WriteLine("SetAppVersion: " + record);
             return new SetAppVersionResponseVM { Errors = new List<ServiceErrorVM>() };
         }
 

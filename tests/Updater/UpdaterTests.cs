@@ -17,8 +17,8 @@ using Xunit;
 namespace ObviNix.Tests.Updater
 {
     /// <summary>
-    /// The stand-in update server on the port of tests/App.config, with packages for application 1 (three newer than
-    /// the installed 1.0.0.0, one older), application 2 (only older) and application 3 (a broken package).
+    /// The stand-in update server (its own process) on the port of tests/App.config, with packages for application 1
+    /// (three newer than the installed 1.0.0.0, one older), application 2 (only older) and application 3 (a broken package).
     /// </summary>
     public class UpdateServerFixture : IDisposable
     {
@@ -26,7 +26,7 @@ namespace ObviNix.Tests.Updater
         public const string PACKAGES_URL = "http://127.0.0.1:8744/packages/";
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "updater-tests-" + Guid.NewGuid());
         public readonly string AppFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdaterApp");
-        public readonly global::UpdateServer.UpdateServer Server;
+        private Process server;
 
         public UpdateServerFixture()
         {
@@ -41,9 +41,7 @@ namespace ObviNix.Tests.Updater
                 Directory.Delete(AppFolder, true);
             Directory.CreateDirectory(AppFolder);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.exe"), Path.Combine(AppFolder, "App.exe"));
-
-            Server = new global::UpdateServer.UpdateServer(Folder, URL);
-            Server.Start();
+            Start();
         }
 
         private void AddPackage(long appID, string version, byte[] bytes)
@@ -52,23 +50,39 @@ namespace ObviNix.Tests.Updater
             File.WriteAllBytes(Path.Combine(Folder, appID.ToString(), version + ".zip"), bytes);
         }
 
+        /// <summary>Each SetAppVersion the server recorded, as "terminal T, application A, version V".</summary>
+        public string[] Installed
+        {
+            get
+            {
+                var log = Path.Combine(Folder, "installed.log");
+                return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
+            }
+        }
+
+        public void Start()
+        {
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateServer.exe");
+            server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" {2}", exe, Folder, URL)) { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
+        }
+
+        public void Stop()
+        {
+            server.Kill();
+            server.WaitForExit();
+        }
+
         public void Dispose()
         {
-            Server.Stop();
+            Stop();
             Directory.Delete(Folder, true);
         }
-    }
-
-    /// <summary>Runs alone, after the parallel tests, so its forms and its half-minute of retries leave their threads be.</summary>
-    [CollectionDefinition("Updater", DisableParallelization = true)]
-    public class UpdaterCollection
-    {
     }
 
     /// <summary>
     /// U1-U3 against the stand-in server. The forms need a display (xvfb-run where there is none).
     /// </summary>
-    [Collection("Updater")]
     public class UpdaterTests : IClassFixture<UpdateServerFixture>
     {
         private readonly UpdateServerFixture fixture;
@@ -114,7 +128,7 @@ namespace ObviNix.Tests.Updater
                 Thread.Sleep(200);
 
             Assert.Equal("1.0.0.0", File.ReadAllText(log).Trim());
-            Assert.DoesNotContain(fixture.Server.Installed, r => r.AppID == 2);
+            Assert.DoesNotContain(fixture.Installed, r => r.Contains("application 2,"));
         }
 
         [Fact]
@@ -132,8 +146,7 @@ namespace ObviNix.Tests.Updater
             Assert.True(context.Posted.Wait(60000));
             Assert.True(UpdaterApplicationContext.Instance.AppInfo.All(v => v.IsUpdateFinished && v.DownloadedPercentage == 100 && !File.Exists(v.TempFilePath)));
             Assert.Equal("1.10.0", File.ReadAllText(Path.Combine(fixture.AppFolder, "version.txt")));
-            Assert.Equal(new[] { "1.1.0", "1.9.0", "1.10.0" }, fixture.Server.Installed.Where(r => r.AppID == 1).Select(r => r.VersionNumber));
-            Assert.Equal(7, fixture.Server.Installed.First().TerminalID);
+            Assert.Equal(new[] { "1.1.0", "1.9.0", "1.10.0" }.Select(v => "terminal 7, application 1, version " + v), fixture.Installed);
             Assert.Equal(new[] { 0, 1, 2 }, changes.Where(c => c.ProcessAction == UpdaterProcessActionEnum.Updating).Select(c => c.UpdatedCount));
             Assert.Contains(changes, c => c.ProcessAction == UpdaterProcessActionEnum.Downloading && c.UpdatingPercentage == 66);
         }
@@ -155,13 +168,13 @@ namespace ObviNix.Tests.Updater
             Assert.True(item.IsDownloaded);
             Assert.False(item.IsInstalled);
             Assert.False(context.Posted.IsSet);
-            Assert.DoesNotContain(fixture.Server.Installed, r => r.AppID == 3);
+            Assert.DoesNotContain(fixture.Installed, r => r.Contains("application 3,"));
         }
 
         [Fact]
         public void U3_WithTheServerDownTheAcceptFormThrowsServiceDownForMainToShow()
         {
-            fixture.Server.Stop();
+            fixture.Stop();
             try
             {
                 var ex = Assert.Throws<GenericException>(() => new frmUpdateAccept());
@@ -169,7 +182,7 @@ namespace ObviNix.Tests.Updater
             }
             finally
             {
-                fixture.Server.Start();
+                fixture.Start();
             }
         }
 
