@@ -47,6 +47,9 @@ namespace ObviNix.Tests.Framework
         [InlineData("27123456780", CuitCuilValidationResultEnum.Success)]
         [InlineData("20-1234567A-6", CuitCuilValidationResultEnum.IsNotNumber)]
         [InlineData("", CuitCuilValidationResultEnum.NoDataToLoad)]
+        [InlineData("20-12345678-5", CuitCuilValidationResultEnum.WrongCheckDigit)]
+        [InlineData("99-12345678-6", CuitCuilValidationResultEnum.WrongCUITCUILType)]
+        [InlineData("2012345678", CuitCuilValidationResultEnum.WrongCUITCUILLength)]
         public void Cuit_check_digit_eleven_and_bad_input(string cuit, CuitCuilValidationResultEnum expected)
         {
             var loaded = new CuitCuil();
