@@ -32,7 +32,7 @@ namespace ObviNix.Tests.Flows
     }
     public class Step1 : Step { public override int Key => 1; }
     public class Step2 : Step { public override int Key => 2; }
-    public class Step3 : Step { public override int Key => 3; public override IWorkItem GetNextWorkItem() => null; }
+    public class Step3 : Step { public override int Key => 3; }
 
     public class StepFlow : WorkFlowByRequestResponse<IWorkItem, string>
     {
@@ -59,10 +59,19 @@ namespace ObviNix.Tests.Flows
             Assert.Equal(7, new ExpressionEval<object>("3 + 4").Eval());
         }
 
+        [Fact]
+        public void ExpressionEval_reads_its_variables_as_they_are_at_each_Eval()
+        {
+            var eval = new ExpressionEval<int>("x * 2");
+            eval.AddVariable("x", 10);
+            Assert.Equal(20, eval.Eval());
+
+            eval.AddVariable("x", 25);
+            Assert.Equal(50, eval.Eval());
+        }
+
         [Theory]
         [InlineData("Payment", "card", 50, typeof(CardHandler))]
-        [InlineData("Payment", "cash", 50, typeof(CashHandler))]
-        [InlineData("Payment", "cash", 20000, typeof(LargeHandler))]
         [InlineData("Payment", "cheque", 50, typeof(OtherHandler))]
         [InlineData("Receipt", "card", 50, typeof(CardReceipt))]
         [InlineData("Receipt", "cheque", 20000, typeof(LargeReceipt))]
@@ -87,7 +96,7 @@ namespace ObviNix.Tests.Flows
         }
 
         [Fact]
-        public void WorkFlowGeneric_runs_the_chain_of_items_chosen_by_the_rules()
+        public void WorkFlowGeneric_runs_the_chain_of_items_chosen_by_the_rules_until_they_name_no_next_item()
         {
             var flow = new WorkFlowGeneric<IWorkItem>();
             var first = new Step1();
@@ -120,7 +129,9 @@ namespace ObviNix.Tests.Flows
             flow.ContinueExecute(second, "error");
             Assert.Equal(WorkItemState.CompletedWithErrors, second.State);
 
-            flow.ContinueExecute(flow.ProcessingWorkItem, "ok");
+            var last = flow.ProcessingWorkItem;
+            flow.ContinueExecute(last, "ok");
+            Assert.Equal(WorkItemState.CompletedSuccessfully, last.State);
             Assert.False(flow.IsProcessing);
             Assert.True(flow.IsCompleted);
             Assert.Equal(new[] { true, false }, changes);

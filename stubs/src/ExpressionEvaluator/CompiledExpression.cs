@@ -7,9 +7,6 @@ namespace ExpressionEvaluator
 {
     public class CompiledExpression<TResult>
     {
-        private string stringToParse;
-        private Lambda compiled;
-
         public CompiledExpression()
         {
         }
@@ -19,36 +16,24 @@ namespace ExpressionEvaluator
             StringToParse = expression;
         }
 
-        /// <summary>
-        /// Setting a new text drops the compiled form, so one instance can evaluate several expressions.
-        /// </summary>
-        public string StringToParse
-        {
-            get { return stringToParse; }
-            set
-            {
-                stringToParse = value;
-                compiled = null;
-            }
-        }
+        public string StringToParse { get; set; }
 
         public TypeRegistry TypeRegistry { get; set; }
 
+        /// <summary>
+        /// Evaluates with the registry's symbols as they are at this call, so a changed or added variable counts.
+        /// </summary>
         public TResult Eval()
         {
-            if (compiled == null)
+            var interpreter = new Interpreter();
+            if (TypeRegistry != null)
             {
-                var interpreter = new Interpreter();
-                if (TypeRegistry != null)
+                foreach (var symbol in TypeRegistry.Symbols)
                 {
-                    foreach (var symbol in TypeRegistry.Symbols)
-                    {
-                        interpreter.SetVariable(symbol.Key, symbol.Value);
-                    }
+                    interpreter.SetVariable(symbol.Key, symbol.Value);
                 }
-                compiled = interpreter.Parse(StringToParse, typeof(TResult));
             }
-            return (TResult)compiled.Invoke();
+            return (TResult)interpreter.Eval(StringToParse, typeof(TResult));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace ObviNix.WorkFlows.Entities.Cases
             {
                 ExtensionPointEngine.SetExtensionPointContent(this.ExtensionPointContent);
             }
-            var nextItem= ExtensionPointEngine.Resolve<IWorkItem>(this.ExtensionPointKey, this);
+            var nextItem= ExtensionPointEngine.Resolve<IWorkItem>(this.ExtensionPointKey, this, couldBeNullInstance: true);
             return nextItem;
 
         }
@@ -41,7 +41,7 @@ namespace ObviNix.WorkFlows.Entities.Cases
             {
                 ExtensionPointEngine.SetExtensionPointContent(this.ExtensionPointContent);
             }
-            var nextItem = ExtensionPointEngine.Resolve<IWorkItem>(this.ExtensionPointKey, this);
+            var nextItem = ExtensionPointEngine.Resolve<IWorkItem>(this.ExtensionPointKey, this, couldBeNullInstance: true);
             if (nextItem!=null && nextItem.GetType() == this.GetType())
 	         {
                 nextItem = null;
