@@ -56,7 +56,7 @@ namespace ObviNix.Tests.Flows
             var ex = Assert.Throws<GenericException>(() => new LengthPrefixedDevice("").Open());
 
             Assert.Equal("TECHNICAL_ERROR", ex.Code);
-            Assert.Equal("No se configuró el puerto COM del dispositivo.", ex.Message);
+            Assert.Equal("Labels.NoComPort", ex.Message);
         }
     }
 }

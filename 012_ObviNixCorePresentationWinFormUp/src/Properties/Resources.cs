@@ -3,19 +3,20 @@ using System.Drawing;
 namespace ObviNix.Core.Presentation.WinForm.Updater.Properties
 {
     /// <summary>
-    /// Textos e imagenes del actualizador. Las imagenes son marcadores en blanco y los certificados SSL no estan
-    /// disponibles: cada uno es null, y el canal https se abre sin certificado de cliente.
+    /// Textos e imagenes del actualizador. Cada texto es el nombre del recurso, con los lugares {n} que se formatean,
+    /// como los textos de AppServiceClientWrapper. Las imagenes son marcadores en blanco y los certificados SSL no
+    /// estan disponibles: cada uno es null, y el canal https se abre sin certificado de cliente.
     /// </summary>
     internal static class Resources
     {
-        internal static string frmUpdateAcceptCaption => "{0} - Actualización disponible";
-        internal static string lblNewVersion => "Nueva versión: {0}";
-        internal static string lblLegend => "¿Descargar e instalar ahora?";
-        internal static string frmUpdateDownload => "{0} - Actualizando";
-        internal static string msgError => "Error";
-        internal static string msgDownloading => "Descargando {0} de {1} ({2}%)";
-        internal static string msgInstalling => "Instalando la versión {0}";
-        internal static string msgTotalUpdateProgress => "Versión {0}: {1} de {2} ({3}%)";
+        internal static string frmUpdateAcceptCaption => "Properties.Resources.frmUpdateAcceptCaption {0}";
+        internal static string lblNewVersion => "Properties.Resources.lblNewVersion {0}";
+        internal static string lblLegend => "Properties.Resources.lblLegend";
+        internal static string frmUpdateDownload => "Properties.Resources.frmUpdateDownload {0}";
+        internal static string msgError => "Properties.Resources.msgError";
+        internal static string msgDownloading => "Properties.Resources.msgDownloading {0} {1} {2}";
+        internal static string msgInstalling => "Properties.Resources.msgInstalling {0}";
+        internal static string msgTotalUpdateProgress => "Properties.Resources.msgTotalUpdateProgress {0} {1} {2} {3}";
 
         internal static Bitmap update => new Bitmap(94, 94);
         internal static Bitmap Close_24 => new Bitmap(24, 24);

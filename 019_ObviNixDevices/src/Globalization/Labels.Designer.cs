@@ -48,7 +48,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Se cerró la comunicación con el dispositivo {0}..
+        ///   Looks up a localized string similar to Labels.DeviceComunicationClosed {0}.
         /// </summary>
         public static string DeviceComunicationClosed {
             get {
@@ -57,7 +57,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Se abrió la comunicación con el dispositivo {0}..
+        ///   Looks up a localized string similar to Labels.DeviceComunicationOpened {0}.
         /// </summary>
         public static string DeviceComunicationOpened {
             get {
@@ -66,7 +66,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error: {0}.
+        ///   Looks up a localized string similar to Labels.ErrorDoubleDots {0}.
         /// </summary>
         public static string ErrorDoubleDots {
             get {
@@ -75,7 +75,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No se configuró el puerto COM del dispositivo..
+        ///   Looks up a localized string similar to Labels.NoComPort.
         /// </summary>
         public static string NoComPort {
             get {
@@ -84,7 +84,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Bytes recibidos: {0}.
+        ///   Looks up a localized string similar to Labels.ReceivedBytes {0}.
         /// </summary>
         public static string ReceivedBytes {
             get {
@@ -93,7 +93,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Hexa recibido: {0}.
+        ///   Looks up a localized string similar to Labels.ReceivedHex {0}.
         /// </summary>
         public static string ReceivedHex {
             get {
@@ -102,7 +102,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Bytes enviados: {0}.
+        ///   Looks up a localized string similar to Labels.SentBytes {0}.
         /// </summary>
         public static string SentBytes {
             get {
@@ -111,7 +111,7 @@ namespace ObviNix.Globalization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Hexa enviado: {0}.
+        ///   Looks up a localized string similar to Labels.SentHex {0}.
         /// </summary>
         public static string SentHex {
             get {
