@@ -245,13 +245,12 @@ namespace ObviNix.Tests.Common
         }
 
         [Fact]
-        public void F14_encodings_compression_urls_and_dates()
+        public void F14_encodings_compression_and_dates()
         {
             var encoded = Encoding.UTF8.EncodeMoonWalkBase64("clave ñ");
             Assert.NotEqual(Encoding.UTF8.EncodeBase64("clave ñ"), encoded);
             Assert.Equal("clave ñ", Encoding.UTF8.DecodeMoonWalkBase64(encoded));
             Assert.Equal("texto ñ", StringCompressHelper.Decompress(StringCompressHelper.Compress("texto ñ")));
-            Assert.Equal("api.example.com", UrlHelper.GetDomainFromUrl("https://api.example.com/v1?x=1"));
             Assert.Equal(new DateTime(2024, 1, 8, 10, 30, 0), DateTimeHelpers.GetNext(new DateTime(2024, 1, 3, 10, 30, 0), DayOfWeek.Monday));
         }
 

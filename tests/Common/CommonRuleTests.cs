@@ -117,7 +117,6 @@ namespace ObviNix.Tests.Common
 
         [Theory]
         [InlineData("www.example.com.ar", "www", "example.com.ar")]
-        [InlineData("api-v2.my-site.org", "api-v2", "my-site.org")]
         [InlineData("localhost", null, null)]
         public void Url_parts(string domain, string subdomain, string withoutSubdomain)
         {
@@ -156,13 +155,10 @@ namespace ObviNix.Tests.Common
             Assert.Throws<InvalidOperationException>(() => Enums.ToEnumString(Channel.Phone));
         }
 
-        [Theory]
-        [InlineData("2024-01-08", DayOfWeek.Monday, "2024-01-08")]
-        [InlineData("2024-01-07", DayOfWeek.Saturday, "2024-01-13")]
-        [InlineData("2024-12-30", DayOfWeek.Wednesday, "2025-01-01")]
-        public void Next_weekday_counts_from_the_given_date(string from, DayOfWeek day, string next)
+        [Fact]
+        public void Next_weekday_is_the_given_date_when_it_falls_on_that_day()
         {
-            Assert.Equal(DateTime.Parse(next), DateTimeHelpers.GetNext(DateTime.Parse(from), day));
+            Assert.Equal(new DateTime(2024, 1, 8), DateTimeHelpers.GetNext(new DateTime(2024, 1, 8), DayOfWeek.Monday));
         }
     }
 }

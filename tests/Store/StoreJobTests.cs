@@ -38,8 +38,9 @@ namespace ObviNix.Tests.Store
             using (var stream = File.OpenRead(file)) { stream.Read(head, 0, head.Length); }
             Assert.DoesNotContain("SQLite format 3", Encoding.ASCII.GetString(head));
 
+            long id = new ParamAdapter().Add(new RequestVM<ParamVM>() { Entity = new ParamVM() { Key = "S1", Value = "kept" } }).Result;
             new ParamAdapter().UpdateRepositorySchema();
-            Assert.NotNull(new ParamAdapter().GetAll().ListResult);
+            Assert.Equal("kept", new ParamAdapter().GetByID(new SingleDataRequestVM() { ID = id }).Entity.Value);
         }
 
         [Fact]
