@@ -127,6 +127,22 @@ namespace ObviNix.Tests.Common
             Assert.Equal("dos", File.ReadAllText(Path.Combine(target, "sub", "b.txt")));
         }
 
+        [Fact]
+        public void F11_zip_overloads_leave_only_the_archive_with_files_under_their_folder()
+        {
+            var dir = Path.GetDirectoryName(Servers.Temp("x"));
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.WriteAllText(Path.Combine(dir, "sub", "b(1).txt"), "tres");
+
+            ZipHelper.ZipFile(Encoding.UTF8.GetBytes("uno"), dir + "/", "a", "txt");
+            ZipHelper.ZipFile("dos", dir + "/", "b", "txt");
+            ZipHelper.ZipFile(new List<string> { dir + @"\sub\b(1).txt" }, dir + "/", "c", "", dir);
+
+            Assert.Equal(new[] { "a.zip", "b.zip", "c.zip" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+            using (var zip = Ionic.Zip.ZipFile.Read(Path.Combine(dir, "c.zip")))
+                Assert.Equal("sub/b(1).txt", zip.Entries.Single().FileName);
+        }
+
         [Theory]
         [InlineData(true, new byte[] { 0xEF, 0xBB, 0xBF, 0xC3, 0xB1 }, new byte[] { 0xEF, 0xBB, 0xBF, 0xC3, 0xB1 })]
         [InlineData(false, new byte[] { 0xEF, 0xBB, 0xBF, 0xC3, 0xB1 }, new byte[] { 0xC3, 0xB1 })]
@@ -150,7 +166,14 @@ namespace ObviNix.Tests.Common
             var sftp = new SSHSftpClient(Servers.Host, Servers.Ssh, Servers.User, Servers.Password);
 
             sftp.Upload(new MemoryStream(Encoding.UTF8.GetBytes("hola")), name);
-            Assert.Contains(name, sftp.DownloadFileByFileDate(DateTime.Now, ".", local));
+            using (var ssh = new Renci.SshNet.SftpClient(Servers.Host, Servers.Ssh, Servers.User, Servers.Password))
+            {
+                // A folder of the same date is not a file to download.
+                ssh.Connect();
+                ssh.CreateDirectory(name + ".d");
+                try { Assert.Equal(new[] { name }, sftp.DownloadFileByFileDate(DateTime.Now, ".", local).Where(n => n.StartsWith(name))); }
+                finally { ssh.DeleteDirectory(name + ".d"); }
+            }
             Assert.Empty(sftp.DownloadFileByFileDate(DateTime.Now.AddDays(-3), ".", local));
             Assert.Equal("hola", File.ReadAllText(Path.Combine(local, name)));
 

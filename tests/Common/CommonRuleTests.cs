@@ -29,6 +29,17 @@ namespace ObviNix.Tests.Common
         }
     }
 
+    public class Cobro
+    {
+        public Empresa Empresa { get; set; }
+        public Empresa IngresoManual { get; set; }
+    }
+
+    public class Empresa
+    {
+        public string Codigo { get; set; }
+    }
+
     public enum Channel
     {
         [EnumMember(Value = "WEB"), AdditionalEnumValue("W1")] Web,
@@ -39,7 +50,7 @@ namespace ObviNix.Tests.Common
     public class CommonRuleTests
     {
         [Fact]
-        public void Xls_without_header_keeps_its_first_row_and_the_gaps_of_sparse_rows()
+        public void Xls_keeps_its_first_row_without_header_and_the_gaps_of_sparse_rows_and_headers()
         {
             var book = new HSSFWorkbook();
             var sheet = book.CreateSheet("Hoja");
@@ -59,6 +70,7 @@ namespace ObviNix.Tests.Common
             Assert.Equal(3, table.Columns.Count);
             Assert.Equal(new object[] { "a", "1.5", "c" }, table.Rows[0].ItemArray);
             Assert.Equal(new object[] { "d", DBNull.Value, "f" }, table.Rows[1].ItemArray);
+            Assert.Equal(new[] { "d", "Column1", "f" }, ExcelManager.GetDataTableFromExcel(path, true, 2).Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         }
 
         [Fact]
@@ -118,6 +130,7 @@ namespace ObviNix.Tests.Common
         [Theory]
         [InlineData("www.example.com.ar", "www", "example.com.ar")]
         [InlineData("localhost", null, null)]
+        [InlineData("example.com", null, "example.com")]
         public void Url_parts(string domain, string subdomain, string withoutSubdomain)
         {
             Assert.Equal(subdomain, UrlHelper.GetSubDomain(domain));
@@ -159,6 +172,14 @@ namespace ObviNix.Tests.Common
         public void Next_weekday_is_the_given_date_when_it_falls_on_that_day()
         {
             Assert.Equal(new DateTime(2024, 1, 8), DateTimeHelpers.GetNext(new DateTime(2024, 1, 8), DayOfWeek.Monday));
+        }
+
+        [Fact]
+        public void Cobro_express_company_code_comes_from_its_own_document()
+        {
+            var manual = new Empresa { Codigo = "7" };
+            Assert.Contains("<CodigoEmpresa>E1</CodigoEmpresa>", ObviNix.Common.Helpers.XmlManager.CobroExpressXML(new Cobro { Empresa = new Empresa { Codigo = "E1" }, IngresoManual = manual }));
+            Assert.DoesNotContain("E1", ObviNix.Common.Helpers.XmlManager.CobroExpressXML(new Cobro { IngresoManual = manual }));
         }
     }
 }

@@ -30,17 +30,14 @@ namespace ObviNix.Common
                 fileNameWithExt = fileName + "." + fileExtension;
             }
 
-            using (var fstream = File.Create(fullPath + fileNameWithExt))
+            using (var memoryStream = new MemoryStream(byteArray))
             {
-                using (var memoryStream = new MemoryStream(byteArray))
+                using (var zip = new Ionic.Zip.ZipFile())
                 {
-                    using (var zip = new Ionic.Zip.ZipFile())
-                    {
-                        zip.AddEntry(fileNameWithExt, byteArray);
-                        zip.Save(fullPath + fileName + ZipHelper.GZipExtension);
+                    zip.AddEntry(fileNameWithExt, byteArray);
+                    zip.Save(fullPath + fileName + ZipHelper.GZipExtension);
 
-                        return fullPath + fileName + ZipHelper.GZipExtension;
-                    }
+                    return fullPath + fileName + ZipHelper.GZipExtension;
                 }
             }
         }
@@ -63,16 +60,13 @@ namespace ObviNix.Common
                 fileNameWithExt = fileName + "." + fileExtension;
             }
 
-            using (var fstream = File.Create(fullPath + fileNameWithExt))
+            using (var memoryStream = new MemoryStream(encodedText))
             {
-                using (var memoryStream = new MemoryStream(encodedText))
+                using (var zip = new Ionic.Zip.ZipFile())
                 {
-                    using (var zip = new Ionic.Zip.ZipFile())
-                    {
-                        zip.AddEntry(fileNameWithExt, text, encoding);
-                        zip.Save(fullPath + fileName + ZipHelper.GZipExtension);
-                        return fullPath + fileName + ZipHelper.GZipExtension;
-                    }
+                    zip.AddEntry(fileNameWithExt, text, encoding);
+                    zip.Save(fullPath + fileName + ZipHelper.GZipExtension);
+                    return fullPath + fileName + ZipHelper.GZipExtension;
                 }
             }
         }
@@ -139,32 +133,29 @@ namespace ObviNix.Common
             {
                 fileNameWithExt = fileName + "." + fileExtension;
             }
-            using (var fstream = File.Create(fullPath + fileNameWithExt))
+            using (var memoryStream = new MemoryStream())
             {
-                using (var memoryStream = new MemoryStream())
+                using (var zip = new Ionic.Zip.ZipFile())
                 {
-                    using (var zip = new Ionic.Zip.ZipFile())
+                    string folder;
+                    foreach (var path in fileList)
                     {
-                        string folder;
-                        foreach (var path in fileList)
+                        // With basePath set, each file is placed in the archive under its
+                        // folder relative to basePath. Every path must start with basePath.
+                        if (!string.IsNullOrEmpty(basePath))
                         {
-                            // With basePath set, each file is placed in the archive under its
-                            // folder relative to basePath. Every path must start with basePath.
-                            if (!string.IsNullOrEmpty(basePath))
-                            {
-                                folder = ZipHelper.GetRelativeFolder(basePath, path);
-                                zip.AddFile(path, folder);
-                            }
-                            else
-                            {
-                                zip.AddFile(path);
-                            }
+                            folder = ZipHelper.GetRelativeFolder(basePath, path);
+                            zip.AddFile(path, folder);
                         }
-                        fileName = fileName + ZipHelper.GZipExtension;
-                        var destinationPath = Path.Combine(fullPath, fileName);
-                        zip.Save(destinationPath);
-                        return destinationPath;
+                        else
+                        {
+                            zip.AddFile(path);
+                        }
                     }
+                    fileName = fileName + ZipHelper.GZipExtension;
+                    var destinationPath = Path.Combine(fullPath, fileName);
+                    zip.Save(destinationPath);
+                    return destinationPath;
                 }
             }
         }
@@ -179,7 +170,7 @@ namespace ObviNix.Common
             string newPath = ZipHelper.GetRelativePath(basePath, filePath);
             string fileName = new System.IO.FileInfo(newPath).Name;
             System.Text.RegularExpressions.Regex reg =
-                new System.Text.RegularExpressions.Regex(@"\\" + fileName + "$");
+                new System.Text.RegularExpressions.Regex(@"\\" + System.Text.RegularExpressions.Regex.Escape(fileName) + "$");
             string path = reg.Replace(newPath, string.Empty);
             if (path == newPath)
             {

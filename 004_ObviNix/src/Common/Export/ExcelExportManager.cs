@@ -218,6 +218,10 @@ namespace ObviNix.Common.Export
                 }
             }
 
+            // Closes the workbook unsaved and quits, so the Excel process exits.
+            wb.Close(false);
+            excel.Quit();
+
             return sb.ToString();
         }
         #endregion //end <<方法>>

@@ -230,15 +230,17 @@ namespace ObviNix.Common.Export
             {
                 foreach (var subprop in subprops)
                 {
+                    var found = pExpArray[0];
                     foreach (var expObj in pExpArray)
                     {
                         if (subprop.GetValue(expObj) != null)
                         {
+                            found = expObj;
                             break;
                         }
                     }
-                    // Recursion always uses the first element's value of the nested property.
-                    CreateHeaders<dynamic>(pSheet, new[] { subprop.GetValue(pExpArray[0]) },
+                    // Recursion uses the nested value of the first element that has one.
+                    CreateHeaders<dynamic>(pSheet, new[] { subprop.GetValue(found) },
                         true, subprop.Name);
                 }
             }
@@ -274,86 +276,92 @@ namespace ObviNix.Common.Export
 
             // read file
             var sReader = new StreamReader(pFilePath, System.Text.Encoding.GetEncoding(ENCODING_KEY));
-            while ((line = sReader.ReadLine()) != null)
+            try
             {
-                string[] columns = null;
-
-                // por codigo ancho separa de tal forma
-                if (pAnchos == null)
+                while ((line = sReader.ReadLine()) != null)
                 {
-                    // por separador
-                    columns = line.Split(new[] { pSeparador }, StringSplitOptions.None);
-                }
-                else
-                {
-                    if (columns == null)
-                        columns = new string[pAnchos.Count];
+                    string[] columns = null;
 
-                    int anchos = 0;
-                    for (int i = 0; i < pAnchos.Count; i++)
+                    // por codigo ancho separa de tal forma
+                    if (pAnchos == null)
                     {
-                        // Fixed-width slicing takes characters by position; a short line gives
-                        // empty trailing values rather than an error.
-                        var cols = line.Skip(anchos).Take(pAnchos[i]);
-                        anchos += pAnchos[i];
-                        string value = string.Concat(cols.ToArray()).Trim();
-                        columns[i] = value;
+                        // por separador
+                        columns = line.Split(new[] { pSeparador }, StringSplitOptions.None);
                     }
-                }
-
-                // En caso de no contemplar encabezados, crea la cantidad de columnas
-                // hasta en la propia instruccion de creacion de columnas
-                if (!pTieneEncabezado && columnsCreated == false)
-                {
-                    // crea columnas
-                    for (int i = 0; i < columns.Count(); i++)
+                    else
                     {
-                        dataTable.Columns.Add();
-                    }
-                    columnsCreated = true;
-                }
+                        if (columns == null)
+                            columns = new string[pAnchos.Count];
 
-                // chequea descarte de filas
-                if (lineCounter > pLinasDescarte)
-                {
-                    // chequea encabezados de columnas si es necesario
-                    if (pTieneEncabezado && columnsCreated == false)
-                    {
-                        foreach (var val in columns)
+                        int anchos = 0;
+                        for (int i = 0; i < pAnchos.Count; i++)
                         {
-                            dataTable.Columns.Add(val.ToString());
+                            // Fixed-width slicing takes characters by position; a short line gives
+                            // empty trailing values rather than an error.
+                            var cols = line.Skip(anchos).Take(pAnchos[i]);
+                            anchos += pAnchos[i];
+                            string value = string.Concat(cols.ToArray()).Trim();
+                            columns[i] = value;
+                        }
+                    }
+
+                    // En caso de no contemplar encabezados, crea la cantidad de columnas
+                    // hasta en la propia instruccion de creacion de columnas
+                    if (!pTieneEncabezado && columnsCreated == false)
+                    {
+                        // crea columnas
+                        for (int i = 0; i < columns.Count(); i++)
+                        {
+                            dataTable.Columns.Add();
                         }
                         columnsCreated = true;
                     }
-                    else if (columnsCreated)
+
+                    // chequea descarte de filas
+                    if (lineCounter > pLinasDescarte)
                     {
-                        // agrega datos
-                        var newRow = dataTable.NewRow();
-                        var concreteCellAdded = false;
-                        // A data line with more values than there are columns throws on the extra
-                        // index.
-                        for (int i = 0; i <= columns.Length - 1; i++)
+                        // chequea encabezados de columnas si es necesario
+                        if (pTieneEncabezado && columnsCreated == false)
                         {
-                            // Empty values stay DBNull; a line whose values are all empty is not
-                            // added at all.
-                            if (columns[i] != null && columns[i].ToString() != string.Empty)
+                            foreach (var val in columns)
                             {
-                                newRow[i] = columns[i];
-                                concreteCellAdded = true;
+                                dataTable.Columns.Add(val.ToString());
+                            }
+                            columnsCreated = true;
+                        }
+                        else if (columnsCreated)
+                        {
+                            // agrega datos
+                            var newRow = dataTable.NewRow();
+                            var concreteCellAdded = false;
+                            // A data line with more values than there are columns throws on the extra
+                            // index.
+                            for (int i = 0; i <= columns.Length - 1; i++)
+                            {
+                                // Empty values stay DBNull; a line whose values are all empty is not
+                                // added at all.
+                                if (columns[i] != null && columns[i].ToString() != string.Empty)
+                                {
+                                    newRow[i] = columns[i];
+                                    concreteCellAdded = true;
+                                }
+                            }
+
+                            // si se agregó al menos una celda, agrega toda la fila
+                            if (concreteCellAdded)
+                            {
+                                dataTable.Rows.Add(newRow);
                             }
                         }
-
-                        // si se agregó al menos una celda, agrega toda la fila
-                        if (concreteCellAdded)
-                        {
-                            dataTable.Rows.Add(newRow);
-                        }
                     }
-                }
 
-                lineCounter += 1;
+                    lineCounter += 1;
+                }
             }
-            sReader.Close();
+            finally
+            {
+                sReader.Close();
+            }
 
             return dataTable;
         }
@@ -391,9 +399,8 @@ namespace ObviNix.Common.Export
         /// <returns>Path nuevo archivo</returns>
         public static string SLKToCsv(string pFilePath)
         {
-            // The new path swaps every ".slk" occurrence in the path, not only the extension; a
-            // path without it yields the same path.
-            string newFilePath = pFilePath.Replace(FileExtension.SLK, FileExtension.CSV);
+            // Only the extension changes, whatever its case: "A.SLK" gives "A.csv".
+            string newFilePath = Path.ChangeExtension(pFilePath, FileExtension.CSV);
             Type oExlAppTyp;
             object missing = Type.Missing;
             dynamic oExclApp;
@@ -458,8 +465,8 @@ namespace ObviNix.Common.Export
                 //agrega columnas al dt
                 if (hasHeader)
                 {
-                    // A missing header cell makes GetCell return null and this line throws.
-                    dt.Columns.Add(row.GetCell(j).ToString());
+                    // A missing header cell gives GetCell null and the column a default name.
+                    dt.Columns.Add(row.GetCell(j)?.ToString());
                 }
                 else
                 {

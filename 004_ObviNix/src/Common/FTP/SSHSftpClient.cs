@@ -42,8 +42,8 @@ namespace ObviNix.Common.FTP
 
             foreach(SftpFile file in files)
             {
-                // Skips ".", ".." and hidden entries whose names start with a dot.
-                if (!file.Name.StartsWith("."))
+                // Skips ".", "..", hidden entries whose names start with a dot, and folders.
+                if (!file.Name.StartsWith(".") && !file.IsDirectory)
                 {
                     string fileName = file.Name;
 

@@ -16,11 +16,11 @@ namespace ObviNix.Common.Helpers
         private const string DOMAIN_REGEX_FROM_URL_PATTERN = @"^(?:https?:\/\/(?<domain>(\w|-|\.)+))";
 
         /// <summary>
-        /// The lazy subdomain ends at the first dot and domain takes the rest: "app.example.com"
-        /// splits into "app" and "example.com", while "example.com" splits into "example" and
-        /// "com".
+        /// The lazy subdomain ends at the first dot and domain takes the rest, which must hold a dot:
+        /// "app.example.com" splits into "app" and "example.com", while "example.com" has no
+        /// subdomain and is the domain itself.
         /// </summary>
-        private const string SUBDOMAIN_DOMAIN_REGEX_PATTERN = @"^(?:(?<subdomain>((\w|-)+?))\.(?<domain>((\w|-)+\.?)+))";
+        private const string SUBDOMAIN_DOMAIN_REGEX_PATTERN = @"^(?:((?<subdomain>((\w|-)+?))\.)?(?<domain>(\w|-)+\.((\w|-)+\.?)+))";
 
         private const string HTTPS_SCHEMA = "https";
 

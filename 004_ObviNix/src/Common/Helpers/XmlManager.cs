@@ -212,15 +212,17 @@ namespace ObviNix.Common.Helpers
 
     private static void FormatCobroExpressXml(this XmlDocument xmlDoc)
     {
+        codigoEmpresa = string.Empty;
         xmlDoc.RecursiveFormatCobroExpressChildNodes(xmlDoc.ChildNodes);
     }
 
 
     /// <summary>
-    /// Holds the last Empresa/Codigo text seen; being static, it starts empty, carries over between
-    /// calls and is shared by concurrent callers.
+    /// Holds the last Empresa/Codigo text seen in the document being formatted; each thread has its
+    /// own, emptied at the start of each document.
     /// </summary>
-    private static string codigoEmpresa = string.Empty;
+    [ThreadStatic]
+    private static string codigoEmpresa;
     private static void RecursiveFormatCobroExpressChildNodes(this XmlDocument xmlDoc, XmlNodeList nodes)
     {
         foreach (XmlNode node in nodes)
