@@ -119,7 +119,7 @@ namespace ObviNix.Core.Mappers
         /// Lista de equivalencias de tipo:
         /// "SourceType": "DestinyType"
         /// </summary>
-        public Dictionary<System.Type, System.Type> TypeEquivalences { get; } 
+        public Dictionary<System.Type, System.Type> TypeEquivalences { get { return InnerMapper.TypeEquivalences; } }
 
         /// <summary>
         /// Metodo de mapeo de entidades de un tipo a otro

@@ -325,7 +325,8 @@ namespace ObviNix.Core.Service.Dalc.ORM
                         .Future();
                 }
 
-                entities = query.Where(criteria).List<T>().ToList();
+                // A fetched collection joins one row per child, so each root is kept once.
+                entities = query.Where(criteria).TransformUsing(NHibernate.Transform.Transformers.DistinctRootEntity).List<T>().ToList();
             }
             catch (Exception e)
             {

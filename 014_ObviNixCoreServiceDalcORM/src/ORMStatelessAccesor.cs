@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NHibernate.Context;
 using ObviNix.Core.Common;
 
 namespace ObviNix.Core.Service.Dalc.ORM
@@ -13,6 +14,8 @@ namespace ObviNix.Core.Service.Dalc.ORM
         public static T GetByID<T>(Int64 ID)
             where T : class
         {
+            // A session already bound (such as a unit of work's) belongs to its caller and stays open.
+            bool bound = CurrentSessionContext.HasBind(((ORMManagerBase)ORMManagerContainer.Instance).SessionFactory);
             try
             {
                 // The stateless session is opened from the factory of the bound session, so it
@@ -29,15 +32,17 @@ namespace ObviNix.Core.Service.Dalc.ORM
             }
             finally
             {
-                // Closes the bound session after every call, so any open unit of work on this
-                // context loses its session.
-                ORMManagerContainer.Instance.Session.Close();
+                // Closes and unbinds only the session that this call bound, so the next access
+                // binds an open one.
+                if (!bound)
+                    ORMManagerContainer.Instance.CloseSession();
             }
         }
 
         public static List<T> GetAll<T>(Int64 ID)
             where T : class
         {
+            bool bound = CurrentSessionContext.HasBind(((ORMManagerBase)ORMManagerContainer.Instance).SessionFactory);
             try
             {
                 using (var stateless = ORMManagerContainer.Instance.Session.SessionFactory.OpenStatelessSession())
@@ -55,13 +60,15 @@ namespace ObviNix.Core.Service.Dalc.ORM
             }
             finally
             {
-                ORMManagerContainer.Instance.Session.Close();
+                if (!bound)
+                    ORMManagerContainer.Instance.CloseSession();
             }
         }
 
         public static List<T> GetByCriteria<T>(Int64 ID)
             where T : class
         {
+            bool bound = CurrentSessionContext.HasBind(((ORMManagerBase)ORMManagerContainer.Instance).SessionFactory);
             try
             {
                 using (var stateless = ORMManagerContainer.Instance.Session.SessionFactory.OpenStatelessSession())
@@ -78,7 +85,8 @@ namespace ObviNix.Core.Service.Dalc.ORM
             }
             finally
             {
-                ORMManagerContainer.Instance.Session.Close();
+                if (!bound)
+                    ORMManagerContainer.Instance.CloseSession();
             }
         }
 

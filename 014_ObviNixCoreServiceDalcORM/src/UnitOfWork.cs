@@ -78,10 +78,14 @@ namespace ObviNix.Core.Service.Dalc.ORM
             if (!this.disposed)
             {
                 // Disposing a scope that was never completed rolls the transaction back, so
-                // skipping Commit undoes all work.
+                // skipping Commit undoes all work. The session is closed as Commit closes it.
                 if (disposing)
+                {
                     if (this.TransactionScope != null)
                         this.TransactionScope.Dispose();
+                    if (!ORMManagerContainer.Instance.IsWebContext || this.CloseConnectionOnFinish)
+                        ORMManagerContainer.Instance.CloseSession();
+                }
             }
             this.disposed = true;
         }

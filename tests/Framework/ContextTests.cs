@@ -26,6 +26,10 @@ namespace ObviNix.Tests.Framework
         {
         }
 
+        public class FwToken : IToken
+        {
+        }
+
         [Fact]
         public void Desktop_context_keeps_user_terminal_and_alerts()
         {
@@ -38,6 +42,9 @@ namespace ObviNix.Tests.Framework
 
             Assert.Same(user, ApplicationContextCoreContainer.Instance.User);
             Assert.Same(terminal, ApplicationContextCoreContainer.Instance.Terminal);
+            var token = new FwToken();
+            ((ApplicationContextBase)context).Token = token;
+            Assert.Same(token, ((ApplicationContextBase)ApplicationContextCoreContainer.Instance).Token);
             Assert.Same(context.Alerts, ApplicationContextContainerGeneric.Instance.Alerts);
             var alert = Assert.Single(context.Alerts);
             Assert.Equal("Usuario o Clave Incorrectos.", alert.Message);

@@ -40,6 +40,7 @@ namespace ObviNix.Tests.Framework
             Assert.Equal(typeof(Param), pairs[typeof(ParamVM)]);
             Assert.Equal(typeof(CategoryVM), pairs[typeof(ParamCategory)]);
             Assert.Equal(typeof(ParamCategory), pairs[typeof(CategoryVM)]);
+            Assert.Same(pairs, ((ObviNix.Mappers.IMapperGeneric)mapper).TypeEquivalences);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Npgsql;
 using ObviNix.Core.Entities;
+using ObviNix.Core.Common;
 using ObviNix.Core.ConfigProvider;
 using ObviNix.Core.Service.Dalc;
 using ObviNix.Core.Service.Dalc.ORM;
@@ -13,6 +14,23 @@ using Xunit;
 
 namespace ObviNix.Tests.Framework
 {
+    /// <summary>A category with its parameters, for fetching a collection.</summary>
+    public class FwCategory
+    {
+        public virtual long Id { get; set; }
+        public virtual IList<Param> Params { get; set; }
+    }
+
+    public class FwCategoryMap : FluentNHibernate.Mapping.ClassMap<FwCategory>
+    {
+        public FwCategoryMap()
+        {
+            Table("fw_param_category");
+            Id(x => x.Id).Column("id");
+            HasMany(x => x.Params).KeyColumn("id_category").Inverse();
+        }
+    }
+
     /// <summary>F1: the entity store on PostgreSQL.</summary>
     [Collection(FrameworkCollection.Name)]
     public class StoreTests
@@ -69,9 +87,47 @@ namespace ObviNix.Tests.Framework
             }
 
             Assert.Equal(0L, Fw.Scalar("SELECT count(*) FROM fw_param WHERE value = @p0", value));
+            Assert.ThrowsAny<Exception>(() => ORMManagerContainer.Instance.GetConnection<IDbConnection>());
             using (var uow = new UnitOfWork())
             {
                 Assert.Empty(dalc.GetByCriteria(p => p.Value == value));
+                uow.Commit();
+            }
+        }
+
+        [Fact]
+        public void Stateless_read_leaves_the_unit_of_work_session_open()
+        {
+            var dalc = new ParamDalc();
+            string value = Fw.NewValue();
+            using (var uow = new UnitOfWork(new UnitOfWorkParam(false)))
+            {
+                long id = dalc.Add(new Param { Name = "S", Value = value, Active = true });
+                Assert.Equal(value, ORMStatelessAccesor.GetByID<Param>(id).Value);
+                dalc.Add(new Param { Name = "T", Value = value, Active = true });
+                uow.Commit();
+            }
+            Assert.Equal(2L, Fw.Scalar("SELECT count(*) FROM fw_param WHERE value = @p0", value));
+        }
+
+        [Fact]
+        public void Fetching_a_collection_returns_each_parent_once()
+        {
+            var dalc = new ParamDalc();
+            var category = new ParamCategory { Name = Fw.NewValue().Substring(0, 10), Active = true };
+            using (var uow = new UnitOfWork())
+            {
+                ORMAccesorContainer.Instance.PerformInsertOrUpdate(category);
+                dalc.Add(new Param { Name = "X", Category = category, Active = true });
+                dalc.Add(new Param { Name = "Y", Category = category, Active = true });
+                uow.Commit();
+            }
+
+            using (var uow = new UnitOfWork())
+            {
+                var found = ORMAccesorContainer.Instance.GetByCriteriaIncluding<FwCategory>(
+                    new List<Expression<Func<FwCategory, object>>> { c => c.Params }, c => c.Id == category.EntityID);
+                Assert.Equal(2, Assert.Single(found).Params.Count);
                 uow.Commit();
             }
         }

@@ -36,11 +36,29 @@ namespace ObviNix.Tests.Framework
             Assert.Equal("Campo [Caption] es Requerido.", errors["Caption"]);
             Assert.Equal("El campo [Type] debe contener un valor mayor o igual a [0] y menor o igual a [3].", errors["Type"]);
             Assert.Equal(errors, ValidationManager.GetErrorsCount(module));
+            string both = Assert.Single(new Coded { Code = "abc" }.IsValid()).Value;
+            Assert.Contains("Campo [Code] debe contener max. [2] digitos.", both);
+            Assert.Contains("Code: solo digitos.", both);
             Assert.False(ValidationManager.IsEntityValid(module));
             Assert.True(ValidationManager.IsEntityValid(ValidModule()));
             Assert.False(ValidateEntity.Validate(module));
             Assert.Equal(new[] { "Campo [Caption] es Requerido.", "El campo [Tipo] debe contener un valor mayor o igual a [0] y menor o igual a [3]." },
                 ApplicationContextCoreContainer.Instance.Alerts.Select(a => a.Message).OrderBy(m => m));
+        }
+
+        public class Coded : ObviNix.Core.Entities.Base.EntityBase
+        {
+            [System.ComponentModel.DataAnnotations.StringLength(2, ErrorMessageResourceType = typeof(ObviNix.Common.Resources.BusinessValidationMessages), ErrorMessageResourceName = "LongitudMaximaRestringida")]
+            [RegularExpression("^[0-9]*$", ErrorMessage = "{0}: solo digitos.")]
+            public virtual string Code { get; set; }
+        }
+
+        [Theory]
+        [InlineData("123456789", CuitCuilValidationResultEnum.WrongCUITCUILLength)]
+        [InlineData("-1234567", CuitCuilValidationResultEnum.IsNotNumber)]
+        public void Cuit_generation_rejects_a_document_that_is_not_eight_digits(string document, CuitCuilValidationResultEnum expected)
+        {
+            Assert.Equal(expected, new CuitCuil(document, CuitCuilTypesEnum.Male).Generate());
         }
 
         [Theory]
@@ -85,6 +103,8 @@ namespace ObviNix.Tests.Framework
                     "El teléfono no debe iniciar con 15", "El prefijo más el teléfono debe tener 10 números" },
                 Check(new Contact { Cuit = "20123456785", Prefix = "011", Telephone = "1544445555", Full = "11" }));
             Assert.Equal(TelephoneValidatorResultEnum.NotANumber, TelephoneValidatorAttribute.Validate("44-45"));
+            Assert.Equal(TelephoneValidatorResultEnum.WrongPattern, TelephoneValidatorAttribute.Validate(" 1544445555"));
+            Assert.Equal(TelephonePrefixValidatorResultEnum.WrongPattern, TelephonePrefixValidatorAttribute.Validate(" 011"));
         }
 
         public class Request

@@ -106,19 +106,32 @@ namespace ObviNix.Core.Common.Context
         /// <summary>
         /// Token que será utilizado para la comunicacion
         /// </summary>
+        protected IToken token;
         public IToken Token
         {
             get
             {
-                // Reads HttpContext.Current directly with no HasHttpContext check, so outside a
-                // web request this dereferences null.
-                return this.GetValueFromHttpContext<IToken>("Token");
+                if (this.HasHttpContext)
+                {
+                    return this.GetValueFromHttpContext<IToken>("Token");
+                }
+                else
+                {
+                    return this.token;
+                }
             }
             set
             {
-                // Kept in request items, so the token lasts one request only, unlike User and
-                // Terminal.
-                this.SetValueFromHttpConext("Token", value);
+                if (this.HasHttpContext)
+                {
+                    // Kept in request items, so the token lasts one request only, unlike User and
+                    // Terminal.
+                    this.SetValueFromHttpConext("Token", value);
+                }
+                else
+                {
+                    this.token = value;
+                }
             }
         }
         /// <summary>

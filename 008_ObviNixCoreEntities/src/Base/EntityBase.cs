@@ -45,11 +45,12 @@ namespace ObviNix.Core.Entities.Base
                     var validationAttribute = (attribute as ValidationAttribute);
                     if (!validationAttribute.IsValid(prop.GetValue(this, BindingFlags.GetProperty, null, null, null)))
                     {
-                        // Add throws if one property fails two attributes, because the property
-                        // name is the key.
-                        invalidProperties.Add(
-                            prop.Name,
-                            validationAttribute.FormatErrorMessage(prop.Name));
+                        // A property that fails more than one attribute keeps every message,
+                        // separated by a space, under its name.
+                        string message = validationAttribute.FormatErrorMessage(prop.Name);
+                        invalidProperties[prop.Name] = invalidProperties.ContainsKey(prop.Name)
+                            ? invalidProperties[prop.Name] + " " + message
+                            : message;
                     }
                 }
             }

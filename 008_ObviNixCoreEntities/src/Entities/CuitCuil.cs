@@ -92,12 +92,15 @@ namespace ObviNix.Core.Entities.Entities
             {
                 return CuitCuilValidationResultEnum.NotDocumentNumber;
             }
-            // This only checks that the value parses as a number. Length is not checked, so a
-            // value longer than 8 digits gets through.
+            // Digits only (no sign or spaces), and at most 8 of them, as the check digit needs.
             long val = 0;
-            if (!long.TryParse(this.DocumentNumber, out val))
+            if (!long.TryParse(this.DocumentNumber, System.Globalization.NumberStyles.None, null, out val))
             {
                 return CuitCuilValidationResultEnum.IsNotNumber;
+            }
+            if (this.DocumentNumber.Length > DOC_NUMBER_LENGTH)
+            {
+                return CuitCuilValidationResultEnum.WrongCUITCUILLength;
             }
             return CuitCuilValidationResultEnum.Success;
         }

@@ -10,7 +10,7 @@ namespace ObviNix.Core.Entities.Entities
     /// </summary>
     public class TelephonePrefixValidatorAttribute : ValidationAttribute
     {
-        private const string REGEX_EXPRESSION = "(?<wrongBegin>^0)?(?<goodPrefix>[0-9]+)$";
+        private const string REGEX_EXPRESSION = "^(?<wrongBegin>0)?(?<goodPrefix>[0-9]+)$";
         private const string REGEX_WRONGBEGIN_GROUP = "wrongBegin";
         private const string REGEX_GOODPREFIX_GROUP = "goodPrefix";
         public const string WRONG_BEGIN_NUMBERS = "0";

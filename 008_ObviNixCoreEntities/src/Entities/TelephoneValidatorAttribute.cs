@@ -10,7 +10,7 @@ namespace ObviNix.Core.Entities.Entities
     /// </summary>
     public class TelephoneValidatorAttribute : ValidationAttribute
     {
-        private const string REGEX_EXPRESSION = "(?<prefix>^15)?(?<telephone>[0-9]+)$";
+        private const string REGEX_EXPRESSION = "^(?<prefix>15)?(?<telephone>[0-9]+)$";
         private const string REGEX_PREFIX_GROUP = "prefix";
         private const string REGEX_TELEPHONE_GROUP = "telephone";
 
