@@ -42,8 +42,8 @@ namespace ObviNix.Core.Logger
         }
         
         /// <summary>
-        /// Returns as soon as the background work is queued. The inner task is not awaited, so
-        /// callers never see its failures and cannot tell when the entry was stored.
+        /// The background work is awaited, so the returned task completes when the entry is
+        /// stored and carries any failure of that work.
         /// </summary>
         public async Task AddLog(
             string message, 
@@ -72,9 +72,7 @@ namespace ObviNix.Core.Logger
             {
             }
 
-            // Not awaited or returned. An exception inside, such as from Substring on a null
-            // message, is lost.
-            Task.Run(() =>
+            await Task.Run(() =>
             {
                 bool isInf = true;
                 if (CurrentLogLevel == 0)
@@ -115,13 +113,12 @@ namespace ObviNix.Core.Logger
                         if (result.IsFaulted || !result.Result)
                         {
                             // The base logger keeps caller context in shared state, so these
-                            // setters are followed by a write. Other threads can interleave
-                            // between setting and the locked write.
-                            base.SetUserName(userName);
-                            base.SetTerminal(terminalID.Value);
-                            base.SetCallerMembers(callerMethod, callerName);
+                            // setters and the write share the lock.
                             lock (lockObj)
                             {
+                                base.SetUserName(userName);
+                                base.SetTerminal(terminalID.Value);
+                                base.SetCallerMembers(callerMethod, callerName);
                                 base.WriteLog(message, logType);
                             }
                         }
@@ -158,14 +155,12 @@ namespace ObviNix.Core.Logger
             {
             }
 
-            Task.Run(() =>
+            await Task.Run(() =>
             {
                 LogType l = LogType.Error;
 
                 string errorMessage = this.BuildErrorMessage(ex, extraInfo, callerMethod, callerName, sourceLineNumber);
 
-                // Unlike AddLog, request type and the request flag are not passed here, so the
-                // stored row gets nulls for them.
                 Task<bool> result = this.InsertLog(
                         new LogEntity
                         {
@@ -178,18 +173,19 @@ namespace ObviNix.Core.Logger
                             CallerMethod = callerMethod,
                             Username = userName,
                             Message = errorMessage,
-                            IdQueue = queueID
+                            IdQueue = queueID,
+                            RequestType = operationType,
+                            IsRequest = pIsRequest
                         });
 
                 // Hubo problemas al guardar el log en base de datos, guardar en log del archivo
                 if (result.IsFaulted || !result.Result)
                 {
-                    base.SetUserName(userName);
-                    base.SetTerminal(terminalID.Value);
-                    base.SetCallerMembers(callerMethod, callerName);
-
                     lock (lockObj)
                     {
+                        base.SetUserName(userName);
+                        base.SetTerminal(terminalID.Value);
+                        base.SetCallerMembers(callerMethod, callerName);
                         base.WriteLog(errorMessage, l);
                     }
                 }
@@ -211,10 +207,9 @@ namespace ObviNix.Core.Logger
             if (!System.IO.Directory.Exists(Log4NetBase.logPath))
                 System.IO.Directory.CreateDirectory(Log4NetBase.logPath);
 
-            // The hh format is the 12-hour clock, so configurations made twelve hours apart in the
-            // same second would get the same name, for example 01:05:00 and 13:05:00 both giving
-            // 010500.
-            Log4NetBase.logPath = Log4NetBase.logPath + @"\log#_#" + DateTime.Now.ToString("yyyyMMddhhmmss") + ".txt";
+            // The HH format is the 24-hour clock, so configurations made twelve hours apart get
+            // different names, for example 01:05:00 gives 010500 and 13:05:00 gives 130500.
+            Log4NetBase.logPath = Log4NetBase.logPath + @"\log#_#" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt";
 
             base.SetLoggerConfiguration(Log4NetBase.logPath);
         }

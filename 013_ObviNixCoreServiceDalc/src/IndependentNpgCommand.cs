@@ -75,12 +75,18 @@ namespace ObviNix.Core.Service.Dalc
         public void Dispose()
         {
             this.Command.Dispose();
-            if (UseTransaction)
+            try
             {
-                this.Transaction.Commit();
-                this.Transaction.Dispose();
+                if (UseTransaction)
+                {
+                    this.Transaction.Commit();
+                    this.Transaction.Dispose();
+                }
             }
-            this.Connection.Dispose();
+            finally
+            {
+                this.Connection.Dispose();
+            }
         }
 
         private void CreateCommand()

@@ -89,7 +89,8 @@ namespace ObviNix.Core.Service.Dalc.ORM
             if (!File.Exists(dataSource))
             {
                 var directory = Path.GetDirectoryName(dataSource);
-                if (!Directory.Exists(directory))
+                // A bare file name has no directory part; it lives in the working directory.
+                if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
                 {
                     Directory.CreateDirectory(directory);
                 }

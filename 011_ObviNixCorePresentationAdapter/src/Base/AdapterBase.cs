@@ -320,10 +320,10 @@ namespace ObviNix.Core.Presentation.Adapter.Base
                         if (hasPostExecuteIteratorMainFunc)
                             optionalFuncs.PostExecuteIteratorMainFunc(dataItem);
 
-                        // The count is raised before Commit, so an item whose commit throws is
-                        // counted both as a success and as an error.
-                        result.SuccessCount++;
+                        // The count is raised after Commit, so an item whose commit throws is
+                        // counted only as an error.
                         uow.Commit();
+                        result.SuccessCount++;
                     }
                     catch (Exception ex)
                     {

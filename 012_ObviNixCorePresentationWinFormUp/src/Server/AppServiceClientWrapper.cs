@@ -258,7 +258,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Server
                     {
                         // Blocks the calling thread for the configured wait.
                         Thread.Sleep(RETRY_WAIT_TIME_MS);
-                        container = ExecuteAction(action, req, retryNumber, shouldRetry, maxRetryNumber, needThrowExceptions);
+                        container = ExecuteAction(action, req, retryNumber, shouldRetry, maxRetryNumber, needThrowExceptions, addLogs, actionName, maxErrorsCount);
                     }
                 }
             }

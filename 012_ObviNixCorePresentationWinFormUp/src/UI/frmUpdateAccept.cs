@@ -85,6 +85,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.UI
             frmUpdateDownload downLoadUpdate = new frmUpdateDownload();
             this.Hide();
             downLoadUpdate.ShowDialog();
+            downLoadUpdate.Dispose();
         }
 
         private void frmUpdateAccept_FormClosing(object sender, FormClosingEventArgs e)

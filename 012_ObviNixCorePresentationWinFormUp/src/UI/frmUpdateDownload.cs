@@ -45,6 +45,9 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.UI
             // before ShowDialog displays the form.
             UpdaterProcess.ProcessChange += new EventHandler(UpdaterProcess_ProcessChange);
             UpdaterProcess.ErrorReceived += new EventHandler(UpdaterProcess_ErrorReceived);
+            // The handle is created on this thread first, so InvokeRequired is true for the
+            // worker's events and they are written here.
+            this.CreateHandle();
             UpdaterProcess.Execute();
         }
 
