@@ -184,11 +184,29 @@ namespace ObviNix.Core.WCF
         }
 
         /// <summary>
-        /// Only drops the reference so the next Client access builds a new client; the existing
-        /// client is neither closed nor aborted.
+        /// Closes the client (aborts it when faulted or when closing fails) and drops the reference,
+        /// so the next Client access builds a new client.
         /// </summary>
         public void Dispose()
         {
+            if (client != null)
+            {
+                try
+                {
+                    if (client.State == CommunicationState.Faulted)
+                        client.Abort();
+                    else
+                        client.Close();
+                }
+                catch (CommunicationException)
+                {
+                    client.Abort();
+                }
+                catch (TimeoutException)
+                {
+                    client.Abort();
+                }
+            }
             client = default(CLIENT);
         }
     }

@@ -44,7 +44,7 @@ namespace ObviNix.Common.DependencyInjection
             // new instance per resolve.
             if (typeof(TImplement).IsInterface)
             {
-                tmp.Where(t => t.GetInterfaces().Any(i => i.IsAssignableFrom(typeof(TImplement)))).AsImplementedInterfaces().InstancePerDependency();
+                tmp.Where(t => t.GetInterfaces().Any(i => typeof(TImplement).IsAssignableFrom(i))).AsImplementedInterfaces().InstancePerDependency();
             }
             else
             {
@@ -64,7 +64,7 @@ namespace ObviNix.Common.DependencyInjection
             var tmp = builder.RegisterAssemblyTypes(assemblyList.ToArray());
             if (type.IsInterface)
             {
-                tmp.Where(t => t.GetInterfaces().Any(i => i.IsAssignableFrom(type))).AsImplementedInterfaces().InstancePerDependency();
+                tmp.Where(t => t.GetInterfaces().Any(i => type.IsAssignableFrom(i))).AsImplementedInterfaces().InstancePerDependency();
             }
             else
             {

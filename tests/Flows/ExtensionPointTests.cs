@@ -138,6 +138,21 @@ namespace ObviNix.Tests.Flows
         }
 
         [Fact]
+        public void A_chain_that_ends_starts_the_item_still_waiting_and_keeps_processing()
+        {
+            var flow = new StepFlow();
+            var last = new Step3();
+            var waiting = new Step3();
+            flow.Execute(last);
+            flow.AddItem(waiting);
+
+            flow.ContinueExecute(last, "ok");
+
+            Assert.Equal(WorkItemState.Processing, waiting.State);
+            Assert.True(flow.IsProcessing);
+        }
+
+        [Fact]
         public void Cancel_stops_the_waiting_item_and_processing()
         {
             var flow = new StepFlow();

@@ -73,9 +73,10 @@ namespace ObviNix.Tests.Flows
         }
 
         [Fact]
-        public void EscPos_fails_on_an_unknown_printer_or_no_data()
+        public void Raw_printing_fails_on_an_unknown_printer_or_no_data()
         {
             Assert.Throws<Win32Exception>(() => new TicketPrinting().Print("NOPE", "x"));
+            Assert.Throws<Win32Exception>(() => new LinesPrinting().Print("NOPE", "x"));
             Assert.Throws<GenericException>(() => new TicketPrinting().Print("POS", null));
         }
 

@@ -17,8 +17,11 @@ namespace ObviNix.Tests.Framework
     public class FwContainerGreeter : IFwGreeter { public string Greet() { return "container"; } }
     public interface IFwClock { }
     public class FwClock : IFwClock { }
-    public interface IFwPlugin { }
+    public interface IFwPart { }
+    public interface IFwSpare { }
+    public interface IFwPlugin : IFwPart { }
     public class FwPlugin : IFwPlugin { }
+    public class FwPart : IFwPart, IFwSpare { }
     public abstract class FwStage { }
     public class FwFirstStage : FwStage { }
     public class FwLaterStage : FwFirstStage { }
@@ -51,6 +54,7 @@ namespace ObviNix.Tests.Framework
             di.RegisterType(typeof(IFwClock), typeof(FwClock));
             di.RegisterAssembliesTypes<IFwPlugin>(typeof(FwPlugin).Assembly);
             di.RegisterAssembliesTypes(typeof(FwStage).Assembly, typeof(FwStage));
+            di.RegisterAssembliesTypes(typeof(FwPlugin).Assembly, typeof(IFwPlugin));
             di.RegisterType(typeof(IFwGreeter), typeof(FwContainerGreeter));
             Assert.Equal("container", resolver.Resolve<IFwGreeter>().Greet());
             di.RegisterType<IFwGreeter, FwManualGreeter>();
@@ -58,6 +62,7 @@ namespace ObviNix.Tests.Framework
             Assert.IsType<FwClock>(resolver.Resolve<IFwClock>());
             Assert.NotSame(resolver.Resolve<IFwClock>(), resolver.Resolve<IFwClock>());
             Assert.IsType<FwPlugin>(resolver.Resolve<IFwPlugin>());
+            Assert.Throws<Exception>(() => resolver.Resolve<IFwSpare>());
             Assert.IsType<FwFirstStage>(resolver.Resolve<FwStage>());
             Assert.Equal("manual", resolver.Resolve<IFwGreeter>().Greet());
             Assert.Throws<ArgumentException>(() => di.RegisterType<IFwGreeter, FwContainerGreeter>());

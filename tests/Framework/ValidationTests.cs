@@ -102,6 +102,7 @@ namespace ObviNix.Tests.Framework
         [InlineData("ana", null, false, null, "ABCD", "Falta el monto")]
         [InlineData("ana", 1, true, null, "ABCD", "Debe completar el campo CUIT!")]
         [InlineData("ana", 1, true, "20123456786", "AB", "El campo Código debe tener entre 3 y 10 caracteres!")]
+        [InlineData("ana", 1, false, null, null, "El campo Código debe tener entre 3 y 10 caracteres!")]
         public void Logic_helper_checks_required_and_length_attributes(string name, int? amount, bool invoice, string cuit, string code, string alert)
         {
             var logic = new ParamLogic();

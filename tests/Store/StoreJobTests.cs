@@ -60,19 +60,25 @@ namespace ObviNix.Tests.Store
         [Fact]
         public void S3_LogOnSavesTerminalUserAndAccountAndMakesTheTerminalDefault()
         {
+            new AccountAdapter().Add(new RequestVM<AccountVM>() { Entity = new AccountVM() { EntityID = 32, AccountName = "a32", CityName = "Rosario" } });
             var terminal = LogOn(301, "30-1", 31, 32);
 
             Assert.Equal("30-1", terminal.TerminalCode);
             Assert.True(terminal.IsDefault);
             Assert.Equal("user31", new UserAdapter().GetByID(new SingleDataRequestVM() { ID = 31 }).Entity.UserName);
-            Assert.Equal("account32", new AccountAdapter().GetByID(new SingleDataRequestVM() { ID = 32 }).Entity.AccountName);
+            var account = new AccountAdapter().GetByID(new SingleDataRequestVM() { ID = 32 }).Entity;
+            Assert.Equal(new[] { "account32", "Rosario" }, new[] { account.AccountName, account.CityName });
             Assert.Equal(new long[] { 301 }, new TerminalAdapter().GetByCriteria(new MultipleDataRequestVM<TerminalVM>() { Criteria = t => t.IsDefault }).ListResult.Select(t => t.EntityID));
         }
 
         [Fact]
         public void S4_AChargeIsQueuedWithItsNumbersAndUpdated()
         {
-            var charge = Queue(LogOn(401, "40-1"), 12.5m, QueueType.Charge);
+            var terminal = LogOn(401, "40-1");
+            var charge = Queue(terminal, 12.5m, QueueType.Charge);
+            var highPOS = Queue(terminal, 1m, QueueType.Charge, posID: "FFFFFFFF");
+            Assert.Equal("401_" + highPOS.EntityID, highPOS.TransactionNumber);
+            Assert.NotEmpty(highPOS.TicketGlobalNumber);
 
             Assert.Equal("401_" + charge.EntityID, charge.TransactionNumber);
             Assert.Matches("^([0-9A-HJ-NP-Z]{4}-){4}[0-9A-HJ-NP-Z]$", charge.TicketGlobalNumber);

@@ -187,17 +187,20 @@ namespace ObviNix.Tests.Updater
         }
 
         [Fact]
-        public void U3_ConsecutiveServerErrorsThrowOnTheMaxServerErrorCountAndRestartTheCount()
+        public void U3_ConsecutiveServerErrorsThrowOnTheMaxServerErrorCountAndRestartTheCount_AndDisposeClosesTheClient()
         {
             var request = new GetAppUpdateInfoRequestVM { AppID = 99, CurrentApplicationVersion = "1.0.0.0" };
-            using (var ws = new AppServiceClientWrapper())
+            SydenoAppServiceClient client;
+            using (var ws = new CurrentClientWrapper())
             {
+                client = ws.CurrentClient;
                 Assert.Equal("404", ws.GetAppUpdateInfo(request).Response.Errors.Single().Code);
                 Assert.Equal("404", ws.GetAppUpdateInfo(request).Response.Errors.Single().Code);
                 var ex = Assert.Throws<GenericException>(() => ws.GetAppUpdateInfo(request));
                 Assert.Equal("TECHNICAL_ERROR", ex.Code);
                 Assert.Equal(0, UpdaterApplicationContext.Instance.ServerErrorCount);
             }
+            Assert.Equal(System.ServiceModel.CommunicationState.Closed, client.State);
         }
 
         [Fact]
@@ -218,6 +221,11 @@ namespace ObviNix.Tests.Updater
             {
                 silent.Stop();
             }
+        }
+
+        private class CurrentClientWrapper : AppServiceClientWrapper
+        {
+            public SydenoAppServiceClient CurrentClient => Client;
         }
 
         private static void RunWith(SynchronizationContext context, Action action)

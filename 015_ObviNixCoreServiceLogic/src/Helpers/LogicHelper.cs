@@ -141,8 +141,8 @@ namespace ObviNix.Core.Service.Logic.Helpers
                         bool isValid = false;
                         if (prop.PropertyType == typeof(string))
                         {
-                            object val = prop.GetValue(request);
-                            // A null string throws here on ToString. Length limits are inclusive:
+                            object val = prop.GetValue(request) ?? string.Empty;
+                            // A null string counts as empty. Length limits are inclusive:
                             // with 3 and 10, lengths 3 to 10 pass.
                             if (val.ToString().Length < attribute.MinimumLength ||
                                 val.ToString().Length > attribute.MaximumLength)

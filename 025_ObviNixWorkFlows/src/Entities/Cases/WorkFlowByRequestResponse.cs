@@ -171,9 +171,10 @@ namespace ObviNix.WorkFlows.Entities.Cases
                 #region Validate If There are Work to Process
                 else if (ToProcessWorkItem != null)
                 {
-                    // Nothing is returned for this branch, so the caller sees null even though
-                    // work was started.
-                    this.ExecuteWork(ToProcessWorkItem);
+                    // The waiting item is already in Items, so it is started without adding it
+                    // again, and returned as the successor.
+                    nextworkitem = ToProcessWorkItem;
+                    this.ExecuteWork((WI)nextworkitem);
                 }
                 #endregion
 

@@ -10,7 +10,7 @@ namespace SYDENO.Service.Logic.Tordelia
 {
     /// <summary>
     /// Logon saves the terminal, user and account it carries, creating each one that is missing and
-    /// overwriting the stored one otherwise.
+    /// overwriting the stored one otherwise; a stored account keeps the fields a logon does not carry.
     /// </summary>
     public class LogOnLogic : ObviNix.Core.Service.Logic.GenericLogic<LogOn, LogOnDALC>
     {
@@ -69,7 +69,8 @@ namespace SYDENO.Service.Logic.Tordelia
 
             ISingleDataResponse<Account> accountData = accountLogic.GetByID(new SingleDataRequest() { ID = request.Entity.AccountID });
 
-            Account account = new Account();
+            // The stored account is updated in place, so its address, city and state are kept.
+            Account account = accountData.Entity ?? new Account();
             account.EntityID = request.Entity.AccountID;
             account.AccountName = request.Entity.AccountName;
 

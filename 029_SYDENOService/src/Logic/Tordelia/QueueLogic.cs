@@ -190,13 +190,13 @@ namespace SYDENO.Service.Logic.Tordelia
         /// <summary>
         /// Reads the POS id as a big-endian hexadecimal number over 4 bytes; no POS id gives 0.
         /// </summary>
-        public int GenerateNumericPOSID(Queue queue)
+        public long GenerateNumericPOSID(Queue queue)
         {
-            int posIDInt = 0;
+            long posIDInt = 0;
 
             if (!string.IsNullOrEmpty(queue.POSID))
             {
-                posIDInt = Convert.ToInt32(HexaHelper.GetBigEndianDecimal(queue.POSID, HexaHelper.ConvertByteSizeToHexaSize(POSID_NUM_LENGTH, 2)));
+                posIDInt = Convert.ToInt64(HexaHelper.GetBigEndianDecimal(queue.POSID, HexaHelper.ConvertByteSizeToHexaSize(POSID_NUM_LENGTH, 2)));
             }
 
             return posIDInt;
