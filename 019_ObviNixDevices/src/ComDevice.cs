@@ -41,8 +41,8 @@ namespace ObviNix.Devices
         #region Fields
         /// <summary>
         /// The lock object is static, so Write, Open and Close are serialized across every
-        /// ComDevice instance, not just within one port. The receive handler does not take this
-        /// lock.
+        /// ComDevice instance, not just within one port. The receive handler takes this lock only
+        /// to add to TempBuffer.
         /// </summary>
         private static object lockObject = new object();
 
@@ -410,8 +410,9 @@ namespace ObviNix.Devices
         /// <param name="ex">Excepcion que ocurrio</param>
         protected virtual void HandleException(Exception ex)
         {
-            // "throw ex" resets the stack trace of the exception.
-            throw ex;
+            // Logged rather than rethrown, since a rethrow on the SerialPort event thread would end
+            // the process.
+            LoggerContainer.Instance.AddErrorLog(ex);
         }
 
         protected virtual void HandleReadDataException(Exception ex)
@@ -523,12 +524,11 @@ namespace ObviNix.Devices
         {
             try
             {
-                // Reads up to ReadBufferSize bytes, but the return value of Read is ignored, so
-                // the unread tail of buffer stays zero. For example, with ReadBufferSize 4096 and
-                // 7 bytes pending, buffer holds 7 data bytes followed by 4089 zeros. Both the log
-                // and DataReceived see all of it.
+                // Reads up to ReadBufferSize bytes and keeps only as many as Read returns. For
+                // example, with ReadBufferSize 4096 and 7 bytes pending, buffer holds the 7 data
+                // bytes, and both the log and DataReceived see those.
                 var buffer = new byte[SerialPortConnection.ReadBufferSize];
-                SerialPortConnection.Read(buffer, 0, buffer.Length);
+                Array.Resize(ref buffer, SerialPortConnection.Read(buffer, 0, buffer.Length));
 
                 var hexaString = HexaHelper.GetHexaStringFromBytes(buffer, string.Empty);
 
@@ -545,9 +545,8 @@ namespace ObviNix.Devices
 
                 var processedBytes = ProcessReceivedBytes(buffer);
 
-                // The trailing zero padding from the fixed-size read is stripped here. A device
-                // whose payload really ends in 0x00 bytes loses them too, and such a device has to
-                // override ShouldTrimEndReceivedBytes to false.
+                // Trailing 0x00 bytes are stripped here. A device whose payload really ends in 0x00
+                // bytes has to override ShouldTrimEndReceivedBytes to false.
                 if (ShouldTrimEndReceivedBytes) //En algun device necesito recibr los byte en 0 
                 {
                     processedBytes = processedBytes.TrimEnd(0);
@@ -558,7 +557,10 @@ namespace ObviNix.Devices
                 // Bytes build up across several DataReceived callbacks until ShouldContinue
                 // reports the message complete. TempBuffer is emptied only by Write with
                 // expectResponse, or by HandleTotalDataReceived.
-                TempBuffer.AddRange(processedBytes);
+                lock (lockObject)
+                {
+                    TempBuffer.AddRange(processedBytes);
+                }
                 #endregion
                 
                 #region Esperar mas bytes
@@ -588,7 +590,7 @@ namespace ObviNix.Devices
             catch (Exception ex)
             {
                 // Exceptions are routed here because they would otherwise surface on the
-                // SerialPort event thread. The default HandleException rethrows them there.
+                // SerialPort event thread. The default HandleException logs them.
                 HandleReadDataException(ex);
             }
         }

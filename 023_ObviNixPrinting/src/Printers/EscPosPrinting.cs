@@ -31,7 +31,7 @@ namespace ObviNix.Printing.Printers
         public const char NL = '\n';
         public const char GS = '\x1D';
         public const char TAB = '\x09';
-        public const char VT = '\x11';
+        public const char VT = '\x0B';
         public const char CR = '\r';
         public const char CAN = '\x18';
         public const char DLE = '\x10';
@@ -253,8 +253,8 @@ namespace ObviNix.Printing.Printers
                 var startResult = NativePrinterMethods.StartDocPrinter(hPrinter, PRINTER_LEVEL, di);
                 if (startResult)
                 {
-                    // The WritePrinter result and the byte count written are not checked, so a
-                    // short write raises no error.
+                    // A failed or short write throws once the document is ended and the printer
+                    // closed.
                     int written;
                     var ptrUnmanagedBytes = Marshal.AllocCoTaskMem(bytes.Length);
                     Marshal.Copy(bytes, 0, ptrUnmanagedBytes, bytes.Length);
@@ -272,6 +272,11 @@ namespace ObviNix.Printing.Printers
                     }
                     Marshal.FreeCoTaskMem(ptrUnmanagedBytes);
                     NativePrinterMethods.EndDocPrinter(hPrinter);
+                    if (written != bytes.Length)
+                    {
+                        NativePrinterMethods.ClosePrinter(hPrinter);
+                        throw new Win32Exception();
+                    }
                 }
                 else
                 {

@@ -115,15 +115,21 @@ namespace ObviNix.Printing.Printers
             printerName = printerName.Replace("COM", "");
             fiscalPrinter.PortNumber = System.Convert.ToInt16(printerName);
             fiscalPrinter.BaudRate = "9600";
-            // Lines can only be sent between OpenNoFiscal and CloseNoFiscal. An exception partway
-            // through leaves the document open.
+            // Lines can only be sent between OpenNoFiscal and CloseNoFiscal. The document is closed
+            // even when a line fails partway through.
             fiscalPrinter.OpenNoFiscal();
-            for (int i = 0; i < documentLines.Count; i++)
+            try
             {
-                string temporalLine = documentLines[i];
-                fiscalPrinter.SendNoFiscalText(ref temporalLine);
+                for (int i = 0; i < documentLines.Count; i++)
+                {
+                    string temporalLine = documentLines[i];
+                    fiscalPrinter.SendNoFiscalText(ref temporalLine);
+                }
             }
-            fiscalPrinter.CloseNoFiscal();
+            finally
+            {
+                fiscalPrinter.CloseNoFiscal();
+            }
         }
     }
 

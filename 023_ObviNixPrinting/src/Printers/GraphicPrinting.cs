@@ -52,12 +52,15 @@ namespace ObviNix.Printing.Printers
         /// </summary>
         protected void DrawStringNewLine(Graphics graphs, object sender, PrintPageEventArgs args, string text, Font font = null, Brush brush = null, RectangleF rectangle = default(RectangleF), StringFormat format = null)
         {
+            bool defaultFont = font == null, defaultBrush = brush == null;
             DrawStringGeneral(graphs, sender, args, text, ref font, ref brush, ref rectangle, format);
             // The font comes back through ref from DrawStringGeneral, so it is never null here and
-            // matches the font that was drawn.
+            // matches the font that was drawn. Defaults made for this call are disposed after it.
             SizeF stringSize = graphs.MeasureString(text, font);
             YPos = YPos + (int)stringSize.Height;
             XPos = args.PageSettings.Margins.Left;
+            if (defaultFont) font.Dispose();
+            if (defaultBrush) brush.Dispose();
         }
 
         /// <summary>
@@ -66,9 +69,12 @@ namespace ObviNix.Printing.Printers
         /// </summary>
         protected void DrawString(Graphics graphs, object sender, PrintPageEventArgs args, string text, Font font = null, Brush brush = null, RectangleF rectangle = default(RectangleF), StringFormat format = null)
         {
+            bool defaultFont = font == null, defaultBrush = brush == null;
             DrawStringGeneral(graphs, sender, args, text, ref font, ref brush, ref rectangle, format);
             SizeF stringSize = graphs.MeasureString(text, font);
             XPos = XPos + (int)stringSize.Width;
+            if (defaultFont) font.Dispose();
+            if (defaultBrush) brush.Dispose();
         }
 
         /// <summary>
@@ -218,6 +224,7 @@ namespace ObviNix.Printing.Printers
             };
 
             pd.Print();
+            pd.Dispose();
 
             //Reset
             XPos = 0;

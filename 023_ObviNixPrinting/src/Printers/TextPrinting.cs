@@ -3,6 +3,7 @@ namespace ObviNix.Printing.Printers
     using Base;
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel;
     using System.Linq;
     using System.Runtime.InteropServices;
     using System.Text;
@@ -66,8 +67,8 @@ namespace ObviNix.Printing.Printers
                 parsedText = parsedText.Replace(@"\n", "\n").Replace(@"\r", "\r");
 
                 // Starts a new job when this line would go past the limit, so a line is never
-                // split across two jobs.
-                if (currentSb.Length + parsedText.Length > TOTAL_CHAR_LIMIT)
+                // split across two jobs; an empty job takes the line whatever its length.
+                if (currentSb.Length > 0 && currentSb.Length + parsedText.Length > TOTAL_CHAR_LIMIT)
                 {
                     items.Add(new StringBuilder());
 
@@ -87,10 +88,16 @@ namespace ObviNix.Printing.Printers
 
                 IntPtr pBytes = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(builder.ToString());
 
-                SendBytesToPrinter(printerName, pBytes, bytes);
-
-                // Free the unmanaged memory that you allocated earlier.
-                Marshal.FreeCoTaskMem(pBytes);
+                try
+                {
+                    // A job that fails throws, and the jobs after it are not sent.
+                    SendBytesToPrinter(printerName, pBytes, bytes);
+                }
+                finally
+                {
+                    // Free the unmanaged memory that you allocated earlier.
+                    Marshal.FreeCoTaskMem(pBytes);
+                }
             }
         }
 
@@ -137,6 +144,7 @@ namespace ObviNix.Printing.Printers
             if (bSuccess == false)
             {
                 dwError = Marshal.GetLastWin32Error();
+                throw new Win32Exception(dwError);
             }
             return bSuccess;
         }
