@@ -16,7 +16,7 @@ namespace ObviNix.Common.Sockets
 
         private bool alreadyConfig = false;
         private SocketConnectionValue _connectionValue;
-        private static ManualResetEvent allDone = new ManualResetEvent(false);
+        private ManualResetEvent allDone = new ManualResetEvent(false);
         private object RecieveEvent;
 
         /// <summary>
@@ -34,22 +34,28 @@ namespace ObviNix.Common.Sockets
             SocketListenerMS = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
         }
 
+        /// <summary>
+        /// Binds and listens here, so their errors reach the caller; only the first successful
+        /// call does so and starts the accept loop, later calls leave that loop running.
+        /// </summary>
         public void Listen()
         {
+            // Binding again would throw, and the accept loop already runs.
+            if (alreadyConfig)
+            {
+                return;
+            }
+
+            var ipEndPoint = new IPEndPoint(_connectionValue.IP_Address, _connectionValue.Port);
+
+            SocketListenerMS.Bind(ipEndPoint);
+
+            // Up to 100 connections can wait to be accepted.
+            SocketListenerMS.Listen(100);
+            alreadyConfig = true;
+
             Task.Run(() =>
             {
-                // Binding again would throw, so only the first Listen binds.
-                if (!alreadyConfig)
-                {
-                    var ipEndPoint = new IPEndPoint(_connectionValue.IP_Address, _connectionValue.Port);
-
-                    SocketListenerMS.Bind(ipEndPoint);
-                    alreadyConfig = true;
-                }
-
-                // Up to 100 connections can wait to be accepted.
-                SocketListenerMS.Listen(100);
-
                 // Runs forever on a pool thread. Each pass waits for the accept callback before
                 // posting the next BeginAccept, so at most one accept is pending.
                 while (true)

@@ -16,17 +16,27 @@ namespace ObviNix.Common.Sockets
             Sender.Initialize(senderSocketConnectionValue);
         }
 
-        public virtual void Send(byte[] msg)
+        /// <summary>
+        /// Returns the reply that the server sends back on the same connection.
+        /// </summary>
+        public virtual string Send(byte[] msg)
         {
             Sender.Connect();
-            Sender.Send(msg);
-            // A single blocking read of at most 1024 bytes. A longer reply is only partly read.
-            var receivedLenght = Sender.Receive(buffer);
+            try
+            {
+                Sender.Send(msg);
+                // A single blocking read of at most 1024 bytes. A longer reply is only partly read.
+                var receivedLenght = Sender.Receive(buffer);
 
-            var response = Encoding.ASCII.GetString(buffer, 0, receivedLenght);
+                var response = Encoding.ASCII.GetString(buffer, 0, receivedLenght);
 
-            Array.Clear(buffer, 0, buffer.Length);
-            Sender.Disconnect();
+                Array.Clear(buffer, 0, buffer.Length);
+                return response;
+            }
+            finally
+            {
+                Sender.Disconnect();
+            }
         }
     }
 
@@ -50,13 +60,23 @@ namespace ObviNix.Common.Sockets
             Listener.Initialize(RecieveEvent, listenerSocketConnectionValue);
         }
 
-        public override void Send(byte[] msg)
+        /// <summary>
+        /// Returns null: the reply arrives on the listener, through RecieveEvent.
+        /// </summary>
+        public override string Send(byte[] msg)
         {
             // Listening starts before sending so that the reply connection can be accepted.
             Listener.Listen();
             Sender.Connect();
-            Sender.Send(msg);
-            Sender.Disconnect();
+            try
+            {
+                Sender.Send(msg);
+            }
+            finally
+            {
+                Sender.Disconnect();
+            }
+            return null;
         }
 
         /// <summary>
