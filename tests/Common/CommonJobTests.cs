@@ -59,6 +59,11 @@ namespace ObviNix.Tests.Common
             : base(handler, sender, listener) { }
     }
 
+    public class OneWayChannel : TemplateSocket<SenderSocket>
+    {
+        public OneWayChannel(SocketConnectionValue sender) : base(sender) { }
+    }
+
     public class CommonJobTests
     {
         [Fact]
@@ -100,6 +105,7 @@ namespace ObviNix.Tests.Common
             var xml = ObviNix.Common.Export.XmlManager.Export(person);
             Assert.Contains("<Name>Ñandú &lt;&amp;&gt;</Name>", Encoding.UTF8.GetString(xml));
             Assert.Equal(person.Name, new XmlSerializerHelper().Deserialize<Person>(xml).Name);
+            Assert.Equal("Ñandú", new XmlSerializerHelper().Deserialize<Person>("<Person><Name>Ñandú</Name></Person>").Name);
 
             var json = JSONSerializerHelper<SiteVerify>.Serialize(new SiteVerify { success = true, hostname = "ñ.example" }, Encoding.UTF8);
             Assert.Equal("ñ.example", JSONSerializerHelper<SiteVerify>.Deserialize(json, Encoding.UTF8).hostname);
@@ -191,7 +197,7 @@ namespace ObviNix.Tests.Common
         public void F12_two_way_socket_message_and_reply_on_loopback()
         {
             // The peer reads the message and sends its reply to the channel's listener on a new connection,
-            // trying again until that listener, which binds on a pool thread, is up.
+            // trying again until that listener is up.
             var peer = new TcpListener(IPAddress.Loopback, 47311);
             peer.Start();
             var peerTask = Task.Factory.StartNew(() =>
@@ -226,6 +232,29 @@ namespace ObviNix.Tests.Common
 
             Assert.True(peerTask.Wait(5000) && received.Task.Wait(5000));
             Assert.Equal("0200|PING|OK", received.Task.Result);
+        }
+
+        [Fact]
+        public void F12_one_way_socket_returns_the_reply_and_listening_on_a_taken_port_throws()
+        {
+            var peer = new TcpListener(IPAddress.Loopback, 47313);
+            peer.Start();
+            Task.Run(() =>
+            {
+                using (var incoming = peer.AcceptTcpClient())
+                {
+                    var buffer = new byte[64];
+                    incoming.GetStream().Write(buffer, 0, incoming.GetStream().Read(buffer, 0, buffer.Length));
+                }
+            });
+            var connection = new SocketConnectionValue { IP_Address = 0x0100007F, Port = 47313 };
+
+            Assert.Equal("0200|PING", new OneWayChannel(connection).Send(Encoding.ASCII.GetBytes("0200|PING")));
+
+            var listener = new ListenerSocket();
+            listener.Initialize(null, connection);
+            Assert.Throws<SocketException>(() => listener.Listen());
+            peer.Stop();
         }
 
         [Fact]

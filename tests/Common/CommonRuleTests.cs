@@ -4,11 +4,16 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
+using log4net;
+using log4net.Appender;
+using log4net.Repository.Hierarchy;
 using NPOI.HSSF.UserModel;
 using ObviNix.Common.Export;
 using ObviNix.Common.Extensions;
 using ObviNix.Common.Fields;
 using ObviNix.Common.Helpers;
+using ObviNix.Common.Log;
+using ObviNix.Common.Mappers.RelationshipManager;
 using Xunit;
 
 namespace ObviNix.Tests.Common
@@ -26,6 +31,33 @@ namespace ObviNix.Tests.Common
         {
             BuildField("code", r => r.Code, 4, FieldDataAlignEnum.Right, filler: '0');
             BuildField("name", r => r.Name, 6, shouldBeFillerStringIfNull: true);
+        }
+    }
+
+    public class Dated
+    {
+        public int Code { get; set; }
+        public DateTime? Date { get; set; }
+    }
+
+    /// <summary>A log whose file is already past the rotation size when it is configured.</summary>
+    public class FullLog : Log4NetBase
+    {
+        public string WriteAfterRotation(string path, string message, string nhibernateMessage)
+        {
+            File.WriteAllBytes(path, new byte[sizeReached + 1]);
+            logPath = path;
+            SetLoggerConfiguration(path);
+            WriteLog(message, LogType.Info).Wait();
+            LogManager.GetLogger("NHibernate.SQL").Info(nhibernateMessage);
+
+            var root = ((Hierarchy)LogManager.GetRepository()).Root;
+            foreach (var appender in root.Appenders.OfType<RollingFileAppender>().Where(a => a.File.StartsWith(Path.GetDirectoryName(path))).ToList())
+            {
+                appender.Close();
+                root.RemoveAppender(appender);
+            }
+            return File.ReadAllText(logPath);
         }
     }
 
@@ -103,6 +135,42 @@ namespace ObviNix.Tests.Common
 
             Assert.Equal("Campo AdditionalData invalido", Assert.Throws<Exception>(() => new FixedRecord("100042Ana")).Message);
             Assert.Equal(0, new FixedRecord("100000      ").Code);
+        }
+
+        [Fact]
+        public void Typed_fields_keep_the_value_on_a_blank_slice_and_format_nullable_dates()
+        {
+            var dated = new Dated { Code = 5, Date = new DateTime(2024, 1, 8) };
+            new InnerDataField<Dated, int>(dated, d => d.Code, 4, FieldDataAlignEnum.Right, filler: '0').SetStringValue("0000");
+            Assert.Equal(5, dated.Code);
+            Assert.Equal("20240108", new InnerDataField<Dated, DateTime?>(dated, d => d.Date, 8, format: "yyyyMMdd").ToString());
+        }
+
+        [Fact]
+        public void Whole_word_replace_leaves_the_tail_of_a_longer_word()
+        {
+            Assert.Equal("X y mamapapa", "papa y mamapapa".ReplaceWholeWord("papa", "X"));
+        }
+
+        [Fact]
+        public void Relationship_map_gives_null_for_a_database_null()
+        {
+            var table = new DataTable();
+            table.Columns.Add("name");
+            table.Columns.Add("amount", typeof(decimal));
+            table.Rows.Add(DBNull.Value, 2.5m);
+
+            Assert.Null(new RelationshipMap().MapEntity<Person>(table).Name);
+            Assert.Equal(2.5m, new RelationshipMap().MapEntityList<Person>(table).Single().Amount);
+        }
+
+        [Fact]
+        public void Rotated_log_still_leaves_out_nhibernate_entries()
+        {
+            var text = new FullLog().WriteAfterRotation(Servers.Temp("sydeno.log"), "after rotation", "select 1");
+
+            Assert.Contains("after rotation", text);
+            Assert.DoesNotContain("select 1", text);
         }
 
         [Theory]

@@ -54,6 +54,12 @@ namespace ObviNix.Common.Extensions
                             }
                         }
 
+                        // Likewise a letter just before the match means it ends a longer word.
+                        if (index > 0 && char.IsLetter(s[index - 1]))
+                        {
+                            foundWholeWord = false;
+                        }
+
                         if (foundWholeWord)
                         {
                             sb.Append(bywhat);

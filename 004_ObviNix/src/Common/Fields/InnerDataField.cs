@@ -180,7 +180,11 @@ namespace ObviNix.Common.Fields
         {
             var parsedStringData = this.Parse(stringData);
 
-            this.SetValue((TPropType)parsedStringData);
+            // A null parse leaves the value as it is; unboxing it to a value type would throw.
+            if (parsedStringData != null)
+            {
+                this.SetValue((TPropType)parsedStringData);
+            }
         }
 
         #region PrivateMethods
@@ -311,9 +315,9 @@ namespace ObviNix.Common.Fields
             {
                 if (!string.IsNullOrEmpty(this.Format))
                 {
-                    // Format is applied only to IFormattable types; for others it is silently
-                    // ignored.
-                    if (typeof(IFormattable).IsAssignableFrom(this.GetPropertyDataType()))
+                    // Format is applied only to IFormattable values, a nullable property's value
+                    // included; for others it is silently ignored.
+                    if (obj is IFormattable)
                     {
                         return ((IFormattable)obj).ToString(this.Format, null);
                     }

@@ -53,16 +53,22 @@ namespace ObviNix.Common.Helpers
         }
 
         /// <summary>
-        /// The intermediate barcode image is never disposed.
+        /// The intermediate barcode image is disposed once encoded.
         /// </summary>
         public static string GetBarcodeBase64(TYPE tipo, string codigo, int width, int height, ImageFormat format)
         {
-            return ImageToBase64(GetBarcodeImage(tipo, codigo, width, height), format);
+            using (var image = GetBarcodeImage(tipo, codigo, width, height))
+            {
+                return ImageToBase64(image, format);
+            }
         }
 
         public static string GetBarcodeBase64WithouLabel(TYPE tipo, string codigo, int width, int height, ImageFormat format)
         {
-            return ImageToBase64(GetBarcodeImageWithoutLabel(tipo, codigo, width, height), format);
+            using (var image = GetBarcodeImageWithoutLabel(tipo, codigo, width, height))
+            {
+                return ImageToBase64(image, format);
+            }
         }
 
         #endregion Public Static Methods

@@ -92,12 +92,11 @@ namespace ObviNix.Common.Images
 
         public static Image GetFromBytes(byte[] bytes)
         {
-            using (var ms = new MemoryStream(bytes))
-            {
-                // The returned image is read from a stream that is disposed here; GDI+ may need
-                // the stream alive for later use of the image.
-                return Image.FromStream(ms);
-            }
+            // The stream is left open, since GDI+ may read from it for as long as the image is
+            // used.
+            var ms = new MemoryStream(bytes);
+
+            return Image.FromStream(ms);
         }
 
         /// <summary>
@@ -137,9 +136,11 @@ namespace ObviNix.Common.Images
         /// </summary>
         public static string ConvertToSquareFromBase64(string base64Image)
         {
-            var image = GetFromBase64(base64Image);
-
-            return ConvertImageToBase64String(ThumbnailImage(image, image.Width, false, false, default(Color)));
+            using (var image = GetFromBase64(base64Image))
+            using (var thumbnail = ThumbnailImage(image, image.Width, false, false, default(Color)))
+            {
+                return ConvertImageToBase64String(thumbnail);
+            }
         }
 
         public static string ConvertImageToBase64String(Image image)
@@ -199,7 +200,9 @@ namespace ObviNix.Common.Images
                 tempImage.Dispose();
                 // Returns a copy made through an HBITMAP, so any transparency in the background
                 // colour is lost.
-                return Image.FromHbitmap(normalizedImage.GetHbitmap());
+                var copy = Image.FromHbitmap(normalizedImage.GetHbitmap());
+                normalizedImage.Dispose();
+                return copy;
             }
             else
             {
@@ -259,7 +262,10 @@ namespace ObviNix.Common.Images
             textColor = textColor ?? Color.Black;
             backColor = backColor ?? Color.White;
 
-            return ToBase64String(DrawTextImage(text, font, textColor.Value, backColor.Value));
+            using (var image = DrawTextImage(text, font, textColor.Value, backColor.Value))
+            {
+                return ToBase64String(image);
+            }
         }
     }
 }

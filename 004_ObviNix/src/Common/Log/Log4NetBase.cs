@@ -192,27 +192,29 @@ namespace ObviNix.Common.Log
         /// <param name="type"></param>
         protected async Task WriteLog(string message, LogType type)
         {
-            // The static lockObj serializes the size check and any rotation across all instances.
-            // The write itself happens outside the lock. The method has no await, so it runs
-            // synchronously.
+            // The static lockObj serializes the size check, any rotation and the write across all
+            // instances, so no entry goes to an appender being replaced. The method has no await,
+            // so it runs synchronously.
             lock (lockObj)
+            {
                 CheckLogFileSize();
 
-            // Any other LogType value writes nothing.
-            switch (type)
-            {
-                case LogType.Info:
-                    log.Info(message);
-                    break;
-                case LogType.Warn:
-                    log.Warn(message);
-                    break;
-                case LogType.Error:
-                    log.Error(message);
-                    break;
-                case LogType.Fatal:
-                    log.Fatal(message);
-                    break;
+                // Any other LogType value writes nothing.
+                switch (type)
+                {
+                    case LogType.Info:
+                        log.Info(message);
+                        break;
+                    case LogType.Warn:
+                        log.Warn(message);
+                        break;
+                    case LogType.Error:
+                        log.Error(message);
+                        break;
+                    case LogType.Fatal:
+                        log.Fatal(message);
+                        break;
+                }
             }
         }
 
@@ -242,11 +244,11 @@ namespace ObviNix.Common.Log
                 {
                     // Only the text before the first "#_#" is kept, so timestamps never stack. For
                     // example, both "sydeno.log" and "sydeno.log#_#<stamp>.txt" become
-                    // "sydeno.log#_#<new stamp>.txt". "hh" is the 12-hour hour, and the stamp
-                    // carries no AM/PM.
+                    // "sydeno.log#_#<new stamp>.txt". The stamp's hour "HH" is on the
+                    // 24-hour clock, so rotations twelve hours apart get different names.
                     logPath = logPath.Split(new string[] { StringToken }, StringSplitOptions.None).FirstOrDefault()
                              + StringToken
-                             + DateTime.Now.ToString("yyyyMMddhhmmss")
+                             + DateTime.Now.ToString("yyyyMMddHHmmss")
                              + ".txt";
 
                     Hierarchy hierarchy = (Hierarchy)LogManager.GetRepository();
@@ -259,7 +261,13 @@ namespace ObviNix.Common.Log
                     fileAppender.Close();
                     hierarchy.Root.RemoveAppender(fileAppender);
 
-                    hierarchy.Root.AddAppender(AddRollerConfig(logPath));
+                    // The new appender keeps the old one's filters, such as the NHibernate ones.
+                    RollingFileAppender newAppender = AddRollerConfig(logPath);
+                    if (fileAppender.FilterHead != null)
+                    {
+                        newAppender.AddFilter(fileAppender.FilterHead);
+                    }
+                    hierarchy.Root.AddAppender(newAppender);
                 }
             }
         }

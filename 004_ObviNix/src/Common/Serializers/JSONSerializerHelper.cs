@@ -8,9 +8,7 @@ namespace ObviNix.Common.Serializers
     public static class JSONSerializerHelper<TType> where TType : class
     {
         /// <summary>
-        /// The serializer emits UTF-8 bytes. Without an encoder they are decoded with
-        /// Encoding.Default, the system code page, so non-ASCII text survives only when
-        /// Encoding.UTF8 is passed.
+        /// The serializer emits UTF-8 bytes. Without an encoder they are decoded as UTF-8.
         /// </summary>
         public static string Serialize(TType instance, Encoding encoder = null)
         {
@@ -23,7 +21,7 @@ namespace ObviNix.Common.Serializers
                 {
                     return encoder.GetString(memoryStream.ToArray());
                 }
-                return Encoding.Default.GetString(memoryStream.ToArray());
+                return Encoding.UTF8.GetString(memoryStream.ToArray());
             }
         }
 
@@ -31,7 +29,7 @@ namespace ObviNix.Common.Serializers
         {
             if(encoder == null)
             {
-                encoder = Encoding.Default;
+                encoder = Encoding.UTF8;
             }
             using (var memoryStream = new MemoryStream(encoder.GetBytes(json)))
             {

@@ -20,8 +20,8 @@ namespace ObviNix.Common.Serializers
         {
             if (encoding == null)
             {
-                // With ASCII, every non-ASCII character becomes '?' before parsing.
-                encoding = System.Text.Encoding.ASCII;
+                // UTF-8 keeps every character; the reader detects it without a declaration.
+                encoding = System.Text.Encoding.UTF8;
             }
 
             byte[] byteArray = encoding.GetBytes(content);

@@ -30,8 +30,9 @@ namespace ObviNix.Common.Mappers.RelationshipManager
                 ))
                 {
                     // Only the first row is read, so the table must have at least one row. Values
-                    // are assigned without conversion and must already have the property's type.
-                    propertyInfo.SetValue(entity, table.Rows[0][propertyInfo.Name]);
+                    // are assigned without conversion and must already have the property's type;
+                    // a database null is assigned as null.
+                    propertyInfo.SetValue(entity, table.Rows[0][propertyInfo.Name] is DBNull ? null : table.Rows[0][propertyInfo.Name]);
                 }
             }
 
@@ -52,7 +53,7 @@ namespace ObviNix.Common.Mappers.RelationshipManager
                 {
                     if (propertyInfo.PropertyType.GetInterface("IEntityBase") == null && table.Columns.Contains(propertyInfo.Name.ToLower()))
                     {
-                        propertyInfo.SetValue(entity, dataRowObject[propertyInfo.Name]);
+                        propertyInfo.SetValue(entity, dataRowObject[propertyInfo.Name] is DBNull ? null : dataRowObject[propertyInfo.Name]);
                     }
                 }
 
