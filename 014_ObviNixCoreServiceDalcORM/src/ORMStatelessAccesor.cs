@@ -14,8 +14,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
         public static T GetByID<T>(Int64 ID)
             where T : class
         {
-            // A session already bound (such as a unit of work's) belongs to its caller and stays open.
-            bool bound = CurrentSessionContext.HasBind(((ORMManagerBase)ORMManagerContainer.Instance).SessionFactory);
+            bool bound = HasBoundSession();
             try
             {
                 // The stateless session is opened from the factory of the bound session, so it
@@ -42,7 +41,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
         public static List<T> GetAll<T>(Int64 ID)
             where T : class
         {
-            bool bound = CurrentSessionContext.HasBind(((ORMManagerBase)ORMManagerContainer.Instance).SessionFactory);
+            bool bound = HasBoundSession();
             try
             {
                 using (var stateless = ORMManagerContainer.Instance.Session.SessionFactory.OpenStatelessSession())
@@ -68,7 +67,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
         public static List<T> GetByCriteria<T>(Int64 ID)
             where T : class
         {
-            bool bound = CurrentSessionContext.HasBind(((ORMManagerBase)ORMManagerContainer.Instance).SessionFactory);
+            bool bound = HasBoundSession();
             try
             {
                 using (var stateless = ORMManagerContainer.Instance.Session.SessionFactory.OpenStatelessSession())
@@ -90,5 +89,12 @@ namespace ObviNix.Core.Service.Dalc.ORM
             }
         }
 
+        /// <summary>
+        /// A session already bound (such as a unit of work's) belongs to its caller and stays open.
+        /// </summary>
+        private static bool HasBoundSession()
+        {
+            return CurrentSessionContext.HasBind(((ORMManagerBase)ORMManagerContainer.Instance).SessionFactory);
+        }
     }
 }

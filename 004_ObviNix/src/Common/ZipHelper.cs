@@ -124,15 +124,6 @@ namespace ObviNix.Common
 
         public static string ZipFile(List<string> fileList, string fullPath, string fileName, string fileExtension, string basePath)
         {
-            string fileNameWithExt;
-            if (fileExtension == string.Empty)
-            {
-                fileNameWithExt = fileName;
-            }
-            else
-            {
-                fileNameWithExt = fileName + "." + fileExtension;
-            }
             using (var memoryStream = new MemoryStream())
             {
                 using (var zip = new Ionic.Zip.ZipFile())
