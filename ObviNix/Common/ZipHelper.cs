@@ -11,7 +11,7 @@ namespace ObviNix.Common
     /// </summary>
     public static class ZipHelper
     {
-        private const string GZipExtension = ".zip";
+        private const string ZipExtension = ".zip";
         private const string EncodingIso = "utf-8";
 
         /// <summary>
@@ -35,9 +35,9 @@ namespace ObviNix.Common
                 using (var zip = new Ionic.Zip.ZipFile())
                 {
                     zip.AddEntry(fileNameWithExt, byteArray);
-                    zip.Save(fullPath + fileName + ZipHelper.GZipExtension);
+                    zip.Save(fullPath + fileName + ZipHelper.ZipExtension);
 
-                    return fullPath + fileName + ZipHelper.GZipExtension;
+                    return fullPath + fileName + ZipHelper.ZipExtension;
                 }
             }
         }
@@ -65,8 +65,8 @@ namespace ObviNix.Common
                 using (var zip = new Ionic.Zip.ZipFile())
                 {
                     zip.AddEntry(fileNameWithExt, text, encoding);
-                    zip.Save(fullPath + fileName + ZipHelper.GZipExtension);
-                    return fullPath + fileName + ZipHelper.GZipExtension;
+                    zip.Save(fullPath + fileName + ZipHelper.ZipExtension);
+                    return fullPath + fileName + ZipHelper.ZipExtension;
                 }
             }
         }
@@ -84,9 +84,8 @@ namespace ObviNix.Common
                 {
                     foreach (var fileName in fileDic.Keys)
                     {
-                        string name = fileName;
                         byte[] fileContent = fileDic[fileName];
-                        zip.AddEntry(name, fileContent);
+                        zip.AddEntry(fileName, fileContent);
                     }
                     zip.Save(outputStream);
                     // Read after Save and before the stream is disposed.
@@ -110,11 +109,10 @@ namespace ObviNix.Common
                 {
                     foreach (var fileName in fileDic.Keys)
                     {
-                        string name = fileName;
                         byte[] fileContent = fileDic[fileName];
-                        zip.AddEntry(name, fileContent);
+                        zip.AddEntry(fileName, fileContent);
                     }
-                    zipName = zipName + ZipHelper.GZipExtension;
+                    zipName = zipName + ZipHelper.ZipExtension;
                     var path = Path.Combine(fullPath, zipName);
                     zip.Save(path);
                     return path;
@@ -143,7 +141,7 @@ namespace ObviNix.Common
                             zip.AddFile(path);
                         }
                     }
-                    fileName = fileName + ZipHelper.GZipExtension;
+                    fileName = fileName + ZipHelper.ZipExtension;
                     var destinationPath = Path.Combine(fullPath, fileName);
                     zip.Save(destinationPath);
                     return destinationPath;
@@ -206,10 +204,10 @@ namespace ObviNix.Common
                 }
                 else
                 {
-                    using (Ionic.Zip.ZipFile zip1 = new Ionic.Zip.ZipFile(pFileName))
+                    using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile(pFileName))
                     {
                         // Files that already exist are overwritten without prompting.
-                        zip1.ExtractAll(pPathToUnzip, ExtractExistingFileAction.OverwriteSilently);
+                        zip.ExtractAll(pPathToUnzip, ExtractExistingFileAction.OverwriteSilently);
                     }
                 }
             }
