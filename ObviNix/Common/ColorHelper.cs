@@ -46,10 +46,10 @@ namespace ObviNix.Common
                 }
                 else
                 {
-                    // Wraps round the palette. With 8 colours, i = 10 gives aux = 1 and index 2,
+                    // Wraps round the palette. With 8 colours, i = 10 gives vueltas = 1 and index 2,
                     // so the third colour repeats.
-                    var aux = (int)(i / ColoresParaGraficos.Count);
-                    colores.Add(ColoresParaGraficos[i - ColoresParaGraficos.Count * aux]);
+                    var vueltas = i / ColoresParaGraficos.Count;
+                    colores.Add(ColoresParaGraficos[i - ColoresParaGraficos.Count * vueltas]);
                 }
             }
             return colores;
