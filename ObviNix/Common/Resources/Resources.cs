@@ -14,7 +14,7 @@ namespace ObviNix.Common.Resources
         {
             // Only BusinessValidationMessages is searched, using the current UI culture. A key it
             // does not contain returns null.
-            return (string)BusinessValidationMessages.ResourceManager.GetString(messageName);
+            return BusinessValidationMessages.ResourceManager.GetString(messageName);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace ObviNix.Common.Resources
             string resourceMessageTemplate = GetMessageFromResource(messageName);
             // Each string becomes its own format argument, so {0} takes parameters[0], {1} takes
             // parameters[1], and so on.
-            object[] resourceMessageParameters = (object[])parameters;
+            object[] resourceMessageParameters = parameters;
             
             // A null template, from an unknown key, makes string.Format throw
             // ArgumentNullException. Fewer parameters than placeholders throws FormatException.
