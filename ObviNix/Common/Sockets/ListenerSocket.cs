@@ -87,7 +87,7 @@ namespace ObviNix.Common.Sockets
             state.workSocket = handler;
             // Only one read of up to 1024 bytes is started here. Any further reads are left to the
             // handler.
-            handler.BeginReceive(state.buffer, 0, 1024, SocketFlags.None, OnRecieveEvent, state);
+            handler.BeginReceive(state.buffer, 0, StateSocketResult.BufferSize, SocketFlags.None, OnRecieveEvent, state);
         }
 
         /// <summary>
