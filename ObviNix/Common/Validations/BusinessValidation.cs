@@ -52,14 +52,12 @@ namespace ObviNix.Common.Validations
             }
 
             // Dismissable is always false for entries added here.
-            var v = new BusinessValidation
+            this.Add(new BusinessValidation
             {
                 Message = message,
                 ErrorCode = code,
                 Style = style
-            };
-
-            this.Add(v);
+            });
         }
         /// <summary>
         /// A null argument throws ArgumentNullException from ToList.
