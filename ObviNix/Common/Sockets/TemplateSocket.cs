@@ -85,8 +85,6 @@ namespace ObviNix.Common.Sockets
         /// </summary>
         public virtual string GetMessageData(IAsyncResult ar)
         {
-            string content = string.Empty;
-
             var state = (StateSocketResult)ar.AsyncState;
 
             int bytesRead = state.workSocket.EndReceive(ar);
