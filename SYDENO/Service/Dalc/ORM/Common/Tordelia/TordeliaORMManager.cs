@@ -33,14 +33,12 @@ namespace SYDENO.Service.Dalc.ORM.Common.Tordelia
             var dbKey = ConfigurationManager.AppSettings["DBFilePath"];
             // The stored path is decoded first, then rebased onto the current root, so the setting
             // must hold the encoded form.
-            var path = FileHelper.ConvertFilePathToCurrentRoot(Encoding.UTF8.DecodeMoonWalkBase64(dbKey));
-            return path;
+            return FileHelper.ConvertFilePathToCurrentRoot(Encoding.UTF8.DecodeMoonWalkBase64(dbKey));
         }
         protected override string GetPwd()
         {
             var dbKey = ConfigurationManager.AppSettings["DBPwd"];
-            var key = Encoding.UTF8.DecodeMoonWalkBase64(dbKey);
-            return key;
+            return Encoding.UTF8.DecodeMoonWalkBase64(dbKey);
         }
     }
 }
