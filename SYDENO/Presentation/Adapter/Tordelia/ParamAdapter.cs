@@ -1,6 +1,5 @@
 namespace SYDENO.Presentation.Adapter.Tordelia
 {
-	using System;
 	using ObviNix.Core.Entities;
 	using ObviNix.Core.Entities.Interfaces.Business;
 	using ObviNix.Core.Presentation.Adapter.Base;
@@ -22,7 +21,7 @@ namespace SYDENO.Presentation.Adapter.Tordelia
 		/// </summary>
 		public IResponseVM<long> GenerateEntityID()
 		{
-			return ExecuteAction<IEntityResponse<long>, EntityResponse<long>, ResponseVM<long>>(new Func<IEntityResponse<long>>(Logic.GenerateEntityID), true, 60);
+			return ExecuteAction<IEntityResponse<long>, EntityResponse<long>, ResponseVM<long>>(Logic.GenerateEntityID, true, 60);
 		}
 
 		/// <summary>

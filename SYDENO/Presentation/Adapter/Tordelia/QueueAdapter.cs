@@ -8,7 +8,6 @@ namespace SYDENO.Presentation.Adapter.Tordelia
     using SYDENO.Entities.Tordelia;
     using SYDENO.Service.Logic.Tordelia;
     using SYDENO.ViewModels.Tordelia;
-	using System;
 
 	/// <summary>
 	/// Beyond the generic operations, exposes the two charge totals for the queue.
@@ -21,7 +20,7 @@ namespace SYDENO.Presentation.Adapter.Tordelia
 		/// </summary>
 		public IResponseVM<decimal> GetAnnuledChargeAmount()
 		{
-			return ExecuteAction<IEntityResponse<decimal>, EntityResponse<decimal>, ResponseVM<decimal>>(new Func<IEntityResponse<decimal>>(Logic.GetAnnuledChargeAmount), true, 60);
+			return ExecuteAction<IEntityResponse<decimal>, EntityResponse<decimal>, ResponseVM<decimal>>(Logic.GetAnnuledChargeAmount, true, 60);
 		}
 
 
@@ -31,7 +30,7 @@ namespace SYDENO.Presentation.Adapter.Tordelia
 		/// </summary>
 		public IResponseVM<decimal> GetChargeAmount()
 		{
-			return ExecuteAction<IEntityResponse<decimal>, EntityResponse<decimal>, ResponseVM<decimal>>(new Func<IEntityResponse<decimal>>(Logic.GetChargeAmount), true, 60);
+			return ExecuteAction<IEntityResponse<decimal>, EntityResponse<decimal>, ResponseVM<decimal>>(Logic.GetChargeAmount, true, 60);
 		}
 	}
 }
