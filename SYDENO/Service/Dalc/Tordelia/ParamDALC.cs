@@ -17,7 +17,7 @@ namespace SYDENO.Service.Dalc.Tordelia
         {
             // The returned Param is never used. Only the effect of reading id 0 through the
             // accessor matters here.
-            Param repository = this.GetByID(0);
+            this.GetByID(0);
         }
     }
 }
