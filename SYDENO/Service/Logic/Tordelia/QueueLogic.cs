@@ -79,12 +79,12 @@ namespace SYDENO.Service.Logic.Tordelia
 
         public IEntityResponse<decimal> GetAnnuledChargeAmount()
         {
-            return GetAmountByState(Convert.ToInt32(QueueType.Annulement));
+            return GetAmountByQueueType(Convert.ToInt32(QueueType.Annulement));
         }
 
         public IEntityResponse<decimal> GetChargeAmount()
         {
-            return GetAmountByState(Convert.ToInt32(QueueType.Charge));
+            return GetAmountByQueueType(Convert.ToInt32(QueueType.Charge));
         }
 
         #endregion
@@ -93,12 +93,12 @@ namespace SYDENO.Service.Logic.Tordelia
         /// <summary>
         /// Sums the amounts of all rows of one queue type; with no rows the total is 0.
         /// </summary>
-        private IEntityResponse<decimal> GetAmountByState(int pState)
+        private IEntityResponse<decimal> GetAmountByQueueType(int pQueueType)
         {
             decimal decAmount = 0;
 
             MultipleDataRequest<Queue> multipleQueueRequest = new MultipleDataRequest<Queue>();
-            multipleQueueRequest.Criteria = e => e.QueueType == pState;
+            multipleQueueRequest.Criteria = e => e.QueueType == pQueueType;
 
             decAmount = GetByCriteria(multipleQueueRequest).ListResult.Sum(x => x.Amount);
 
