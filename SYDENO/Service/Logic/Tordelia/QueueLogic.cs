@@ -53,11 +53,9 @@ namespace SYDENO.Service.Logic.Tordelia
 
             // Terminal code with dashes removed, an underscore and the new id, for example code
             // "12-34" and id 57 give "1234_57".
-            string transactionResult = string.Format("{0}_{1}",
-                request.Entity.Terminal.TerminalCode.ToString().Replace("-", string.Empty),
+            request.Entity.TransactionNumber = string.Format("{0}_{1}",
+                request.Entity.Terminal.TerminalCode.Replace("-", string.Empty),
                 response.Result);
-
-            request.Entity.TransactionNumber = transactionResult;
 
             // Only charges get a ticket number, and one already set is kept.
             if (string.IsNullOrEmpty(request.Entity.TicketGlobalNumber)
@@ -123,7 +121,7 @@ namespace SYDENO.Service.Logic.Tordelia
             string queueUID = pQueue.EntityID.ToString();
             // Left padding keeps exactly 3 id digits: id 7 gives "007", id 12345 gives "345".
             queueUID = queueUID.PadLeft(GLOBAL_TICKET_NUM_TICKET_ID_LEN, '0');
-            globalTicketNumber += queueUID.Substring(queueUID.Length - GLOBAL_TICKET_NUM_TICKET_ID_LEN, GLOBAL_TICKET_NUM_TICKET_ID_LEN);;
+            globalTicketNumber += queueUID.Substring(queueUID.Length - GLOBAL_TICKET_NUM_TICKET_ID_LEN, GLOBAL_TICKET_NUM_TICKET_ID_LEN);
 
             string hash = string.Empty;
             long result = 0;
@@ -196,7 +194,7 @@ namespace SYDENO.Service.Logic.Tordelia
 
             if (!string.IsNullOrEmpty(queue.POSID))
             {
-                posIDInt = Convert.ToInt64(HexaHelper.GetBigEndianDecimal(queue.POSID, HexaHelper.ConvertByteSizeToHexaSize(POSID_NUM_LENGTH, 2)));
+                posIDInt = HexaHelper.GetBigEndianDecimal(queue.POSID, HexaHelper.ConvertByteSizeToHexaSize(POSID_NUM_LENGTH, 2));
             }
 
             return posIDInt;
