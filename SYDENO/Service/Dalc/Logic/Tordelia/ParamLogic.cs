@@ -71,22 +71,22 @@ namespace SYDENO.Service.Dalc.Logic.Tordelia
 
             if (paramDataResponse.ListResult.Count > 0)
             {
-                Param tmpValue = paramDataResponse.ListResult[0];
+                Param counterParam = paramDataResponse.ListResult[0];
 
-                tmpValue.Value = (Convert.ToInt64(tmpValue.Value) + 1).ToString();
-                id = Convert.ToInt64(tmpValue.Value);
+                counterParam.Value = (Convert.ToInt64(counterParam.Value) + 1).ToString();
+                id = Convert.ToInt64(counterParam.Value);
 
-                Update(new EntityRequest<Param>() { Entity = tmpValue });
+                Update(new EntityRequest<Param>() { Entity = counterParam });
             }
             else
             {
                 // With no counter row yet, the first id is 1 and the row is created holding "1".
                 id = 1;
 
-                Param tmpValue = new Param();
-                tmpValue.Key = ENTITYID_PARAM_KEY;
-                tmpValue.Value = id.ToString();
-                Add(new EntityRequest<Param>() { Entity = tmpValue });
+                Param counterParam = new Param();
+                counterParam.Key = ENTITYID_PARAM_KEY;
+                counterParam.Value = id.ToString();
+                Add(new EntityRequest<Param>() { Entity = counterParam });
             }
 
             return new EntityResponse<long>() { Result = id };
