@@ -126,7 +126,7 @@ namespace ObviNix.Core.Common.Context
                 {
                     // Kept in request items, so the token lasts one request only, unlike User and
                     // Terminal.
-                    this.SetValueFromHttpConext("Token", value);
+                    this.SetValueToHttpContext("Token", value);
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace ObviNix.Core.Common.Context
             return GetValueFromHttpContext<R>(key);
         }
 
-        protected void SetValueFromHttpConext(string key, object param)
+        protected void SetValueToHttpContext(string key, object param)
         {
             HttpContext.Current.Items[key] = param;
         }
