@@ -69,8 +69,8 @@ namespace ObviNix.Core.ConfigProvider
         static string MEMBER_NOMBRE_EMPRESA;
         static string MEMBER_ESQUEMA_URL_SIGNALR;
         static long? MEMBER_OPERADOR_INACTIVO;
-        static int? MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME;
-        static int? MEMBER_TIMEOUT_LISTADO_PARAM_NAME;
+        static int? MEMBER_DIAS_DURACION_TOKEN;
+        static int? MEMBER_TIMEOUT_LISTADO;
         static int? MEMBER_ID_CUENTA_MOVHUERFANOS;
         static int? MEMBER_TMPCIERRETURNO;
         static bool? MEMBER_FILTRA_BOTONES_HOME;
@@ -287,11 +287,11 @@ namespace ObviNix.Core.ConfigProvider
         {
             get
             {
-                if (!MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME.HasValue)
+                if (!MEMBER_DIAS_DURACION_TOKEN.HasValue)
                 {
-                    MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(DIAS_DURACION_TOKEN_PARAM_NAME));
+                    MEMBER_DIAS_DURACION_TOKEN = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(DIAS_DURACION_TOKEN_PARAM_NAME));
                 }
-                return MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME.Value;
+                return MEMBER_DIAS_DURACION_TOKEN.Value;
             }
         }
 
@@ -299,11 +299,11 @@ namespace ObviNix.Core.ConfigProvider
         {
             get
             {
-                if (!MEMBER_TIMEOUT_LISTADO_PARAM_NAME.HasValue)
+                if (!MEMBER_TIMEOUT_LISTADO.HasValue)
                 {
-                    MEMBER_TIMEOUT_LISTADO_PARAM_NAME = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(TIMEOUT_LISTADO_PARAM_NAME));
+                    MEMBER_TIMEOUT_LISTADO = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(TIMEOUT_LISTADO_PARAM_NAME));
                 }
-                return MEMBER_TIMEOUT_LISTADO_PARAM_NAME.Value;
+                return MEMBER_TIMEOUT_LISTADO.Value;
             }
         }
 
