@@ -57,10 +57,9 @@ namespace ObviNix.Core.ConfigProvider
         static long? MEMBER_ID_USR_ADMIN_SERVICIOS;
         static long? MEMBER_ID_TIPO_PROD_RECARGA;
         /// <summary>
-        /// Despite the suffix, this holds whatever integer the IVA parameter contains, not a fixed
-        /// 21.
+        /// Holds whatever integer the IVA parameter contains, not a fixed 21.
         /// </summary>
-        static int? VALOR_IVA_21;
+        static int? MEMBER_VALOR_IVA;
         static int? TIEMPO_RCHZ;
         static long? MEMBER_ID_TIPO_BANNER_LATERAL;
         static long? MEMBER_ID_TIPO_BANNER_INFERIOR;
@@ -174,11 +173,11 @@ namespace ObviNix.Core.ConfigProvider
         {
             get
             {
-                if (!VALOR_IVA_21.HasValue)
+                if (!MEMBER_VALOR_IVA.HasValue)
                 {
-                    VALOR_IVA_21 = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(IVA));
+                    MEMBER_VALOR_IVA = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(IVA));
                 }
-                return VALOR_IVA_21.Value;
+                return MEMBER_VALOR_IVA.Value;
             }
         }
 
