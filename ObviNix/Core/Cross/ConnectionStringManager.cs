@@ -15,8 +15,7 @@ namespace ObviNix.Core.Cross
 
         public static string GetLogConnectionString()
         {
-            string cstring = ConfigurationManager.ConnectionStrings[KeyNames.ConnectionName.Log].ConnectionString;
-            return cstring;
+            return ConfigurationManager.ConnectionStrings[KeyNames.ConnectionName.Log].ConnectionString;
         }
 
     }

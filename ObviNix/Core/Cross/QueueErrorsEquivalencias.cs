@@ -79,8 +79,7 @@ namespace ObviNix.Core.Cross
         /// </summary>
         public static string GetString(int externalServiceErrorID)
         {
-            bool isset = Errores.ContainsKey(externalServiceErrorID);
-            if (isset)
+            if (Errores.ContainsKey(externalServiceErrorID))
             {
                 return Errores[externalServiceErrorID];
             }

@@ -52,8 +52,7 @@ namespace ObviNix.Core.Cross.Constantes
         /// </summary>
         public static int Get(int externalServiceErrorID)
         {
-            bool isset = Errores.ContainsKey(externalServiceErrorID);
-            if (isset)
+            if (Errores.ContainsKey(externalServiceErrorID))
             {
                 return Errores[externalServiceErrorID];
             }
