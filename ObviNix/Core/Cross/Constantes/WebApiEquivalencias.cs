@@ -15,35 +15,35 @@ namespace ObviNix.Core.Cross.Constantes
         /// </summary>
         public static Dictionary<int, int> Errores = new Dictionary<int, int>
         {
-            {-103, InfinitoErrorsWebApi.FALTA_SALDO },
-            {-135, InfinitoErrorsWebApi.NO_PERMISOS_CLIENTE},
-            {-114, InfinitoErrorsWebApi.TERMINAL_INHABILITADA},
-            {-117, InfinitoErrorsWebApi.LOGIN_USER_0001},
-            {-118, InfinitoErrorsWebApi.LOGIN_USER_0002},
-            {-119, InfinitoErrorsWebApi.LOGIN_USER_0003},
-            {-120, InfinitoErrorsWebApi.LOGIN_USER_0004},
-            {-121, InfinitoErrorsWebApi.LOGIN_USER_0005},
-            {-122, InfinitoErrorsWebApi.LOGIN_USER_0006},
-            {-123, InfinitoErrorsWebApi.LOGIN_USER_0007},
-            {-124, InfinitoErrorsWebApi.LOGIN_USER_0008},
-            {-125, InfinitoErrorsWebApi.LOGIN_USER_0009},
-            {-126, InfinitoErrorsWebApi.LOGIN_USER_0010},
+            {InfinitoErrors.FALTA_SALDO, InfinitoErrorsWebApi.FALTA_SALDO },
+            {InfinitoErrors.NO_PERMISOS_CLIENTE, InfinitoErrorsWebApi.NO_PERMISOS_CLIENTE},
+            {InfinitoErrors.TERMINAL_INHABILITADO, InfinitoErrorsWebApi.TERMINAL_INHABILITADA},
+            {InfinitoErrors.LOGIN_USER_0001, InfinitoErrorsWebApi.LOGIN_USER_0001},
+            {InfinitoErrors.LOGIN_USER_0002, InfinitoErrorsWebApi.LOGIN_USER_0002},
+            {InfinitoErrors.LOGIN_USER_0003, InfinitoErrorsWebApi.LOGIN_USER_0003},
+            {InfinitoErrors.LOGIN_USER_0004, InfinitoErrorsWebApi.LOGIN_USER_0004},
+            {InfinitoErrors.LOGIN_USER_0005, InfinitoErrorsWebApi.LOGIN_USER_0005},
+            {InfinitoErrors.LOGIN_USER_0006, InfinitoErrorsWebApi.LOGIN_USER_0006},
+            {InfinitoErrors.LOGIN_USER_0007, InfinitoErrorsWebApi.LOGIN_USER_0007},
+            {InfinitoErrors.LOGIN_USER_0008, InfinitoErrorsWebApi.LOGIN_USER_0008},
+            {InfinitoErrors.LOGIN_USER_0009, InfinitoErrorsWebApi.LOGIN_USER_0009},
+            {InfinitoErrors.LOGIN_USER_0010, InfinitoErrorsWebApi.LOGIN_USER_0010},
 
-            {-129, InfinitoErrorsWebApi.LOGIN_TERMINAL_0001},
-            {-130, InfinitoErrorsWebApi.LOGIN_TERMINAL_0002},
-            {-131, InfinitoErrorsWebApi.LOGIN_TERMINAL_0003},
-            {-132, InfinitoErrorsWebApi.LOGIN_TERMINAL_0004},
-            {-133, InfinitoErrorsWebApi.LOGIN_TERMINAL_0005},
-            {-134, InfinitoErrorsWebApi.LOGIN_TERMINAL_0006},
+            {InfinitoErrors.LOGIN_TERMINAL_0001, InfinitoErrorsWebApi.LOGIN_TERMINAL_0001},
+            {InfinitoErrors.LOGIN_TERMINAL_0002, InfinitoErrorsWebApi.LOGIN_TERMINAL_0002},
+            {InfinitoErrors.LOGIN_TERMINAL_0003, InfinitoErrorsWebApi.LOGIN_TERMINAL_0003},
+            {InfinitoErrors.LOGIN_TERMINAL_0004, InfinitoErrorsWebApi.LOGIN_TERMINAL_0004},
+            {InfinitoErrors.LOGIN_TERMINAL_0005, InfinitoErrorsWebApi.LOGIN_TERMINAL_0005},
+            {InfinitoErrors.LOGIN_TERMINAL_0006, InfinitoErrorsWebApi.LOGIN_TERMINAL_0006},
 
-            {-146, InfinitoErrorsWebApi.SOLICITUDES_CAMBIOS_PENDIENTES},
-            {-148, InfinitoErrorsWebApi.SOLICITUD_MIGRACION_PENDIENTE},
-            {-149, InfinitoErrorsWebApi.CUENTA_YA_MIGRADA},
-            {-150, InfinitoErrorsWebApi.TERMINAL_SIN_LINEA},
-            {-151, InfinitoErrorsWebApi.NO_EXISTE_TERMINAL},
+            {InfinitoErrors.SOLICITUDES_CAMBIOS_PENDIENTES, InfinitoErrorsWebApi.SOLICITUDES_CAMBIOS_PENDIENTES},
+            {InfinitoErrors.SOLICITUD_MIGRACION_PENDIENTE, InfinitoErrorsWebApi.SOLICITUD_MIGRACION_PENDIENTE},
+            {InfinitoErrors.CUENTA_YA_MIGRADA, InfinitoErrorsWebApi.CUENTA_YA_MIGRADA},
+            {InfinitoErrors.TERMINAL_SIN_LINEA, InfinitoErrorsWebApi.TERMINAL_SIN_LINEA},
+            {InfinitoErrors.NO_EXISTE_TERMINAL, InfinitoErrorsWebApi.NO_EXISTE_TERMINAL},
 
-            {-155, InfinitoErrorsWebApi.IMPORTE_INVALIDO},
-            {-156, InfinitoErrorsWebApi.NRO_TRANSC_DEP_INCORRECTO}
+            {InfinitoErrors.IMPORTE_INVALIDO, InfinitoErrorsWebApi.IMPORTE_INVALIDO},
+            {InfinitoErrors.NRO_TRANSC_DEP_INCORRECTO, InfinitoErrorsWebApi.NRO_TRANSC_DEP_INCORRECTO}
         };
 
         /// <summary>
