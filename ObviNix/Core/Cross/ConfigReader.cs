@@ -16,9 +16,9 @@ namespace ObviNix.Core.Cross
         /// </summary>
         public static T Get<T>(string pKey)
         {
-            object theObj = ConfigurationManager.AppSettings.Get(pKey);
-            if (theObj != null)
-                return (T)Convert.ChangeType(theObj, typeof(T));
+            object setting = ConfigurationManager.AppSettings.Get(pKey);
+            if (setting != null)
+                return (T)Convert.ChangeType(setting, typeof(T));
             else
                 return default(T);
         }

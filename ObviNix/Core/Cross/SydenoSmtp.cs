@@ -10,9 +10,9 @@ namespace ObviNix.Core.Cross
     {
         static T Value<T>(string keyName)
         {
-            object theObj = ConfigurationManager.AppSettings[keyName];
-            if (theObj != null)
-                return (T)Convert.ChangeType(theObj, typeof(T));
+            object setting = ConfigurationManager.AppSettings[keyName];
+            if (setting != null)
+                return (T)Convert.ChangeType(setting, typeof(T));
             else
                 return default(T);
         }
