@@ -148,7 +148,7 @@ namespace ObviNix.Core.Entities.Entities
         {
             // Pads the document number to 8 digits with zeros. For example, "1234567" becomes
             // "01234567".
-            return docNumber.PadLeft(8, '0');
+            return docNumber.PadLeft(DOC_NUMBER_LENGTH, '0');
         }
 
         /// <summary>
