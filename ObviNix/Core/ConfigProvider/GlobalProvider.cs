@@ -57,10 +57,9 @@ namespace ObviNix.Core.ConfigProvider
         static long? MEMBER_ID_USR_ADMIN_SERVICIOS;
         static long? MEMBER_ID_TIPO_PROD_RECARGA;
         /// <summary>
-        /// Despite the suffix, this holds whatever integer the IVA parameter contains, not a fixed
-        /// 21.
+        /// Holds whatever integer the IVA parameter contains, not a fixed 21.
         /// </summary>
-        static int? VALOR_IVA_21;
+        static int? MEMBER_VALOR_IVA;
         static int? TIEMPO_RCHZ;
         static long? MEMBER_ID_TIPO_BANNER_LATERAL;
         static long? MEMBER_ID_TIPO_BANNER_INFERIOR;
@@ -69,8 +68,8 @@ namespace ObviNix.Core.ConfigProvider
         static string MEMBER_NOMBRE_EMPRESA;
         static string MEMBER_ESQUEMA_URL_SIGNALR;
         static long? MEMBER_OPERADOR_INACTIVO;
-        static int? MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME;
-        static int? MEMBER_TIMEOUT_LISTADO_PARAM_NAME;
+        static int? MEMBER_DIAS_DURACION_TOKEN;
+        static int? MEMBER_TIMEOUT_LISTADO;
         static int? MEMBER_ID_CUENTA_MOVHUERFANOS;
         static int? MEMBER_TMPCIERRETURNO;
         static bool? MEMBER_FILTRA_BOTONES_HOME;
@@ -174,11 +173,11 @@ namespace ObviNix.Core.ConfigProvider
         {
             get
             {
-                if (!VALOR_IVA_21.HasValue)
+                if (!MEMBER_VALOR_IVA.HasValue)
                 {
-                    VALOR_IVA_21 = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(IVA));
+                    MEMBER_VALOR_IVA = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(IVA));
                 }
-                return VALOR_IVA_21.Value;
+                return MEMBER_VALOR_IVA.Value;
             }
         }
 
@@ -287,11 +286,11 @@ namespace ObviNix.Core.ConfigProvider
         {
             get
             {
-                if (!MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME.HasValue)
+                if (!MEMBER_DIAS_DURACION_TOKEN.HasValue)
                 {
-                    MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(DIAS_DURACION_TOKEN_PARAM_NAME));
+                    MEMBER_DIAS_DURACION_TOKEN = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(DIAS_DURACION_TOKEN_PARAM_NAME));
                 }
-                return MEMBER_DIAS_DURACION_TOKEN_PARAM_NAME.Value;
+                return MEMBER_DIAS_DURACION_TOKEN.Value;
             }
         }
 
@@ -299,11 +298,11 @@ namespace ObviNix.Core.ConfigProvider
         {
             get
             {
-                if (!MEMBER_TIMEOUT_LISTADO_PARAM_NAME.HasValue)
+                if (!MEMBER_TIMEOUT_LISTADO.HasValue)
                 {
-                    MEMBER_TIMEOUT_LISTADO_PARAM_NAME = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(TIMEOUT_LISTADO_PARAM_NAME));
+                    MEMBER_TIMEOUT_LISTADO = Convert.ToInt32(ConfigProviderCoreContainer.Instance.GetParamValueByText(TIMEOUT_LISTADO_PARAM_NAME));
                 }
-                return MEMBER_TIMEOUT_LISTADO_PARAM_NAME.Value;
+                return MEMBER_TIMEOUT_LISTADO.Value;
             }
         }
 
