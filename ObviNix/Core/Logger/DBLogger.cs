@@ -157,7 +157,7 @@ namespace ObviNix.Core.Logger
 
             await Task.Run(() =>
             {
-                LogType l = LogType.Error;
+                LogType logType = LogType.Error;
 
                 string errorMessage = this.BuildErrorMessage(ex, extraInfo, callerMethod, callerName, sourceLineNumber);
 
@@ -168,7 +168,7 @@ namespace ObviNix.Core.Logger
                             MachineName = System.Environment.MachineName,
                             Date = timeStamp,
                             ThreadId = int.Parse(System.Threading.Thread.CurrentThread.ManagedThreadId.ToString()),
-                            Level = (int)l,
+                            Level = (int)logType,
                             CallerClass = callerName,
                             CallerMethod = callerMethod,
                             Username = userName,
@@ -186,7 +186,7 @@ namespace ObviNix.Core.Logger
                         base.SetUserName(userName);
                         base.SetTerminal(terminalID.Value);
                         base.SetCallerMembers(callerMethod, callerName);
-                        base.WriteLog(errorMessage, l);
+                        base.WriteLog(errorMessage, logType);
                     }
                 }
             }
