@@ -85,7 +85,7 @@ namespace ObviNix.Core.Logger
                     {
                         // Truncates to at most 9000 characters before the insert, and the file
                         // fallback gets the same truncated text.
-                        message = message.Substring(0, Math.Min(9000, message.Length));
+                        message = message.Substring(0, Math.Min(MAX_MESSAGE_FIELD_LENGHT, message.Length));
                         // InsertLog has no awaits, so it runs synchronously on this thread and the
                         // task comes back already completed. Reading Result therefore does not
                         // block.

@@ -212,7 +212,7 @@ namespace ObviNix.Core.Logger
                 filePath = Path.Combine(this.LogPath, logFileName);
                 var logFile = new FileInfo(filePath);
 
-                if(logFile.Exists && logFile.Length > 5142880)
+                if(logFile.Exists && logFile.Length > sizeReached)
                 {
                     filePath = string.Empty;
                 }
