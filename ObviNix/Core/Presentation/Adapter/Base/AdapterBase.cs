@@ -363,23 +363,21 @@ namespace ObviNix.Core.Presentation.Adapter.Base
         {
             // The alerts collection is shared by reference, so later changes to the context alerts
             // show up in earlier responses.
-            var response = new AdapterResponseVM<TResVM>()
+            return new AdapterResponseVM<TResVM>()
             {
                 Alerts = MyAlerts,
                 ResponseVM = ResponseVM
             };
-            return response;
         }
 
         protected AdapterListResponseVM<TResVM> PackListResponse<TResVM>(List<TResVM> ResponseVM)
             where TResVM : IBasicViewModels
         {
-            var response = new AdapterListResponseVM<TResVM>()
+            return new AdapterListResponseVM<TResVM>()
             {
                 Alerts = MyAlerts,
                 ResponseVM = ResponseVM
             };
-            return response;
         }
         #endregion
     }

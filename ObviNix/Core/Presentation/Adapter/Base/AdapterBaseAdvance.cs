@@ -196,12 +196,11 @@ namespace ObviNix.Core.Presentation.Adapter.Base
         protected AdapterResponseVM<TResVM> PackResponse<TResVM>(TResVM ResponseVM)
             where TResVM : IBasicViewModels
         {
-            var response = new AdapterResponseVM<TResVM>()
+            return new AdapterResponseVM<TResVM>()
             {
                 Alerts = MyAlerts,
                 ResponseVM = ResponseVM
             };
-            return response;
         }
 
         #endregion
