@@ -271,7 +271,7 @@ namespace ObviNix.Core.Presentation.Adapter.Base
             , Action<ExecuteSafeBlockDataResult<GType>> OnResultAction = null)
              where GType : class
         {
-            List<GType> dataIterationSource = null; ;
+            List<GType> dataIterationSource = null;
             var result = new ExecuteSafeBlockDataResult<GType>();
 
             // optionalFuncs is dereferenced here, so it must not be null even though a later check
