@@ -148,13 +148,12 @@ namespace ObviNix.Core.Service.Dalc
         /// </summary>
         protected NpgsqlCommand CreateNpgSQLCommand(string spName)
         {
-            NpgsqlCommand cmd = new NpgsqlCommand
+            return new NpgsqlCommand
             {
                 CommandType = CommandType.StoredProcedure,
                 CommandText = spName,
                 Connection = ORMManagerContainer.Instance.GetConnection<NpgsqlConnection>()
             };
-            return cmd;
         }
 
         protected NpgsqlCommand CreateNpgSQLCommandForListados(string spName)
@@ -166,26 +165,23 @@ namespace ObviNix.Core.Service.Dalc
 
         protected NpgsqlCommand CreateNpgSQLTextCommand(string command)
         {
-            NpgsqlCommand cmd = new NpgsqlCommand
+            return new NpgsqlCommand
             {
                 CommandType = CommandType.Text,
                 CommandText = command,
                 Connection = ORMManagerContainer.Instance.GetConnection<NpgsqlConnection>()
             };
-            return cmd;
         }
 
         protected IndependentNpgCommand CreateIndependentCommand(CommandType Type, string Text)
         {
-            IndependentNpgCommand cmd = new IndependentNpgCommand(Type, Text);
-            return cmd;
+            return new IndependentNpgCommand(Type, Text);
         }
 
         protected IndependentNpgCommand CreateIndependentCommandWithTransaction(CommandType Type, string Text, int? transactionTimeOut = null,
            IsolationLevel? transIsolationLevel = null)
         {
-            IndependentNpgCommand cmd = new IndependentNpgCommand(Type, Text, true, transactionTimeOut, transIsolationLevel);
-            return cmd;
+            return new IndependentNpgCommand(Type, Text, true, transactionTimeOut, transIsolationLevel);
         }
 
 
