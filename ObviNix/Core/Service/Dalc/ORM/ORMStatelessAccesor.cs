@@ -21,8 +21,7 @@ namespace ObviNix.Core.Service.Dalc.ORM
                 // uses its own connection.
                 using (var stateless = ORMManagerContainer.Instance.Session.SessionFactory.OpenStatelessSession())
                 {
-                        var ise_getby = stateless.Get<T>(ID);
-                        return ise_getby;
+                        return stateless.Get<T>(ID);
                 }
             }
             catch (Exception e)
@@ -47,10 +46,9 @@ namespace ObviNix.Core.Service.Dalc.ORM
                 using (var stateless = ORMManagerContainer.Instance.Session.SessionFactory.OpenStatelessSession())
                 {
                         // The ID parameter is not used; all rows of T are returned.
-                        var ise_getall = stateless.QueryOver<T>()
+                        return stateless.QueryOver<T>()
                             .List<T>()
                             .ToList<T>();
-                        return ise_getall;
                 }
             }
             catch (Exception e)
@@ -72,10 +70,9 @@ namespace ObviNix.Core.Service.Dalc.ORM
             {
                 using (var stateless = ORMManagerContainer.Instance.Session.SessionFactory.OpenStatelessSession())
                 {
-                        var ise_getbycriteria = stateless.QueryOver<T>()
+                        return stateless.QueryOver<T>()
                             .List<T>()
                             .ToList<T>();
-                        return ise_getbycriteria;
                 }
             }
             catch (Exception e)
