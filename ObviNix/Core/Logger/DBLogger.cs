@@ -85,7 +85,7 @@ namespace ObviNix.Core.Logger
                     {
                         // Truncates to at most 9000 characters before the insert, and the file
                         // fallback gets the same truncated text.
-                        message = message.Substring(0, Math.Min(9000, message.Length));
+                        message = message.Substring(0, Math.Min(MAX_MESSAGE_FIELD_LENGHT, message.Length));
                         // InsertLog has no awaits, so it runs synchronously on this thread and the
                         // task comes back already completed. Reading Result therefore does not
                         // block.
@@ -96,7 +96,7 @@ namespace ObviNix.Core.Logger
                                 IdTerminal = terminalID.Value,
                                 MachineName = Environment.MachineName,
                                 Date = timeStamp,
-                                ThreadId = int.Parse(System.Threading.Thread.CurrentThread.ManagedThreadId.ToString()),
+                                ThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId,
                                 Level = (int)logType,
                                 CallerClass = callerName,
                                 CallerMethod = callerMethod,
@@ -157,7 +157,7 @@ namespace ObviNix.Core.Logger
 
             await Task.Run(() =>
             {
-                LogType l = LogType.Error;
+                LogType logType = LogType.Error;
 
                 string errorMessage = this.BuildErrorMessage(ex, extraInfo, callerMethod, callerName, sourceLineNumber);
 
@@ -167,8 +167,8 @@ namespace ObviNix.Core.Logger
                             IdTerminal = terminalID.Value,
                             MachineName = System.Environment.MachineName,
                             Date = timeStamp,
-                            ThreadId = int.Parse(System.Threading.Thread.CurrentThread.ManagedThreadId.ToString()),
-                            Level = (int)l,
+                            ThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId,
+                            Level = (int)logType,
                             CallerClass = callerName,
                             CallerMethod = callerMethod,
                             Username = userName,
@@ -186,7 +186,7 @@ namespace ObviNix.Core.Logger
                         base.SetUserName(userName);
                         base.SetTerminal(terminalID.Value);
                         base.SetCallerMembers(callerMethod, callerName);
-                        base.WriteLog(errorMessage, l);
+                        base.WriteLog(errorMessage, logType);
                     }
                 }
             }

@@ -271,7 +271,7 @@ namespace ObviNix.Core.Presentation.Adapter.Base
             , Action<ExecuteSafeBlockDataResult<GType>> OnResultAction = null)
              where GType : class
         {
-            List<GType> dataIterationSource = null; ;
+            List<GType> dataIterationSource = null;
             var result = new ExecuteSafeBlockDataResult<GType>();
 
             // optionalFuncs is dereferenced here, so it must not be null even though a later check
@@ -363,23 +363,21 @@ namespace ObviNix.Core.Presentation.Adapter.Base
         {
             // The alerts collection is shared by reference, so later changes to the context alerts
             // show up in earlier responses.
-            var response = new AdapterResponseVM<TResVM>()
+            return new AdapterResponseVM<TResVM>()
             {
                 Alerts = MyAlerts,
                 ResponseVM = ResponseVM
             };
-            return response;
         }
 
         protected AdapterListResponseVM<TResVM> PackListResponse<TResVM>(List<TResVM> ResponseVM)
             where TResVM : IBasicViewModels
         {
-            var response = new AdapterListResponseVM<TResVM>()
+            return new AdapterListResponseVM<TResVM>()
             {
                 Alerts = MyAlerts,
                 ResponseVM = ResponseVM
             };
-            return response;
         }
         #endregion
     }
