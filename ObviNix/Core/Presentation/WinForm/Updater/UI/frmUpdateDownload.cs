@@ -55,26 +55,26 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.UI
         {
             // The event is a plain EventHandler, so any other args type throws
             // InvalidCastException here.
-            UpdaterProcessErrorReceivedEventArgs x = (UpdaterProcessErrorReceivedEventArgs)(object)e;            
-            UIHelper.ShowNotification(x.ErrorMessage, Resources.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            UpdaterProcessErrorReceivedEventArgs args = (UpdaterProcessErrorReceivedEventArgs)e;            
+            UIHelper.ShowNotification(args.ErrorMessage, Resources.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void UpdaterProcess_ProcessChange(object sender, EventArgs e)
         {
-            UpdaterProcessProgressChangeEventArgs x = (UpdaterProcessProgressChangeEventArgs)(object)e;
+            UpdaterProcessProgressChangeEventArgs args = (UpdaterProcessProgressChangeEventArgs)e;
             string msg = string.Empty;
             int value = 0;
 
             // Actions other than Downloading and Updating clear the label and reset the bar to 0.
-            if (x.ProcessAction == UpdaterProcessActionEnum.Downloading)
+            if (args.ProcessAction == UpdaterProcessActionEnum.Downloading)
             {
-                msg = string.Format(Resources.msgDownloading, BytesUnitHelper.FormatBytes(x.CurrentVersion.BytesReceived), 
-                    BytesUnitHelper.FormatBytes(x.CurrentVersion.TotalBytesToReceive), x.CurrentVersion.DownloadedPercentage);
-                value = x.CurrentVersion.DownloadedPercentage;
+                msg = string.Format(Resources.msgDownloading, BytesUnitHelper.FormatBytes(args.CurrentVersion.BytesReceived), 
+                    BytesUnitHelper.FormatBytes(args.CurrentVersion.TotalBytesToReceive), args.CurrentVersion.DownloadedPercentage);
+                value = args.CurrentVersion.DownloadedPercentage;
             }
-            else if (x.ProcessAction == UpdaterProcessActionEnum.Updating)
+            else if (args.ProcessAction == UpdaterProcessActionEnum.Updating)
             {
-                msg = string.Format(Resources.msgInstalling, x.CurrentVersion.VersionInfo.VersionNumber);
+                msg = string.Format(Resources.msgInstalling, args.CurrentVersion.VersionInfo.VersionNumber);
                 value = 100;
             }
 
@@ -84,20 +84,20 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.UI
             // Counts the version in progress, from 1: with 3 pending, UpdatedCount 1 shows "2 of
             // 3". The cap keeps UpdatedCount 3 at 3, because a Value above Maximum makes the
             // ProgressBar throw.
-            int position = x.UpdatedCount;
+            int position = args.UpdatedCount;
             position++;
-            if (position > x.TotalToUpdateCount)
+            if (position > args.TotalToUpdateCount)
             {
-                position = x.TotalToUpdateCount;
+                position = args.TotalToUpdateCount;
             }
             string totalMessage = string.Format(Resources.msgTotalUpdateProgress,
-                x.CurrentVersion.VersionInfo.VersionNumber,
+                args.CurrentVersion.VersionInfo.VersionNumber,
                 position,
-                x.TotalToUpdateCount,
-                x.UpdatingPercentage);
+                args.TotalToUpdateCount,
+                args.UpdatingPercentage);
 
             this.SetLblTotalProgress(totalMessage);
-            this.SetProgressBarTotal(position, x.TotalToUpdateCount);
+            this.SetProgressBarTotal(position, args.TotalToUpdateCount);
         }
 
         private void SetLblProgressPartial(string value)
