@@ -116,8 +116,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Context
                 {
                     // Derived from the environment's server URL, so it follows the same fallback
                     // to the first listed server.
-                    var temp = UrlHelper.GetDomainFromUrl(this.EnvironmentServerURL);
-                    this.domain = UrlHelper.GetWithoutSubDomain(temp);
+                    this.domain = UrlHelper.GetWithoutSubDomain(UrlHelper.GetDomainFromUrl(this.EnvironmentServerURL));
                 }
                 return this.domain;
             }

@@ -157,9 +157,7 @@ namespace ObviNix.Core.Presentation.WinForm.Updater.Server
             }
             catch (ProtocolException ex)
             {
-                var uMessage = "Properties.Resources.msgServerOffline";
-
-                AddErrorToResponse(ex, res, "SERVICE_DOWN", uMessage);
+                AddErrorToResponse(ex, res, "SERVICE_DOWN", "Properties.Resources.msgServerOffline");
             }
             catch (FaultException ex)
             {
