@@ -42,18 +42,16 @@ namespace ObviNix.Core.WCF
 
         protected void SetHeaderValue(ref Message request, string headerKey, string headerValue)
         {
-            var httpRequestMessageProperty = GetHttpProperty(ref request, HttpRequestMessageProperty.Name);
             // Setting a header implicitly attaches the HTTP property to the message if it was
             // missing.
-            httpRequestMessageProperty.Headers[headerKey] = headerValue;
+            GetHttpProperty(ref request, HttpRequestMessageProperty.Name).Headers[headerKey] = headerValue;
         }
 
         protected string GetHeaderValue(ref Message request, string headerKey)
         {
-            var httpRequestMessageProperty = GetHttpProperty(ref request, HttpRequestMessageProperty.Name);
             // Yields null when the header is not present; the lookup still adds an empty HTTP
             // property to the message.
-            return httpRequestMessageProperty.Headers[headerKey];
+            return GetHttpProperty(ref request, HttpRequestMessageProperty.Name).Headers[headerKey];
         }
     }
 }

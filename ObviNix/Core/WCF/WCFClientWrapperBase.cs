@@ -34,8 +34,7 @@ namespace ObviNix.Core.WCF
             {
                 if (!string.IsNullOrEmpty(URL))
                 {
-                    var uri = new Uri(URL);
-                    return uri.Scheme == HTTPS_SCHEMA;
+                    return new Uri(URL).Scheme == HTTPS_SCHEMA;
                 }
 
                 return false;
@@ -116,13 +115,11 @@ namespace ObviNix.Core.WCF
                 {
                     // If no binding of that name exists in configuration, ResolveBinding returns
                     // null and the endpoint ends up with a null binding.
-                    var newBinding = ResolveBinding(HttpsBindingName);
-                    client.Endpoint.Binding = newBinding;
+                    client.Endpoint.Binding = ResolveBinding(HttpsBindingName);
                 }
                 else
                 {
-                    var newBinding = ResolveBinding(HttpBindingName);
-                    client.Endpoint.Binding = newBinding;
+                    client.Endpoint.Binding = ResolveBinding(HttpBindingName);
                 }
             }
         }
@@ -133,8 +130,7 @@ namespace ObviNix.Core.WCF
         BindingsSection GetBindingsSection(string path)
         {
             var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            var serviceModelSectionGroup = ServiceModelSectionGroup.GetSectionGroup(config);
-            return serviceModelSectionGroup.Bindings;
+            return ServiceModelSectionGroup.GetSectionGroup(config).Bindings;
         }
 
         public abstract string HttpsBindingName { get; }
@@ -155,8 +151,7 @@ namespace ObviNix.Core.WCF
                     var configuredBinding = bindingElementCollection.ConfiguredBindings
                         .Where(c => c.Name == name).FirstOrDefault();
 
-                    var bindingType = bindingElementCollection.BindingType;
-                    Binding binding = (Binding)Activator.CreateInstance(bindingType);
+                    Binding binding = (Binding)Activator.CreateInstance(bindingElementCollection.BindingType);
                     binding.Name = configuredBinding.Name;
 
                     configuredBinding.ApplyConfiguration(binding);
