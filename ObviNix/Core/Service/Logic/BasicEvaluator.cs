@@ -13,20 +13,20 @@ namespace ObviNix.Core.Service.Logic
         {
         }
 
-        private BasicEvaluator(E risk)
+        private BasicEvaluator(E entity)
         {
-            this.Entity = risk;
+            this.Entity = entity;
         }
 
         /// <summary>
         /// Uses the public parameterless constructor of M, then sets Entity; the private
         /// constructor is not involved.
         /// </summary>
-        public static M Build(E risk)
+        public static M Build(E entity)
         {
             var me = new M();
 
-            me.Entity = risk;
+            me.Entity = entity;
             return me;
         }
     }
