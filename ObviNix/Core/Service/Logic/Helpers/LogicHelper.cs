@@ -137,8 +137,7 @@ namespace ObviNix.Core.Service.Logic.Helpers
                         string customMessage = attribute.CustomMessage;
                         bool customMessageExists = !string.IsNullOrEmpty(customMessage);
 
-                        // Despite its name, isValid being true means the check failed.
-                        bool isValid = false;
+                        bool isInvalid = false;
                         if (prop.PropertyType == typeof(string))
                         {
                             object val = prop.GetValue(request) ?? string.Empty;
@@ -147,16 +146,16 @@ namespace ObviNix.Core.Service.Logic.Helpers
                             if (val.ToString().Length < attribute.MinimumLength ||
                                 val.ToString().Length > attribute.MaximumLength)
                             {
-                                isValid = true;
+                                isInvalid = true;
                             }
                         }
                         else
                         {
                             // A non-string property fails whenever it holds any value.
-                            isValid = (prop.GetValue(request) != null);
+                            isInvalid = (prop.GetValue(request) != null);
                         }
 
-                        if (isValid)
+                        if (isInvalid)
                         {
                             if (!customMessageExists)
                                 customMessage = string.Format(DEF_MSG_STRING_LENGTH_FIELD, attribute.Name, attribute.MinimumLength, attribute.MaximumLength);
