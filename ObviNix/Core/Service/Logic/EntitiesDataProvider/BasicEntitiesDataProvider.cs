@@ -56,11 +56,9 @@ namespace ObviNix.Core.Service.Logic.EntitiesDataProvider
         {
 
 
-            var dataprovidertype = GetEntityDataProvider<EN>();
-
             // The provider type needs a public constructor taking the entity; the as cast gives
             // null if it is not DP.
-            return Activator.CreateInstance(dataprovidertype, entity) as DP;
+            return Activator.CreateInstance(GetEntityDataProvider<EN>(), entity) as DP;
 
         }
 
