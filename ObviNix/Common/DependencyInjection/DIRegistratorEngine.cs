@@ -38,19 +38,19 @@ namespace ObviNix.Common.DependencyInjection
         public void RegisterAssembliesTypes<TImplement>(List<Assembly> assemblyList)
         {
             ContainerBuilder builder = new ContainerBuilder();
-            var tmp = builder.RegisterAssemblyTypes(assemblyList.ToArray());
+            var registration = builder.RegisterAssemblyTypes(assemblyList.ToArray());
 
             // Interface: matching classes are exposed under every interface they implement, with a
             // new instance per resolve.
             if (typeof(TImplement).IsInterface)
             {
-                tmp.Where(t => t.GetInterfaces().Any(i => typeof(TImplement).IsAssignableFrom(i))).AsImplementedInterfaces().InstancePerDependency();
+                registration.Where(t => t.GetInterfaces().Any(i => typeof(TImplement).IsAssignableFrom(i))).AsImplementedInterfaces().InstancePerDependency();
             }
             else
             {
                 // Class: only direct subclasses qualify, because BaseType is compared for
                 // equality; deeper descendants are skipped.
-                tmp.Where(t => t.BaseType == typeof(TImplement)).As<TImplement>();
+                registration.Where(t => t.BaseType == typeof(TImplement)).As<TImplement>();
             }
             DIContainer.Instance.SaveOrUpdateContainer(builder);
         }
@@ -61,14 +61,14 @@ namespace ObviNix.Common.DependencyInjection
         public void RegisterAssembliesTypes(List<Assembly> assemblyList, Type type)
         {
             ContainerBuilder builder = new ContainerBuilder();
-            var tmp = builder.RegisterAssemblyTypes(assemblyList.ToArray());
+            var registration = builder.RegisterAssemblyTypes(assemblyList.ToArray());
             if (type.IsInterface)
             {
-                tmp.Where(t => t.GetInterfaces().Any(i => type.IsAssignableFrom(i))).AsImplementedInterfaces().InstancePerDependency();
+                registration.Where(t => t.GetInterfaces().Any(i => type.IsAssignableFrom(i))).AsImplementedInterfaces().InstancePerDependency();
             }
             else
             {
-                tmp.Where(t => t.BaseType == type).As(type);
+                registration.Where(t => t.BaseType == type).As(type);
             }
             DIContainer.Instance.SaveOrUpdateContainer(builder);
         }
