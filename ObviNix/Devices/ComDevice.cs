@@ -477,8 +477,7 @@ namespace ObviNix.Devices
             // buffer.
             if (DataReceived != null)
             {
-                var args = new ComDeviceDataReceivedEventArgs(buffer);
-                DataReceived(this, args);
+                DataReceived(this, new ComDeviceDataReceivedEventArgs(buffer));
             }
         }
 
@@ -508,8 +507,7 @@ namespace ObviNix.Devices
         {
             if (ErrorReceived != null)
             {
-                var args = new ComDeviceErrorReceivedEventArgs(error);
-                ErrorReceived(this, args);
+                ErrorReceived(this, new ComDeviceErrorReceivedEventArgs(error));
             }
         }
         #endregion
@@ -581,8 +579,7 @@ namespace ObviNix.Devices
                 // This point is reached only once TempBuffer.Count >= MessageByteLength under the
                 // default ShouldContinue. Bytes beyond that length are dropped by
                 // HandleTotalDataReceived.
-                var result = HandleTotalDataReceived();
-                TriggerTotalDataReceivedEvent(result);
+                TriggerTotalDataReceivedEvent(HandleTotalDataReceived());
                 // The input buffer is discarded after the event fires. Any bytes that arrived in
                 // the meantime are lost rather than starting the next message.
                 ClearBufferOnTotalReceived();
@@ -626,8 +623,7 @@ namespace ObviNix.Devices
 
             if (ErrorReceived != null)
             {
-                var args = new ComDeviceErrorReceivedEventArgs(error);
-                ErrorReceived(this, args);
+                ErrorReceived(this, new ComDeviceErrorReceivedEventArgs(error));
             }
         }
         #endregion
