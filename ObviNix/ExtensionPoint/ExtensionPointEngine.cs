@@ -80,8 +80,7 @@ namespace ObviNix.ExtensionPoint
             {
                 // The parent point is resolved first against the same object, without
                 // couldBeNullInstance, so no parent match throws here.
-                var extensionPointItemInherit = ResolveExtensionPointItem(extensionPoint.ExtensionPointInheritKey, itemToEval);
-                itemInheritKey = extensionPointItemInherit.Key;
+                itemInheritKey = ResolveExtensionPointItem(extensionPoint.ExtensionPointInheritKey, itemToEval).Key;
             }
 
             ExpressionEval<bool> evaluator = new ExpressionEval<bool>();
@@ -101,9 +100,7 @@ namespace ObviNix.ExtensionPoint
                 // non-default item without criteria always matches.
                 if (item.Criteria != null && !string.IsNullOrEmpty(item.Criteria.Value))
                 {
-                    bool result = evaluator.Eval(item.Criteria.Value);
-
-                    if (result)
+                    if (evaluator.Eval(item.Criteria.Value))
                     {
                         items.Add(item);
                     }
