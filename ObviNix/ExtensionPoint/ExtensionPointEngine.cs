@@ -165,7 +165,7 @@ namespace ObviNix.ExtensionPoint
             if (!string.IsNullOrEmpty(extensionPointContent))
             {
                 XmlSerializerHelper serializer = new XmlSerializerHelper();
-                root = serializer.Deserialize<ExtensionPointRoot>(extensionPointContent, (Encoding)null);
+                root = serializer.Deserialize<ExtensionPointRoot>(extensionPointContent, null);
             }
             else
             {
