@@ -11,11 +11,11 @@ namespace ObviNix.Common.Export
         /// Abre el archivo excel y devuelve su primera hoja.
         /// </summary>
         /// <param name="filePath">Path del archivo (.xls o .xlsx)</param>
-        private static ISheet GetFileStream(string filePath)
+        private static ISheet GetFirstSheet(string filePath)
         {
             using (var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
-                return GetFileStream(filePath, stream);
+                return GetFirstSheet(filePath, stream);
             }
         }
 
@@ -23,7 +23,7 @@ namespace ObviNix.Common.Export
         /// Lee el excel del stream segun la extension del nombre: .xlsx con XSSF, si no (.xls) con HSSF.
         /// Devuelve la primera hoja.
         /// </summary>
-        private static ISheet GetFileStream(string fileName, Stream stream)
+        private static ISheet GetFirstSheet(string fileName, Stream stream)
         {
             IWorkbook workbook;
             if (Path.GetExtension(fileName).ToLower() == FileExtension.XLSX)

@@ -370,7 +370,7 @@ namespace ObviNix.Common.Export
         {
             try
             {
-                var sh = GetFileStream(filePath);
+                var sh = GetFirstSheet(filePath);
                 return GetDataTable(sh, hasHeader, discardLinesCount);
             }
             catch (Exception)
@@ -383,7 +383,7 @@ namespace ObviNix.Common.Export
         {
             try
             {
-                var sh = GetFileStream(fileName, stream);
+                var sh = GetFirstSheet(fileName, stream);
                 return GetDataTable(sh, hasHeader, discardLinesCount);
             }
             catch (Exception)
