@@ -22,13 +22,13 @@ namespace ObviNix.Common.Helpers
         {
             UInt16 wCRC = initialValue;
 
-            var pTempString = HexaHelper.GetBytesFromHexa(pInput, "-", 2);
+            var inputBytes = HexaHelper.GetBytesFromHexa(pInput, "-", 2);
 
-            for (int i = 0; i < pTempString.Length; ++i)
+            for (int i = 0; i < inputBytes.Length; ++i)
             {
                 // Puts the next byte into the high byte of the register, then shifts eight times,
                 // applying the polynomial whenever the top bit falls out.
-                wCRC ^= (UInt16)(pTempString[i] << 8);
+                wCRC ^= (UInt16)(inputBytes[i] << 8);
                 for (int j = 0; j < 8; ++j)
                 {
                     if ((wCRC & 0x8000) > 0)
