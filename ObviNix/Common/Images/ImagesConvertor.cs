@@ -47,9 +47,9 @@ namespace ObviNix.Common.Images
             // this colour or it would vanish too.
             var backgroundColor = Color.FromArgb(255, 123, 45, 67);
 
-            using (var srcImage2 = new Bitmap(width, height, format))
+            using (var image = new Bitmap(width, height, format))
             {
-                using (var g = Graphics.FromImage(srcImage2))
+                using (var g = Graphics.FromImage(image))
                 {
                     // The green clear is fully covered by the rectangle fill below.
                     g.Clear(Color.LawnGreen);
@@ -59,7 +59,7 @@ namespace ObviNix.Common.Images
                         // MakeTransparent removes them all.
                         g.SmoothingMode = SmoothingMode.None;
 
-                        g.FillRectangle(brush, 0, 0, srcImage2.Width, srcImage2.Height);
+                        g.FillRectangle(brush, 0, 0, image.Width, image.Height);
                         var font = new Font("Times New Roman", 60, FontStyle.Regular);
                         g.DrawString(text, font, new SolidBrush(Color.Gray), 0, 0);
                         g.Flush();
@@ -67,11 +67,11 @@ namespace ObviNix.Common.Images
                     }
                     // Must run after drawing, once the Graphics has been flushed, so the whole
                     // background becomes transparent.
-                    srcImage2.MakeTransparent(backgroundColor);
+                    image.MakeTransparent(backgroundColor);
                 }
 
                 // Saved as PNG, which keeps the alpha channel created above.
-                return ToBase64String(srcImage2);
+                return ToBase64String(image);
             }
         }
 
