@@ -77,9 +77,8 @@ namespace ObviNix.Common.Images
 
         private static string ToBase64String(Bitmap bmp)
         {
-            var img = (Bitmap)bmp;
             var ms = new MemoryStream();
-            img.Save(ms, ImageFormat.Png);
+            bmp.Save(ms, ImageFormat.Png);
             return Convert.ToBase64String(ms.ToArray());
         }
 
