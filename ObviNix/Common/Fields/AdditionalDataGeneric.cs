@@ -201,9 +201,7 @@ namespace ObviNix.Common.Fields
             {
                 // Skips the prefix: if the body renders 12 chars the prefix is "12", so total is
                 // 14 and slicing starts at 2.
-                int valor = dataLength - this.GetPureField().Length;
-
-                fieldSegmentIndex = valor;
+                fieldSegmentIndex = dataLength - this.GetPureField().Length;
             }
 
             // Relies on Dictionary enumeration following insertion order, which holds while fields
@@ -237,26 +235,21 @@ namespace ObviNix.Common.Fields
 
         protected List<KeyValuePair<string, IDataField>> GetFields(Func<KeyValuePair<string, IDataField>, bool> expression)
         {
-            var result = this.Fields.Where(expression).ToList();
-
-            return result;
+            return this.Fields.Where(expression).ToList();
         }
 
         protected string GetPureField()
         {
             // Joins each field's ToString, so field before/after ToString actions run on every
             // render, including the one inside LoadData.
-            string value = string.Join(string.Empty, this.Fields.Values);
-
-            return value;
+            return string.Join(string.Empty, this.Fields.Values);
         }
 
         private string GetFieldLengthFormat(string pureFieldStr)
         {
             // Prefix width equals the digit count of the body length, so the prefix is never
             // zero-padded beyond that: a 5-char body gives "5", a 120-char body gives "120".
-            string format = "{0:" + new string('0', pureFieldStr.Length.ToString().Length) + "}";
-            return format;
+            return "{0:" + new string('0', pureFieldStr.Length.ToString().Length) + "}";
         }
 
         public override string ToString()
