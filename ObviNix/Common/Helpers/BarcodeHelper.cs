@@ -21,9 +21,7 @@ namespace ObviNix.Common.Helpers
                 IncludeLabel = true
             };
 
-            var barcodeImage = barcode.Encode(tipo, codigo, width, height);
-
-            return barcodeImage;
+            return barcode.Encode(tipo, codigo, width, height);
         }
 
         public static Image GetBarcodeImageWithoutLabel(TYPE tipo, string codigo, int width, int height)
@@ -34,9 +32,7 @@ namespace ObviNix.Common.Helpers
                 IncludeLabel = false
             };
 
-            var barcodeImage = barcode.Encode(tipo, codigo, width, height);
-
-            return barcodeImage;
+            return barcode.Encode(tipo, codigo, width, height);
         }
 
         /// <summary>

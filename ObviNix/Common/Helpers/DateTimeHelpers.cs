@@ -10,8 +10,7 @@ namespace ObviNix.Common.Helpers
         /// </summary>
         public static DateTime GetNext(DateTime from, DayOfWeek dayOfWeek)
         {
-            var target = dayOfWeek;
-            var daysToAdd = ((int)target - (int)from.DayOfWeek + 7) % 7;
+            var daysToAdd = ((int)dayOfWeek - (int)from.DayOfWeek + 7) % 7;
             return from.AddDays(daysToAdd);
         }
 
