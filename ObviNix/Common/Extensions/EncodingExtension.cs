@@ -53,9 +53,7 @@ namespace ObviNix.Common.Extensions
             encodedString = encodedString.Replace(CHAR_FILLER, string.Empty);
 
             /// Realizo el desencode
-            var decodedString = EncodingExtension.DecodeBase64(encoding, encodedString);
-
-            return decodedString;
+            return EncodingExtension.DecodeBase64(encoding, encodedString);
         }
 
         /// <summary>
