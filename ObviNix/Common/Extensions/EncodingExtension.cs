@@ -84,7 +84,7 @@ namespace ObviNix.Common.Extensions
 
             for (int n = 0; n < max; n++)
             {
-                var partStr = str.Substring(n * CHAR_STEP, 2);
+                var partStr = str.Substring(n * CHAR_STEP, CHAR_STEP);
                 partStr = partStr.Reverse();
 
                 bld.Append(partStr);
