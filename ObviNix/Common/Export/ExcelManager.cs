@@ -300,8 +300,7 @@ namespace ObviNix.Common.Export
                             // empty trailing values rather than an error.
                             var cols = line.Skip(anchos).Take(pAnchos[i]);
                             anchos += pAnchos[i];
-                            string value = string.Concat(cols.ToArray()).Trim();
-                            columns[i] = value;
+                            columns[i] = string.Concat(cols.ToArray()).Trim();
                         }
                     }
 
