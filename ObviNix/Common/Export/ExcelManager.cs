@@ -300,8 +300,7 @@ namespace ObviNix.Common.Export
                             // empty trailing values rather than an error.
                             var cols = line.Skip(anchos).Take(pAnchos[i]);
                             anchos += pAnchos[i];
-                            string value = string.Concat(cols.ToArray()).Trim();
-                            columns[i] = value;
+                            columns[i] = string.Concat(cols.ToArray()).Trim();
                         }
                     }
 
@@ -370,7 +369,7 @@ namespace ObviNix.Common.Export
         {
             try
             {
-                var sh = GetFileStream(filePath);
+                var sh = GetFirstSheet(filePath);
                 return GetDataTable(sh, hasHeader, discardLinesCount);
             }
             catch (Exception)
@@ -383,7 +382,7 @@ namespace ObviNix.Common.Export
         {
             try
             {
-                var sh = GetFileStream(fileName, stream);
+                var sh = GetFirstSheet(fileName, stream);
                 return GetDataTable(sh, hasHeader, discardLinesCount);
             }
             catch (Exception)

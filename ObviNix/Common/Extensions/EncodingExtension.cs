@@ -53,9 +53,7 @@ namespace ObviNix.Common.Extensions
             encodedString = encodedString.Replace(CHAR_FILLER, string.Empty);
 
             /// Realizo el desencode
-            var decodedString = EncodingExtension.DecodeBase64(encoding, encodedString);
-
-            return decodedString;
+            return EncodingExtension.DecodeBase64(encoding, encodedString);
         }
 
         /// <summary>
@@ -86,7 +84,7 @@ namespace ObviNix.Common.Extensions
 
             for (int n = 0; n < max; n++)
             {
-                var partStr = str.Substring(n * CHAR_STEP, 2);
+                var partStr = str.Substring(n * CHAR_STEP, CHAR_STEP);
                 partStr = partStr.Reverse();
 
                 bld.Append(partStr);
