@@ -86,36 +86,36 @@ namespace ObviNix.Common.Extensions
         /// </summary>
         public static string ToCSV(this DataTable DataTable, char Separator)
         {
-            StringBuilder Row = new StringBuilder();
+            StringBuilder Csv = new StringBuilder();
 
             for (int i = 0; i < DataTable.Columns.Count; i++)
             {
-                Row.Append(DataTable.Columns[i]);
+                Csv.Append(DataTable.Columns[i]);
 
                 if (i < DataTable.Columns.Count - 1)
                 {
-                    Row.Append(Separator);
+                    Csv.Append(Separator);
                 }
             }
 
-            Row.AppendLine();
+            Csv.AppendLine();
 
             foreach (DataRow DataTableRow in DataTable.Rows)
             {
                 for (int i = 0; i < DataTable.Columns.Count; i++)
                 {
-                    Row.Append(DataTableRow[i].ToString());
+                    Csv.Append(DataTableRow[i].ToString());
 
                     if (i < DataTable.Columns.Count - 1)
                     {
-                        Row.Append(Separator);
+                        Csv.Append(Separator);
                     }
                 }
 
-                Row.AppendLine();
+                Csv.AppendLine();
             }
 
-            return Row.ToString();
+            return Csv.ToString();
         }
 
         /// <summary>
