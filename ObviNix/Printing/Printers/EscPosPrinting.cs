@@ -68,22 +68,22 @@ namespace ObviNix.Printing.Printers
         protected void LeftAlign(BinaryWriter bw)
         {
             bw.Write(ESC);
-            bw.Write((byte)AlignByte);
-            bw.Write((byte)LeftByte);
+            bw.Write(AlignByte);
+            bw.Write(LeftByte);
         }
 
         protected void Center(BinaryWriter bw)
         {
             bw.Write(ESC);
-            bw.Write((byte)AlignByte);
-            bw.Write((byte)CenterByte);
+            bw.Write(AlignByte);
+            bw.Write(CenterByte);
         }
 
         protected void RightAlign(BinaryWriter bw)
         {
             bw.Write(ESC);
-            bw.Write((byte)AlignByte);
-            bw.Write((byte)RightByte);
+            bw.Write(AlignByte);
+            bw.Write(RightByte);
         }
 
         protected void WriteText(BinaryWriter bw, string text)
@@ -113,8 +113,8 @@ namespace ObviNix.Printing.Printers
         protected void Normal(BinaryWriter bw, string text, bool line = true)
         {
             bw.Write(ESC);
-            bw.Write((byte)FontByte);
-            bw.Write((byte)NormalFontByte);
+            bw.Write(FontByte);
+            bw.Write(NormalFontByte);
 
             WriteText(bw, text);
 
@@ -127,8 +127,8 @@ namespace ObviNix.Printing.Printers
         protected void Small(BinaryWriter bw, string text, bool line = true)
         {
             bw.Write(ESC);
-            bw.Write((byte)FontByte);
-            bw.Write((byte)SmallFontByte);
+            bw.Write(FontByte);
+            bw.Write(SmallFontByte);
 
             WriteText(bw, text);
 
@@ -141,8 +141,8 @@ namespace ObviNix.Printing.Printers
         protected void NormalBold(BinaryWriter bw, string text, bool line = true)
         {
             bw.Write(ESC);
-            bw.Write((byte)FontByte);
-            bw.Write((byte)NormalBoldFontByte);
+            bw.Write(FontByte);
+            bw.Write(NormalBoldFontByte);
 
             WriteText(bw, text);
 
@@ -155,8 +155,8 @@ namespace ObviNix.Printing.Printers
         protected void NormalDoubleHeight(BinaryWriter bw, string text, bool line = true)
         {
             bw.Write(ESC);
-            bw.Write((byte)FontByte);
-            bw.Write((byte)NormalDoubleHigthFontByte);
+            bw.Write(FontByte);
+            bw.Write(NormalDoubleHigthFontByte);
 
             WriteText(bw, text);
 
@@ -169,8 +169,8 @@ namespace ObviNix.Printing.Printers
         protected void NormalDoubleWidth(BinaryWriter bw, string text, bool line = true)
         {
             bw.Write(ESC);
-            bw.Write((byte)FontByte);
-            bw.Write((byte)NormalDoubleWidthFontByte);
+            bw.Write(FontByte);
+            bw.Write(NormalDoubleWidthFontByte);
 
             WriteText(bw, text);
 
@@ -183,8 +183,8 @@ namespace ObviNix.Printing.Printers
         protected void Big(BinaryWriter bw, string text, bool line = true)
         {
             bw.Write(ESC);
-            bw.Write((byte)FontByte);
-            bw.Write((byte)BigFontByte);
+            bw.Write(FontByte);
+            bw.Write(BigFontByte);
 
             WriteText(bw, text);
 
@@ -210,8 +210,8 @@ namespace ObviNix.Printing.Printers
             // The line feed prints any text left in the buffer before the cut is sent.
             bw.Write(LF);
             bw.Write(GS);
-            bw.Write((byte)CutPaperByte);
-            bw.Write((byte)PartialCutByte);
+            bw.Write(CutPaperByte);
+            bw.Write(PartialCutByte);
             bw.Write(ETX);
         }
 
@@ -261,7 +261,7 @@ namespace ObviNix.Printing.Printers
                     var pageResult = NativePrinterMethods.StartPagePrinter(hPrinter);
                     if (pageResult)
                     {
-                        var execResult = NativePrinterMethods.WritePrinter(hPrinter, ptrUnmanagedBytes, bytes.Length, out written);
+                        NativePrinterMethods.WritePrinter(hPrinter, ptrUnmanagedBytes, bytes.Length, out written);
                         NativePrinterMethods.EndPagePrinter(hPrinter);
                     }
                     else
