@@ -12,11 +12,11 @@ namespace ObviNix.Printing.Printers.Base
         /// </summary>
         public void Print(string printerName, object data)
         {
-            var obj = data as TData;
+            var typedData = data as TData;
 
-            obj = PreparePrintingData(obj);
+            typedData = PreparePrintingData(typedData);
 
-            ExecutePrint(printerName, obj);
+            ExecutePrint(printerName, typedData);
         }
 
         /// <summary>
