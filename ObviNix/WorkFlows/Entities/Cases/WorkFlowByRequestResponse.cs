@@ -161,7 +161,7 @@ namespace ObviNix.WorkFlows.Entities.Cases
                 #region Validate If There are Work Items to Trigger
                 else if (workItem.TriggerWorkItem!=null)
                 {
-                    nextworkitem = (IWorkItem)(WI)workItem.TriggerWorkItem;
+                    nextworkitem = (WI)workItem.TriggerWorkItem;
                     nextworkitem.PreviousWorkItem = workItem;
                     workItem.NextWorkItem = nextworkitem;
                     this.Execute((WI)workItem.TriggerWorkItem);

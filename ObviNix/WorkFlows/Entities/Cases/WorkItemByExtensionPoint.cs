@@ -25,8 +25,7 @@ namespace ObviNix.WorkFlows.Entities.Cases
             {
                 ExtensionPointEngine.SetExtensionPointContent(this.ExtensionPointContent);
             }
-            var nextItem= ExtensionPointEngine.Resolve<IWorkItem>(this.ExtensionPointKey, this, couldBeNullInstance: true);
-            return nextItem;
+            return ExtensionPointEngine.Resolve<IWorkItem>(this.ExtensionPointKey, this, couldBeNullInstance: true);
 
         }
         
