@@ -206,8 +206,8 @@ namespace ObviNix.WorkFlows.Entities.Base
             {
                 // Cast assumes items raise their events with WorkItemEventArgs, as WorkItemBase
                 // does.
-                var wItem = (WorkItemEventArgs)e;
-                this.WorkItemExecuteHandler(this, wItem);
+                var itemArgs = (WorkItemEventArgs)e;
+                this.WorkItemExecuteHandler(this, itemArgs);
             }
         }
 
@@ -217,8 +217,8 @@ namespace ObviNix.WorkFlows.Entities.Base
 
             if (this.WorkItemPostExecuteSuccessfully != null && MustNotifyEvents)
             {
-                var wItem = (WorkItemEventArgs)e; // best practice , define event arg in the parameter declaration
-                this.WorkItemPostExecuteSuccessfully(this, wItem);
+                var itemArgs = (WorkItemEventArgs)e; // best practice , define event arg in the parameter declaration
+                this.WorkItemPostExecuteSuccessfully(this, itemArgs);
 
             }
 
@@ -228,8 +228,8 @@ namespace ObviNix.WorkFlows.Entities.Base
         {
             if (this.WorkItemOnPostExecuteWithErrors != null && MustNotifyEvents)
             {
-                var wItem = (WorkItemEventArgs)e; // best practice , define event arg in the parameter declaration
-                this.WorkItemOnPostExecuteWithErrors(this, wItem);
+                var itemArgs = (WorkItemEventArgs)e; // best practice , define event arg in the parameter declaration
+                this.WorkItemOnPostExecuteWithErrors(this, itemArgs);
    
             }
         } 
