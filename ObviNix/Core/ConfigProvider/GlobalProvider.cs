@@ -57,7 +57,7 @@ namespace ObviNix.Core.ConfigProvider
         static long? MEMBER_ID_USR_ADMIN_SERVICIOS;
         static long? MEMBER_ID_TIPO_PROD_RECARGA;
         /// <summary>
-        /// Holds whatever integer the IVA parameter contains, not a fixed 21.
+        /// Holds whatever integer the IVA parameter contains.
         /// </summary>
         static int? MEMBER_VALOR_IVA;
         static int? TIEMPO_RCHZ;
